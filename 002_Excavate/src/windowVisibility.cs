@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether a window is shown or hidden.
+/// </summary>
+public enum WindowVisibility
+{
+    Hidden,
+    Visible
+}

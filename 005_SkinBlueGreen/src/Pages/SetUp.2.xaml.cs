@@ -1,0 +1,147 @@
+using SkinBlueGreen.Controls;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+
+namespace SkinBlueGreen.Pages
+{
+    public partial class SetUp : Page
+    {
+        private bool DownloadSaveAddressBool;
+
+        /// <summary>
+        /// Each case writes the control's Name as the key under "Configure" in Conf\Configure.ini,
+        /// then mirrors it into Register.conf. A control whose Name matches no case is ignored.
+        /// </summary>
+        private void CheckBox_Click(object sender, RoutedEventArgs e)
+        {
+            CheckBox ti = sender as CheckBox;
+            // Assumes this handler is attached only to CheckBoxes; any other sender makes ti null
+            // and this line throws.
+            switch (ti.Name)
+            {
+                case "HaoieStartupIE":
+                    Register.IniWriteValue("Configure", "HaoieStartupIE", ti.IsChecked.ToString(), "Conf\\Configure.ini");
+                    // Comparing with true turns an indeterminate (null) IsChecked into false in
+                    // the live settings.
+                    Register.conf.HaoieStartupIE = ti.IsChecked == true;
+                    break;
+                case "DownloadPromptSaveAddres":
+                    Register.IniWriteValue("Configure", "DownloadPromptSaveAddres", ti.IsChecked.ToString(), "Conf\\Configure.ini");
+                    Register.conf.DownloadPromptSaveAddres = ti.IsChecked == true;
+                    break;
+                case "PositionADownloadSaveAddress":
+                    Register.IniWriteValue("Configure", "PositionADownloadSaveAddress", ti.IsChecked.ToString(), "Conf\\Configure.ini");
+                    Register.conf.PositionADownloadSaveAddress = ti.IsChecked == true;
+                    break;
+                case "PositionFavoritesURL":
+                    Register.IniWriteValue("Configure", "PositionFavoritesURL", ti.IsChecked.ToString(), "Conf\\Configure.ini");
+                    Register.conf.PositionFavoritesURL = ti.IsChecked == true;
+                    break;
+                case "TagLeftDoubleClick":
+                    Register.IniWriteValue("Configure", "TagLeftDoubleClick", ti.IsChecked.ToString(), "Conf\\Configure.ini");
+                    Register.conf.TagLeftDoubleClick = ti.IsChecked == true;
+                    break;
+                case "TagClickRight":
+                    Register.IniWriteValue("Configure", "TagClickRight", ti.IsChecked.ToString(), "Conf\\Configure.ini");
+                    Register.conf.TagClickRight = ti.IsChecked == true;
+                    break;
+                case "EscHaoiePluralityTag":
+                    Register.IniWriteValue("Configure", "EscHaoiePluralityTag", ti.IsChecked.ToString(), "Conf\\Configure.ini");
+                    Register.conf.EscHaoiePluralityTag = ti.IsChecked == true;
+                    break;
+                case "WindowEffect":
+                    Register.IniWriteValue("Configure", "WindowEffect", ti.IsChecked.ToString(), "Conf\\Configure.ini");
+                    Register.conf.WindowEffect = ti.IsChecked == true;
+                    break;
+                case "ButtonEffect":
+                    Register.IniWriteValue("Configure", "ButtonEffect", ti.IsChecked.ToString(), "Conf\\Configure.ini");
+                    Register.conf.ButtonEffect = ti.IsChecked == true;
+                    break;
+            }
+        }
+
+        private void DownloadManager_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            ComboBox ti = sender as ComboBox;
+            // Same pattern as CheckBox_Click: control Name is the INI key, SelectedIndex is both
+            // the stored text and the live value.
+            switch (ti.Name)
+            {
+                case "DownloadManager":
+                    // SelectedIndex is -1 when nothing is selected, and that -1 is stored as is.
+                    Register.IniWriteValue("Configure", "DownloadManager", ti.SelectedIndex.ToString(), "Conf\\Configure.ini");
+                    Register.conf.DownloadManager = ti.SelectedIndex;
+                    break;
+                case "NawTagPosition":
+                    Register.IniWriteValue("Configure", "NawTagPosition", ti.SelectedIndex.ToString(), "Conf\\Configure.ini");
+                    Register.conf.NawTagPosition = ti.SelectedIndex;
+                    break;
+                case "EscTagSwitchingTag":
+                    Register.IniWriteValue("Configure", "EscTagSwitchingTag", ti.SelectedIndex.ToString(), "Conf\\Configure.ini");
+                    Register.conf.EscTagSwitchingTag = ti.SelectedIndex;
+                    break;
+                case "WindowEffectTyep":
+                    Register.IniWriteValue("Configure", "WindowEffectTyep", ti.SelectedIndex.ToString(), "Conf\\Configure.ini");
+                    Register.conf.WindowEffectTyep = ti.SelectedIndex;
+                    break;
+                case "ButtonEffectTyep":
+                    Register.IniWriteValue("Configure", "ButtonEffectTyep", ti.SelectedIndex.ToString(), "Conf\\Configure.ini");
+                    Register.conf.ButtonEffectTyep = ti.SelectedIndex;
+                    break;
+            }
+        }
+
+        private void JunctionCenterHyaline_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            Slider ti = sender as Slider;
+            Register.IniWriteValue("Configure", "JunctionCenterHyaline", ti.Value.ToString(), "Conf\\Configure.ini");
+            Register.conf.JunctionCenterHyaline = ti.Value;
+            // The slider value is used directly as the background opacity, so 0 is fully
+            // transparent and 1 is opaque.
+            Background.Opacity = ti.Value;
+        }
+
+        private void DownloadSaveAddress_Bor_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            System.Windows.Forms.FolderBrowserDialog qh = new System.Windows.Forms.FolderBrowserDialog();
+            qh.Description = "请选择文件保存地址！";
+            // The dialog result is ignored; a cancelled dialog leaves SelectedPath empty, so the
+            // current text is kept.
+            qh.ShowDialog();
+            if (qh.SelectedPath != "")
+            {
+                // Setting Text fires DownloadSaveAddress_TextChanged, which already saves this
+                // key.
+                DownloadSaveAddress.Text = qh.SelectedPath;
+            }
+            // Runs even when the dialog was cancelled, rewriting the current text unchanged.
+            Register.IniWriteValue("Configure", "DownloadSaveAddress", DownloadSaveAddress.Text, "Conf\\Configure.ini");
+        }
+
+        private void DownloadSaveAddress_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            Register.IniWriteValue("Configure", "DownloadSaveAddress", DownloadSaveAddress.Text, "Conf\\Configure.ini");
+        }
+
+        private void DownloadSaveAddress_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+        {
+            // The flag starts false, so the first double-click only arms it and the next one
+            // selects all the text and disarms it.
+            if (DownloadSaveAddressBool)
+            {
+                DownloadSaveAddress.SelectionStart = 0;
+                DownloadSaveAddress.SelectionLength = DownloadSaveAddress.Text.Length;
+                DownloadSaveAddressBool = false;
+            }
+            else
+                DownloadSaveAddressBool = true;
+        }
+
+        private void Bor_ButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            // Runs on every mouse button release over the element.
+            Register.conf.HaoIeReg();
+        }
+    }
+}

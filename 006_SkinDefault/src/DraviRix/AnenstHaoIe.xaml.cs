@@ -1,0 +1,107 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Threading;
+using SkinDefault.Controls;
+using Microsoft.Win32;
+
+namespace SkinDefault.DraviRix
+{
+    /// <summary>
+    ///关于窗口
+    /// </summary>
+    public partial class AnenstHaoIe : Window
+    {
+        private static AnenstHaoIe anenstHaoie;
+        public AnenstHaoIe()
+        {
+            this.InitializeComponent();
+            IeVersion.Text = new System.Windows.Forms.WebBrowser().Version.ToString();
+
+            HaoIeVersion.Text = Register.conf.Version;
+
+            RegistryKey myKey = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Internet Explorer\MAIN\FeatureControl\FEATURE_BROWSER_EMULATION", RegistryKeyPermissionCheck.Default);
+
+            // Falls back to "6000" when the exe has no value. That matches no case, so the default
+            // branch reports a mode based on the installed IE version.
+            string a = "6000";
+            string vv;
+            if (myKey.GetValue("WebHaoie.exe") != null)
+            {
+                a = myKey.GetValue("WebHaoie.exe").ToString();
+            }
+            switch (a)
+            {
+                case "7000":
+                    HaoIeofficeVersion.Text = "IE 7内核模式";
+                    break;
+                case "8000":
+                    HaoIeofficeVersion.Text = "IE 8内核模式";
+                    break;
+                case "9000":
+                    HaoIeofficeVersion.Text = "IE 9内核模式";
+                    break;
+                case "10000":
+                    HaoIeofficeVersion.Text = "IE 10内核模式";
+                    break;
+                default:
+                    // Only the major part counts, e.g. "8.0.6001.18702" gives "8". Any major other
+                    // than 6 is shown as IE 7 mode.
+                    vv = IeVersion.Text.Split('.')[0];
+                    if (vv == "6")
+                    {
+                        HaoIeofficeVersion.Text = "IE 6内核模式";
+                    }
+                    else
+                    {
+                        HaoIeofficeVersion.Text = "IE 7内核模式";
+                    }
+                    break;
+            }
+        }
+        public static void AnenstHaoIeShow()
+        {
+            if (anenstHaoie == null)
+            {
+                anenstHaoie = new AnenstHaoIe();
+            }
+            anenstHaoie.Show();
+        }
+        public static void AnenstHaoIeHide()
+        {
+            if (anenstHaoie == null)
+            {
+                return;
+            }
+            anenstHaoie.Hide();
+            anenstHaoie = null;
+
+
+        }
+        /// <summary>
+        /// Clearing the static makes the next AnenstHaoIeShow build a fresh window, which reads the
+        /// versions again.
+        /// </summary>
+        private void Window_Deactivated(object sender, EventArgs e)
+        {
+            anenstHaoie.Hide();
+            anenstHaoie = null;
+        }
+
+
+
+        private void Image_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            this.DragMove();
+        }
+
+        private void Text_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            TextBlock t = sender as TextBlock;
+            // The link's visible text is passed on as the address, so the XAML Text must stay a
+            // full URL.
+            Register._window.TagAdd(t.Text);
+        }
+    }
+}
