@@ -6,6 +6,8 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using System.Windows;
 
+namespace HaoieLog;
+
 /// <summary>
 /// Log类(支持io共享，支持读写锁，解决多线程日志文件读写冲突问题)
 /// </summary>
