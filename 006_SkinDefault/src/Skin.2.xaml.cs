@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 
 using System.Windows.Media.Imaging;
-using NativeAPI;
 using SkinDefault.Controls;
 using SkinDefault.DraviRix;
 namespace SkinDefault
@@ -82,9 +81,9 @@ namespace SkinDefault
                         {
                             if (Register.conf.EscSyvoniaPluralityTag == true)
                             { PluralityOfTheTags.PluralityOfTheTagsShow(); break; }
-                            else { Register._window.EscSyvonia(); break; }
+                            else { Register._window.EscHaoie(); break; }
                         }
-                         Register._window.EscSyvonia(); break;
+                         Register._window.EscHaoie(); break;
                     }
                 case "QuickWeb_Bor":
                     {
@@ -100,7 +99,7 @@ namespace SkinDefault
                     }
                 case "Anenst_Bor":
                     {
-                        AnenstSyvoNia.AnenstSyvoNiaShow();
+                        AnenstHaoIe.AnenstHaoIeShow();
                         break;
                     }
                 // Confirmation from the multiple-tabs prompt closes the whole window.
@@ -131,28 +130,28 @@ namespace SkinDefault
                 case "WebAttribute_Bor":
                     {
                 // Each page-command button sends its own command code for the active tab.
-                Register._window.SyvoniaOrder("WYSX", Register.WebId);
+                Register._window.HaoieOrder("WYSX", Register.WebId);
                         break;
                     }
                 case "PrintWeb_Bor":
                     {
-                Register._window.SyvoniaOrder("DYWY", Register.WebId);
+                Register._window.HaoieOrder("DYWY", Register.WebId);
 
                         break;
                     }
                 case "PrintPreview_Bor":
                     {
-                Register._window.SyvoniaOrder("DYYL", Register.WebId);
+                Register._window.HaoieOrder("DYYL", Register.WebId);
                         break;
                     }
                 case "PrintSettings_Bor":
                     {
-               Register._window.SyvoniaOrder("DYSZ", Register.WebId);
+               Register._window.HaoieOrder("DYSZ", Register.WebId);
                         break;
                     }
                 case "SaveWeb_Bor":
                     {
-               Register._window.SyvoniaOrder("BCWY", Register.WebId);
+               Register._window.HaoieOrder("BCWY", Register.WebId);
                         break;}
                 case "Feedback_Bor":
                     {

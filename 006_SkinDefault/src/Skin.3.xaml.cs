@@ -11,11 +11,8 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Forms;
 
-using SkinDefault.Files;
 using SkinDefault.DraviRix;
 using SkinDefault.Controls;
-using IDEAS.Logic.SystemLogic;
-using IDEAS.Common.Protocols;
 using SkinDefault.Pages;
 namespace SkinDefault
 {

@@ -91,11 +91,11 @@ namespace SkinDefault
             // The window's Top and Left are added only when it is not maximized.
             if (Register._window.WindowState != WindowState.Maximized)
             {
-                Register._window.WebundoShow(typeof(Webundo), (int)(Register._window.Top + mg.Top + Favorite_Img.Height), (int)(Register._window.Left + mg.Left + 10), Register._window.historyList);
+                Webundo.WebundoShow((int)(Register._window.Top + mg.Top + Favorite_Img.Height), (int)(Register._window.Left + mg.Left + 10), Register._window.historyList);
             }
             else
             {
-                Register._window.WebundoShow(typeof(Webundo), (int)(mg.Top + Favorite_Img.Height), (int)(mg.Left + 10), Register._window.historyList);
+                Webundo.WebundoShow((int)(mg.Top + Favorite_Img.Height), (int)(mg.Left + 10), Register._window.historyList);
             }
         }
 

@@ -292,7 +292,7 @@ namespace SkinDefault {
                 }
 
                 // Each row supplies Logo (image bytes), Title and Url.
-                DataTable dtUrl = HaoieData.hData.GetTable("SELECT   History.* FROM      History WHERE   (Type = 2)");
+                DataTable dtUrl = CyreZa.Controls.SyvoniaData.hData.GetTable("SELECT   History.* FROM      History WHERE   (Type = 2)");
                 foreach (DataRow dr in dtUrl.Rows) {
                     System.Windows.Controls.WrapPanel wrap = new WrapPanel();
                     FavoritesIndex++;

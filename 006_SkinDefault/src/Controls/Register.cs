@@ -19,7 +19,7 @@ namespace SkinDefault.Controls
         /// <summary>
         /// 注册窗口对象
         /// </summary>
-        public static object _window;
+        public static dynamic _window;
 
         /// <summary>
         /// 注册皮肤对象
@@ -29,7 +29,7 @@ namespace SkinDefault.Controls
         /// <summary>
         /// 注册配置参数
         /// </summary>
-        public static object conf;
+        public static dynamic conf;
 
         /// <summary>
         /// 向皮肤中写入MainWindow的引用进行操作
@@ -489,7 +489,7 @@ namespace SkinDefault.Controls
             skin.Multifunctional_Frame.Visibility = Visibility.Collapsed;
             skin.IeSetUp_Bor.Visibility = Visibility.Collapsed;
             skin.History_Bor.Visibility = Visibility.Collapsed;
-            skin.AnenstSyvoNia_Bor.Visibility = Visibility.Collapsed;
+            skin.AnenstHaoIe_Bor.Visibility = Visibility.Collapsed;
             skin.QuickWebUrl_Bor.Visibility = Visibility.Collapsed;
             skin.PluralityOfTheTags_Bor.Visibility = Visibility.Collapsed;
             skin.FavoritesImg_Bor.Visibility = Visibility.Collapsed;

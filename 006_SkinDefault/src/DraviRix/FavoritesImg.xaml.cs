@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
 
-using HaoieData;
 using System.Data;
 using System.Timers;
 using SkinDefault.Controls;
@@ -316,7 +315,7 @@ namespace SkinDefault.DraviRix
 
             // Rows with Type 2 are listed as bookmarks. Their Logo, Title and Url columns are read
             // below.
-            DataTable BookmarkspTableclass = hData.GetTable("SELECT   History.* FROM      History WHERE   (Type = 2)");
+            DataTable BookmarkspTableclass = CyreZa.Controls.SyvoniaData.hData.GetTable("SELECT   History.* FROM      History WHERE   (Type = 2)");
             System.Windows.Controls.Image taskImageClass;
             TextBlock taskEditClass;
 

@@ -8,7 +8,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using SkinDefault;
-using SyvoniaData;
 using SkinDefault.Controls;
 
 namespace SkinDefault.DraviRix
@@ -71,9 +70,9 @@ namespace SkinDefault.DraviRix
             // containing it. Single quotes are doubled so the text stays inside the SQL string
             // literal, and null is treated as "".
             if (UrlText == "")
-                dt = hData.GetTable("SELECT top 10  History.*  FROM    History ORDER BY Num DESC");
+                dt = CyreZa.Controls.SyvoniaData.hData.GetTable("SELECT top 10  History.*  FROM    History ORDER BY Num DESC");
             else
-                dt = hData.GetTable("SELECT top 10  *  FROM    History where Url like '%" + (UrlText ?? "").Replace("'", "''") + "%' ORDER BY Num DESC");
+                dt = CyreZa.Controls.SyvoniaData.hData.GetTable("SELECT top 10  *  FROM    History where Url like '%" + (UrlText ?? "").Replace("'", "''") + "%' ORDER BY Num DESC");
 
             // The window is shown before the rows are built, because each row takes its width from
             // ActualWidth, which is 0 until the window has been laid out.
@@ -104,7 +103,7 @@ namespace SkinDefault.DraviRix
                         Register.skin.TagSet_Grid.Children.Remove(Register.skin.TagSet_Grid.FindName("TagOuter_Bor" + Register.WebId) as Border);
                         // Without unregistering, FindName would still return the removed border.
                         Register.skin.TagSet_Grid.UnregisterName("TagOuter_Bor" + Register.WebId);
-                        Register._window.TagAdd(clientGrid.Uid, Wi, Wi);
+                        Register._window.TagAdd(clientGrid.Uid, Wi);
                         HistoryHide();
                     };
                     // ToColor turns "#00000000" into alpha 0. The row is transparent but still
@@ -187,7 +186,7 @@ namespace SkinDefault.DraviRix
                     int Wi = Register.skin.TagSet_Grid.Children.IndexOf(Register.skin.TagSet_Grid.FindName("TagOuter_Bor" + Register.WebId) as Border);
                     Register.skin.TagSet_Grid.Children.Remove(Register.skin.TagSet_Grid.FindName("TagOuter_Bor" + Register.WebId) as Border);
                     Register.skin.TagSet_Grid.UnregisterName("TagOuter_Bor" + Register.WebId);
-                    Register._window.TagAdd(Register.skin.URL_Text.Text, Wi, Wi);
+                    Register._window.TagAdd(Register.skin.URL_Text.Text, Wi);
                     HistoryHide();
                 };
                 clientGrid.Background = new SolidColorBrush(ToColor("#00000000"));

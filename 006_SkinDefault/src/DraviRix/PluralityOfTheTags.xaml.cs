@@ -45,7 +45,7 @@ namespace SkinDefault.DraviRix
                 // builds a new one.
                 case "PluralityOfTheTags_YES":
                     pftt.Hide();
-                    Register._window.EscSyvonia();
+                    Register._window.EscHaoie();
                     break;
                 case "PluralityOfTheTags_NO":
                     pftt.Hide();
