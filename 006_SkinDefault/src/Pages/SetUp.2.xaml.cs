@@ -19,7 +19,7 @@ namespace SkinDefault.Pages {
         private void SetUp_Page_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {
             // 处理【藏族】主页面类型选择项的数据显示
-            switch (Convert.ToInt32(SkinDefault.Controls.Register.conf.HaoieStartup))
+            switch (Convert.ToInt32(SkinDefault.Controls.Register.conf.SyvoniaStartup))
             {
                 // The startup setting is one-based: 1 checks HaoieStartup_1. Any other value
                 // checks none of the four.
@@ -121,11 +121,11 @@ namespace SkinDefault.Pages {
             TagClickRight.IsChecked = TagClickRightState;
 
             // 处理【藏族】复选多选内核的数据显示
-            bool TagEscHaoiePluralState = Convert.ToBoolean(SkinDefault.Controls.Register.conf.EscHaoiePluralityTag);
+            bool TagEscHaoiePluralState = Convert.ToBoolean(SkinDefault.Controls.Register.conf.EscSyvoniaPluralityTag);
             EscHaoiePluralityTag.IsChecked = TagEscHaoiePluralState;
 
             // 处理【藏族】内核模式使用的类型选择项的数据显示
-            switch (Convert.ToInt32(SkinDefault.Controls.Register.conf.HaoieKernelMode))
+            switch (Convert.ToInt32(SkinDefault.Controls.Register.conf.SyvoniaKernelMode))
             {
                 // These stored values match the mode numbers in the radio button names, from 7 to
                 // 10, not a zero-based index.

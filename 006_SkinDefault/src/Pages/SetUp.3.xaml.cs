@@ -9,12 +9,7 @@ using System.Windows.Ink;
 using System.Windows.Controls;
 using System.Windows.Forms;
 using Point = System.Windows.Point;
-using IEControl.Events;
-using IEControl.Application;
-using IEControl.Configure;
 using SkinDefault.Controls;
-using SkinDefault.Classes;
-using SkinDefault.Windows;
 using Color = System.Windows.Media.Color;
 using Matrix = System.Windows.Media.Matrix;
 using Image = System.Drawing.Image;
@@ -42,20 +37,20 @@ namespace SkinDefault.Pages
             switch (_sender.Name)
             {
                 // The number after the underscore in a button name is the value stored. For
-                // example, SyvoniaStartup_3 stores 3, and the valid startup values are 1 to 4.
-                case "SyvoniaStartup_1":
+                // example, HaoieStartup_3 stores 3, and the valid startup values are 1 to 4.
+                case "HaoieStartup_1":
                     Register.conf.SyvoniaStartup = 1;
                     Register.IniWriteValue("Configure", "SyvoniaStartup", "1", @"Conf\Configure.ini");
                     break;
-                case "SyvoniaStartup_2":
+                case "HaoieStartup_2":
                     Register.conf.SyvoniaStartup = 2;
                     Register.IniWriteValue("Configure", "SyvoniaStartup", "2", @"Conf\Configure.ini");
                     break;
-                case "SyvoniaStartup_3":
+                case "HaoieStartup_3":
                     Register.conf.SyvoniaStartup = 3;
                     Register.IniWriteValue("Configure", "SyvoniaStartup", "3", @"Conf\Configure.ini");
                     break;
-                case "SyvoniaStartup_4":
+                case "HaoieStartup_4":
                     Register.conf.SyvoniaStartup = 4;
                     Register.IniWriteValue("Configure", "SyvoniaStartup", "4", @"Conf\Configure.ini");
                     break;
@@ -95,22 +90,22 @@ namespace SkinDefault.Pages
                 // Engine mode does three things: it saves the mode, sets the live field and passes
                 // the mode times 1000 to IEPatternSet. For example, 7 gives "7000" and 10 gives
                 // "10000".
-                case "SyvoniaKernelMode_7":
+                case "HaoieKernelMode_7":
                     Register.IniWriteValue("Configure", "SyvoniaKernelMode", "7", @"Conf\Configure.ini");
                     Register.conf.SyvoniaKernelMode = 7;
                     Register.conf.IEPatternSet("7000");
                     break;
-                case "SyvoniaKernelMode_8":
+                case "HaoieKernelMode_8":
                     Register.IniWriteValue("Configure", "SyvoniaKernelMode", "8", @"Conf\Configure.ini");
                     Register.conf.SyvoniaKernelMode = 8;
                     Register.conf.IEPatternSet("8000");
                     break;
-                case "SyvoniaKernelMode_9":
+                case "HaoieKernelMode_9":
                     Register.IniWriteValue("Configure", "SyvoniaKernelMode", "9", @"Conf\Configure.ini");
                     Register.conf.SyvoniaKernelMode = 9;
                     Register.conf.IEPatternSet("9000");
                     break;
-                case "SyvoniaKernelMode_10":
+                case "HaoieKernelMode_10":
                     Register.IniWriteValue("Configure", "SyvoniaKernelMode", "10", @"Conf\Configure.ini");
                     Register.conf.SyvoniaKernelMode = 10;
                     Register.conf.IEPatternSet("10000");

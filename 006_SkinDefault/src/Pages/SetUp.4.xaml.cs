@@ -39,8 +39,8 @@ namespace SkinDefault.Pages {
                     SkinDefault.Controls.Register.conf.TagClickRight = check.IsChecked == true;
                     break;
                 case "EscHaoiePluralityTag":
-                    SkinDefault.Controls.Register.IniWriteValue("Configure", "EscHaoiePluralityTag", check.IsChecked.ToString(), "Conf\\Configure.ini");
-                    SkinDefault.Controls.Register.conf.EscHaoiePluralityTag = check.IsChecked == true;
+                    SkinDefault.Controls.Register.IniWriteValue("Configure", "EscSyvoniaPluralityTag", check.IsChecked.ToString(), "Conf\\Configure.ini");
+                    SkinDefault.Controls.Register.conf.EscSyvoniaPluralityTag = check.IsChecked == true;
                     break;
                 case "WindowEffect":
                     SkinDefault.Controls.Register.IniWriteValue("Configure", "WindowEffect", check.IsChecked.ToString(), "Conf\\Configure.ini");
@@ -125,25 +125,6 @@ namespace SkinDefault.Pages {
             SkinDefault.Controls.Register.conf.HaoIeReg();
         }
         #endregion
-        
-        /// <summary>
-        /// InitializeComponent
-        /// </summary>
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (_contentLoaded) {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/SkinDefault;component/pages/setup.xaml", System.UriKind.Relative);
-            
-            #line 1 "..\..\..\Pages\SetUp.xaml"
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-            
-            #line default
-            #line hidden
-        }
     }
 }
 
