@@ -10,10 +10,8 @@ using System.Windows.Interop;
 using System.Windows.Media.Animation;
 using SkinDefault.Controls;
 using System.Windows.Media.Effects;
-using SkinDefault.Forms;
 using System.Windows.Controls.Primitives;
 using System.Windows.Threading;
-using SkinDefault.Controls.Lyric;
 
 namespace SkinDefault
 {
@@ -22,6 +20,12 @@ namespace SkinDefault
     /// </summary>
     public partial class Skin : UserControl
     {
+        /// <summary>
+        /// Width the favourites take on the bar, and the favourites moved off it into the overflow list.
+        /// </summary>
+        private double FavoriteWidth;
+        private List<WrapPanel> wplist = new List<WrapPanel>();
+
         #region 界面的拖动
         private void Thumb_DragDelta(object sender, DragDeltaEventArgs e)
         {
@@ -210,12 +214,23 @@ namespace SkinDefault
             
             if (e.ClickCount == 2)
             {
+                TagEsc_MouseLeftButtonUp(sender, e);
+            }
+        }
+
+        /// <summary>
+        /// Closes a tab from its close image, or from its header on a double-click. Both carry the
+        /// tab id in Uid.
+        /// </summary>
+        internal void TagEsc_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            {
                 // Closing is refused while the grid holds three or fewer children.
                 if (TagSet_Grid.Children.Count <= 3)
                 {
                     return;
                 }
-                Border bor = sender as Border;
+                FrameworkElement bor = sender as FrameworkElement;
                 Border tagHeader = TagSet_Grid.FindName("TagOuter_Bor" + bor.Uid) as Border;
                 // If the current page's tab is being closed, move to another tab before removing
                 // it.

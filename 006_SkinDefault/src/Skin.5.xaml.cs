@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.Json;
 using System.Threading;
 using System.Timers;
 using System.Windows;
@@ -15,14 +14,9 @@ using System.Windows.Navigation;
 using System.Windows.Threading;
 using System.Xml.Linq;
 using System.Xml.Serialization;
-using MatchWildcardString;
 using Microsoft.Win32;
-using MicroRaiden.Functions;
-using PropertyChangeExtension;
 using SkinDefault.Controls;
 using System.Data.SqlServerCe;
-using HtmlAgilityPack;
-using Newtonsoft.Json;
 using System.Web;
 namespace SkinDefault
 {
@@ -31,6 +25,19 @@ namespace SkinDefault
     /// </summary>
     public partial class Skin : UserControl
     {
+        /// <summary>
+        /// The navigation held back while the page fades, and whether the next one goes straight through.
+        /// </summary>
+        private bool _allowDirectNavigation;
+        private NavigatingCancelEventArgs _navArgs;
+
+        /// <summary>
+        /// Double-click state of the address box and of the search box (see their handlers).
+        /// </summary>
+        private bool URL_TextBool = true;
+        private bool SearchContent_TextBool = true;
+        private bool SearchContent_TextFirst = true;
+
         #region 框架事件
         
         #region 导航栏隐藏按钮

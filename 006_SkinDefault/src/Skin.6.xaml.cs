@@ -19,6 +19,11 @@ namespace SkinDefault
     /// </summary>
     public partial class Skin : UserControl
     {
+        /// <summary>
+        /// Set by each edit of the address, so that suggestions open once per edit.
+        /// </summary>
+        private bool URLTextBool;
+
         //地址框输入内容
         private void URL_Text_KeyUp(object sender, KeyEventArgs e)
         {

@@ -7,7 +7,6 @@ using System.Data.SqlServerCe;
 using System.Resources;
 using System.Windows.Interop;
 using Forms = System.Windows.Forms;
-using WindowsSkin;
 
 namespace SkinDefault
 {
@@ -16,6 +15,137 @@ namespace SkinDefault
     /// </summary>
     public partial class Skin : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector
     {
+        /// <summary>
+        /// Sets the skin up from Skin.xaml and registers it, since Register builds every tab on it.
+        /// </summary>
+        public Skin()
+        {
+            InitializeComponent();
+            Controls.Register.skin = this;
+        }
+
+        #region Skin.xaml 的元素
+        internal SkinDefault.Skin SkinUC;
+        internal System.Windows.Controls.Grid G;
+        internal System.Windows.Controls.Frame Multifunctional_Frame;
+        internal System.Windows.Controls.Grid grid;
+        internal System.Windows.Controls.Image SkinChina;
+        internal System.Windows.Controls.Image SkinLeft;
+        internal System.Windows.Controls.Image SkinRight;
+        internal System.Windows.Controls.Border WindowsMobile_Bor;
+        internal System.Windows.Controls.MenuItem ThatBar_Men;
+        internal System.Windows.Controls.MenuItem SearchBar_Men;
+        internal System.Windows.Controls.Border WebUrl_Bor;
+        internal System.Windows.Media.SolidColorBrush UrlOpacity;
+        internal System.Windows.Controls.Grid UrlTextGrid;
+        internal System.Windows.Controls.Border SearchEngine;
+        internal System.Windows.Controls.TextBlock SearchEngineText;
+        internal System.Windows.Controls.ProgressBar WebTagProgressBar;
+        internal System.Windows.Controls.Image URLLogo;
+        internal System.Windows.Controls.TextBox URL_Text;
+        internal System.Windows.Controls.TextBox JD_Text;
+        internal System.Windows.Controls.Image History_Img;
+        internal System.Windows.Controls.Image WebRenovate_Img;
+        internal System.Windows.Controls.Image WebAccess_Img;
+        internal System.Windows.Controls.Border SearchBar_Bor;
+        internal System.Windows.Controls.Border EngineClassification_Bor;
+        internal System.Windows.Controls.Image EngineClassification_Img;
+        internal System.Windows.Controls.TextBlock SearchContentjx_Text;
+        internal System.Windows.Controls.TextBox SearchContent_Text;
+        internal System.Windows.Controls.WrapPanel WebSearch_Img;
+        internal System.Windows.Controls.Image Search_Img;
+        internal System.Windows.Controls.Border SetUp_Bor;
+        internal System.Windows.Controls.Image SetUp_Img;
+        internal System.Windows.Controls.Border Skin_Bor;
+        internal System.Windows.Controls.Image Skin_Img;
+        internal System.Windows.Controls.Border Mix_Bor;
+        internal System.Windows.Controls.Image Mix_Img;
+        internal System.Windows.Controls.Border Max_Bor;
+        internal System.Windows.Controls.Image Max_Img;
+        internal System.Windows.Controls.Border Esc_Bor;
+        internal System.Windows.Controls.Image Esc_Img;
+        internal System.Windows.Controls.Image WebGoForward_Img;
+        internal System.Windows.Controls.Image WebBack_Img;
+        internal System.Windows.Controls.Image WebHome_Img;
+        internal System.Windows.Controls.Image Favorite_Img;
+        internal System.Windows.Controls.Image Download_Img;
+        internal System.Windows.Controls.Image Webundo_Img;
+        internal System.Windows.Controls.Image Head_Img;
+        internal System.Windows.Controls.Grid TagSet_Grid;
+        internal System.Windows.Controls.Image TagAdd_Img;
+        internal System.Windows.Controls.WrapPanel TagAdd_Wrap;
+        internal System.Windows.Controls.Border Favorites_Bor;
+        internal System.Windows.Controls.WrapPanel Favorites_Wp;
+        internal System.Windows.Controls.Image JunctionCenter_Img;
+        internal System.Windows.Controls.Image Expand_Img;
+        internal System.Windows.Controls.Canvas FenestellaPosition_Can;
+        internal System.Windows.Controls.Border IeSetUp_Bor;
+        internal System.Windows.Controls.ListBox cdlist;
+        internal System.Windows.Controls.Border SaveWeb_Bor;
+        internal System.Windows.Controls.Border PrintSettings_Bor;
+        internal System.Windows.Controls.Border PrintPreview_Bor;
+        internal System.Windows.Controls.Border PrintWeb_Bor;
+        internal System.Windows.Controls.Border WebAttribute_Bor;
+        internal System.Windows.Controls.Border HaoieOptions_Bor;
+        internal System.Windows.Controls.Border Anenst_Bor;
+        internal System.Windows.Controls.Border Feedback_Bor;
+        internal System.Windows.Controls.Border History_Bor;
+        internal System.Windows.Controls.WrapPanel History_Wp;
+        internal System.Windows.Controls.ListBox HistoryListBox;
+        internal System.Windows.Controls.Border DefaultIe_Bor;
+        internal System.Windows.Controls.Border Yes;
+        internal System.Windows.Controls.Border No;
+        internal System.Windows.Controls.Border QuickWebsite_Bor;
+        internal System.Windows.Controls.Primitives.Thumb QuickWebsite_Thumb;
+        internal System.Windows.Controls.Border QuickWeb_Bor;
+        internal System.Windows.Controls.Border Printscreen;
+        internal System.Windows.Controls.Border AnenstHaoIe_Bor;
+        internal System.Windows.Controls.TextBlock HaoIeVersion;
+        internal System.Windows.Controls.TextBlock OfficialWebsiteUrl;
+        internal System.Windows.Controls.TextBlock ForumUrl;
+        internal System.Windows.Controls.TextBlock IeVersion;
+        internal System.Windows.Controls.TextBlock HaoIeofficeVersion;
+        internal System.Windows.Controls.Border QuickWebUrl_Bor;
+        internal System.Windows.Controls.Border QuickWebsiteBorColor;
+        internal System.Windows.Controls.TextBox QuickName;
+        internal System.Windows.Controls.TextBox QuickUrl;
+        internal System.Windows.Controls.Button QuickBut;
+        internal System.Windows.Controls.Border PluralityOfTheTags_Bor;
+        internal System.Windows.Controls.Border PluralityOfTheTagsColor;
+        internal System.Windows.Controls.CheckBox PluralityOfTheTags_Box;
+        internal System.Windows.Controls.Border PluralityOfTheTags_YES;
+        internal System.Windows.Controls.Border PluralityOfTheTags_NO;
+        internal System.Windows.Controls.Border AttachmentDownload_Bor;
+        internal System.Windows.Controls.Border AttachmentDownloadColor;
+        internal System.Windows.Controls.Primitives.Thumb thumb;
+        internal System.Windows.Controls.WrapPanel AttachmentWP;
+        internal System.Windows.Controls.TextBox AttachmentName;
+        internal System.Windows.Controls.TextBox AttachmentType;
+        internal System.Windows.Controls.TextBox AttachmentFath;
+        internal System.Windows.Controls.Border FathBrowse;
+        internal System.Windows.Controls.TextBlock AttachmentUrl;
+        internal System.Windows.Controls.TextBlock AttachmentSize;
+        internal System.Windows.Controls.Border AttachmentClipboard;
+        internal System.Windows.Controls.Border Download;
+        internal System.Windows.Controls.Border AttachmentDownloadEsc;
+        internal System.Windows.Controls.Border FavoritesImg_Bor;
+        internal System.Windows.Controls.ListBox Favorites_ListBox;
+        private bool _contentLoaded;
+
+        /// <summary>
+        /// Loads Skin.xaml, whose connection ids Connect below handles.
+        /// </summary>
+        public void InitializeComponent()
+        {
+            if (_contentLoaded)
+            {
+                return;
+            }
+            _contentLoaded = true;
+            System.Windows.Application.LoadComponent(this, new System.Uri("/SkinDefault;component/skin.xaml", System.UriKind.Relative));
+        }
+        #endregion
+
         #region IComponentConnector 成员
         /// <summary>
         /// These attributes make the debugger step over this method under Just My Code and hide it

@@ -19,6 +19,24 @@ namespace SkinDefault
     /// </summary>
     public partial class Skin
     {
+        [DllImport("user32.dll")]
+        private static extern bool ReleaseCapture();
+        [DllImport("user32.dll")]
+        private static extern int SendMessage(IntPtr hWnd, int Msg, int wParam, int lParam);
+        private const int WM_SYSCOMMAND = 0x0112;
+        [DllImport("user32.dll")]
+        private static extern IntPtr FindWindow(string lpClassName, int lpWindowName);
+        [DllImport("user32.dll")]
+        private static extern bool GetWindowRect(IntPtr hWnd, ref RECT lpRect);
+        [StructLayout(LayoutKind.Sequential)]
+        private struct RECT
+        {
+            public int Left;
+            public int Top;
+            public int Right;
+            public int Bottom;
+        }
+
         private void TagAdd_Wrap_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             if (e.ClickCount == 2)
@@ -89,6 +107,15 @@ namespace SkinDefault
             {
                 br = TagSet_Grid.Children[index - 2] as Border;
             }
+            TagBor_MouseLeftButtonUp(br, null);
+        }
+
+        /// <summary>
+        /// Selects the tab whose header (or outer border) is the sender; both carry the tab id in Uid.
+        /// </summary>
+        internal void TagBor_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            Border br = sender as Border;
             // Runs before Register.WebId changes, so SetUpTag gets the old id and then the new
             // one.
             SetUpTag(Register.WebId, br.Uid);

@@ -12,6 +12,38 @@ namespace SkinDefault
     public partial class Skin : UserControl
     {
         /// <summary>
+        /// 改变皮肤的Image的SOURCE（MouseEnter时执行）
+        /// </summary>
+        internal void Image_MouseEnter(Object sender, MouseEventArgs e)
+        {
+            Image img = sender as Image;
+            switch (img.Name)
+            {
+                case "Esc_Img": img.Source = new BitmapImage(new Uri("Images/关闭2.png", UriKind.Relative)); break;
+                case "Max_Img": img.Source = new BitmapImage(new Uri("Images/最大2.png", UriKind.Relative)); break;
+                case "Mix_Img": img.Source = new BitmapImage(new Uri("Images/最小2.png", UriKind.Relative)); break;
+                case "Skin_Img": img.Source = new BitmapImage(new Uri("Images/皮肤2.png", UriKind.Relative)); break;
+                case "SetUp_Img": img.Source = new BitmapImage(new Uri("Images/设置2.png", UriKind.Relative)); break;
+                case "WebBack_Img": img.Source = new BitmapImage(new Uri("Images/后退2.png", UriKind.Relative)); break;
+                case "WebGoForward_Img": img.Source = new BitmapImage(new Uri("Images/前进2.png", UriKind.Relative)); break;
+                case "Webundo_Img": img.Source = new BitmapImage(new Uri("Images/撤消2.png", UriKind.Relative)); break;
+                case "History_Img": img.Source = new BitmapImage(new Uri("Images/下拉2.png", UriKind.Relative)); break;
+                case "WebRenovate_Img": img.Source = new BitmapImage(new Uri("Images/刷新2.png", UriKind.Relative)); break;
+                case "WebAccess_Img": img.Source = new BitmapImage(new Uri("Images/访问2.png", UriKind.Relative)); break;
+                case "WebSearch_Img": img.Source = new BitmapImage(new Uri("Images/搜索2.png", UriKind.Relative)); break;
+                case "Download_Img": img.Source = new BitmapImage(new Uri("Images/下载2.png", UriKind.Relative)); break;
+                case "Favorite_Img": img.Source = new BitmapImage(new Uri("Images/收藏2.png", UriKind.Relative)); break;
+                case "WebHome_Img": img.Source = new BitmapImage(new Uri("Images/主页2.png", UriKind.Relative)); break;
+                case "TagAdd_Img": img.Source = new BitmapImage(new Uri("Images/标签加号2.png", UriKind.Relative)); break;
+                case "Search_Img": img.Source = new BitmapImage(new Uri("Images/搜索2.png", UriKind.Relative)); break;
+                case "Head_Img": img.Source = new BitmapImage(new Uri("Images/LOGO2.png", UriKind.Relative)); break;
+                case "JunctionCenter_Img": img.Source = new BitmapImage(new Uri("Images/中心站2.png", UriKind.Relative)); break;
+                case "Expand_Img": img.Source = new BitmapImage(new Uri("Images/扩展2.png", UriKind.Relative)); break;
+                default: img.Source = new BitmapImage(new Uri("Images/标签关闭2.png", UriKind.Relative)); break;
+            }
+        }
+
+        /// <summary>
         /// 改变皮肤的Image的SOURCE（MouseLeave时执行）
         /// </summary>
         /// <param name="sender"></param>
