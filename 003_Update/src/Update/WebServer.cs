@@ -1,5 +1,5 @@
 using Update.SyvoNiaVersion;
-using Update.UserWSDL;
+using Excavate.StatisticsWebWSDL;
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -12,7 +12,6 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using System.Timers;
 using System.Xml.XPath;
-using Update.Properties;
 using Version = Update.SyvoNiaVersion.Version;
 
 namespace Update
@@ -267,7 +266,7 @@ namespace Update
                                     Haoies[i].Close();
                                 }
                                 //Com组建为HaoIE的一个子线程还要将其关闭这样动态库才能生效
-                                Process[] Coms = Process.GetProcessesByName("WebSyvonia");
+                                Process[] Coms = Process.GetProcessesByName("WebHaoie");
 
                                 for (int i = 0; i < Coms.Length; i++)
                                 {
@@ -441,7 +440,7 @@ namespace Update
         {
             try
             {
-                return IniFile.IniReadValue("Configure", "Version", @"\Conf\Configure.ini");
+                return IniFile.IniReadValue("Configure", "Version", @"Conf\Configure.ini");
             }
             catch
             {

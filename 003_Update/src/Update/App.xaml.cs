@@ -1,0 +1,29 @@
+using System;
+using System.Threading;
+using System.Windows;
+using Update.SyvoNiaVersion;
+using Version = Update.SyvoNiaVersion.Version;
+
+namespace Update
+{
+    /// <summary>
+    /// 升级程序入口：读取本地版本，向版本服务询问新版本，交给WebServer下载安装
+    /// </summary>
+    public partial class App : Application
+    {
+        private void Application_Startup(object sender, StartupEventArgs e)
+        {
+            //窗口先隐藏，WebServer开始下载时再显示
+            UpdateWindow w = new UpdateWindow();
+            this.MainWindow = w;
+
+            Version ver = new SyvoNiaVersionClient().GetSyvoNiaVersion(IniFile.IniReadValue("Configure", "Version", @"Conf\Configure.ini"));
+
+            //程序目录（以\结尾）
+            WebServer ws = new WebServer(ver, AppDomain.CurrentDomain.BaseDirectory, w.Schedule, w.TimeSchedule, w.OverallLength, w.FilesType, w.FilesName, w.VersionText, w.Schedule_Always);
+            Thread th = new Thread(ws.WCFVersion);
+            th.IsBackground = true;
+            th.Start();
+        }
+    }
+}
