@@ -5,6 +5,7 @@ public enum RegisterTyep
 {
     Update,//升级值
     Normal,//一般值
+    Run = Normal,//启动值: the daily run is reported as a Normal one
     Delete,//卸载值
     Quit //退出值
 }

@@ -1,5 +1,5 @@
 using Update.SyvoNiaVersion;
-using Update.UserWSDL;
+using Excavate.StatisticsWebWSDL;
 using System;
 using System.Collections.Generic;
 using System.Net;
