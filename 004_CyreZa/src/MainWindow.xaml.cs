@@ -422,7 +422,7 @@ namespace CyreZa
                 if (Environment.OSVersion.Version.Major == 5)//如果是XP
                 {
                     RegistryKey key = Registry.ClassesRoot.CreateSubKey("http\\shell\\open\\command", RegistryKeyPermissionCheck.Default);
-                    if (key.GetValue("").ToString() != string.Format("\"{0}\" \"%1\"", System.Windows.Forms.Application.StartupPath + "\\Haoie.exe") && con.HaoieStartupIE)
+                    if (key.GetValue("").ToString() != string.Format("\"{0}\" \"%1\"", System.Windows.Forms.Application.StartupPath + "\\Syvonia.exe") && con.HaoieStartupIE)
                     {
                         Type Type1 = Controls.GetType(Controls.GetName().Name + ".Controls.Register");
                         MethodInfo method1 = Type1.GetMethod("OpenDefaultIe");
@@ -454,7 +454,7 @@ namespace CyreZa
             else
             {
                 User user = new User();
-                user.UserDayRegister(RegisterTyep.Run);//记录用户启动次数
+                user.UserDayRegister(RegisterTyep.Normal);//记录用户启动次数
             }
 
             Window_StateChanged(null, null);
