@@ -331,6 +331,12 @@ namespace CyreZa
 
             if (!TagClassList.tagList.ContainsKey(webId)) { return; }
 
+            if (MemDB.Init(webId + "TagWebText", 65536) != 0) { MessageBox.Show("初始化WebText"); }
+            tagClas.WebTitle =HttpUtility.UrlDecode( GetShareMem(),UTF8Encoding.GetEncoding("UTF-8"));
+
+            if (MemDB.Init(webId + "TagWebUrl", 65536) != 0) { MessageBox.Show("初始化WebUrl"); }
+            tagClas.WebUrl = GetShareMem();
+
             if (TagClassList.tagList[webId].WebProcess != null)
             {
                 TagClassList.tagList[webId].WebProcess.Kill();
@@ -341,11 +347,6 @@ namespace CyreZa
 
 
 
-            if (MemDB.Init(webId + "TagWebText", 65536) != 0) { MessageBox.Show("初始化WebText"); }
-            tagClas.WebTitle =HttpUtility.UrlDecode( GetShareMem(),UTF8Encoding.GetEncoding("UTF-8"));
-
-            if (MemDB.Init(webId + "TagWebUrl", 65536) != 0) { MessageBox.Show("初始化WebUrl"); }
-            tagClas.WebUrl = GetShareMem();
 
             if (tagClas.WebTitle == "") { tagClas.WebTitle = tagClas.WebUrl; }
             if (tagClas.WebUrl != "") { historyList.Add(tagClas); }
@@ -550,6 +551,7 @@ namespace CyreZa
                 {
                     webUrl += tags[i] + ",";
                 }
+                webUrl = webUrl.Substring(0, webUrl.Length - 1);
             }
             else { webUrl = tags[1]; }
 
