@@ -455,7 +455,7 @@ namespace CyreZa
             else
             {
                 User user = new User();
-                user.UserDayRegister(RegisterTyep.Normal);//记录用户启动次数
+                user.UserDayRegister(RegisterTyep.Run);//记录用户启动次数
             }
 
             Window_StateChanged(null, null);

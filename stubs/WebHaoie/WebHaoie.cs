@@ -7,7 +7,7 @@
 //   shared memory <pid>TagWebText  the page title, URL-encoded UTF-8
 //   shared memory <pid>TagWebUrl   the page address
 //   WM_COPYDATA to the window in <mainPid>HaoieHandle: KSJZ,<pid>,<title>,<url> when loading starts,
-//   JZWC,<pid>,<title>,<url> when done, then SYWDJZWC,<pid>,<title>【HAOZHILING】<url> when the page
+//   JZWC,<pid>,<title>,<url> when done, then SYWDJZWC,<pid>,<title>,<url>【HAOZHILING】<url> when the page
 //   loaded (the main window fetches the site's icon and records the visit in History).
 // A new tab is not activated by the main window, so it puts itself into the main window at the place
 // the main window shares (<mainPid>HaoieLeft, HaoieTop, HaoieWihe, HaoieHeigth).
@@ -119,7 +119,7 @@ namespace WebHaoie
             page.Text = address + "\n" + (error != "" ? error : title);
             Report("JZWC", title);
             //页面已加载：主窗口下载网站图标并记入历史（logoDownloadThread 的格式）
-            if (error == "") { Send("SYWDJZWC," + ThisID + "," + title + "【HAOZHILING】" + url); }
+            if (error == "") { Send("SYWDJZWC," + ThisID + "," + title + "," + url + "【HAOZHILING】" + url); }
         }
 
         //写标题和地址，再告诉主窗口（HaoieOrder 的格式）
