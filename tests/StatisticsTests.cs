@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using Excavate;
 using Xunit;
@@ -22,38 +23,49 @@ namespace Tests
             int port = FreePort();
             _record = Path.Combine(_dir.Path, "statistics.log");
             _service = new StatisticsService.Service(port, _record);
-            // Mono's test host reads no .config for the settings, so the URL goes onto the (internal) settings object.
+            SetUrls(port);
+        }
+
+        /// <summary>Mono's test host reads no .config for the settings, so the URLs go onto the (internal) settings object.</summary>
+        private static void SetUrls(int port)
+        {
             var settings = (SettingsBase)typeof(User).Assembly.GetType("Excavate.Properties.Settings").GetProperty("Default").GetValue(null);
             settings["Excavate_StatisticsWebWSDL_SyvoniaWSDL"] = "http://127.0.0.1:" + port + "/webservice/intjAdd.php";
+            settings["Excavate_Computer_IpCity"] = "http://127.0.0.1:" + port + "/ipcity.asp";
         }
 
         [Fact]
-        public void FirstRunAsksTheOutsideAddressPageFirstAndKeepsTheFlagWhenThatFails()
+        public void FirstRunSendsIntjAddWithTheMachinesDataAndClearsTheFlag()
         {
-            // Requests to outside hosts go to a local "proxy" that closes the connection: nothing leaves this machine.
-            var proxy = new TcpListener(IPAddress.Loopback, 0);
-            proxy.Start();
-            IWebProxy old = WebRequest.DefaultWebProxy;
-            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)proxy.LocalEndpoint).Port);
-            try
-            {
-                _dir.Write("Conf/Configure.ini", "[Configure]\r\nTheFirstRun=False\r\nVersion=1.0.0.1\r\n");
-                new User().UserRegisterAdd();
-                Assert.False(WaitFor(proxy.Pending, 500));
+            _dir.Write("Conf/Configure.ini", "[Configure]\r\nTheFirstRun=False\r\nVersion=1.0.0.1\r\n");
+            new User().UserRegisterAdd();
+            Assert.False(WaitFor(() => File.Exists(_record), 500));
 
-                _dir.Write("Conf/Configure.ini", "[Configure]\r\nTheFirstRun=True\r\nVersion=1.0.0.1\r\n");
-                new User().UserRegisterAdd();
-                Assert.True(WaitFor(proxy.Pending, 10000));
-                using (TcpClient lookup = proxy.AcceptTcpClient())
-                    Assert.StartsWith("POST http://iframe.ip138.com/ipcity.asp ", new StreamReader(lookup.GetStream()).ReadLine());
-            }
-            finally
+            _dir.Write("Conf/Configure.ini", "[Configure]\r\nTheFirstRun=True\r\nVersion=1.0.0.1\r\n");
+            var com = new Computer();
+            new User().UserRegisterAdd();
+
+            Assert.True(WaitFor(() => !com.GetIeFirstStart(), 10000));
+            Assert.Equal(new[] { "intjAdd\tUnique=" + com.GetCpuID() + com.GetMacAddress() + "\tuserIP=127.0.0.1\tchannels=1\tstVersion=1.0.0.1\tos="
+                + com.GetSystemVerson() + "\tAddress=" + Convert.ToBase64String(Encoding.Default.GetBytes("本机")) }, File.ReadAllLines(_record));
+        }
+
+        [Fact]
+        public void FailedOrRefusedFirstRunReportKeepsTheFlag()
+        {
+            _dir.Write("Conf/Configure.ini", "[Configure]\r\nTheFirstRun=True\r\nVersion=1.0.0.1\r\n");
+            var com = new Computer();
+            SetUrls(FreePort()); // no service there
+            new User().UserRegisterAdd();
+            Assert.False(WaitFor(() => !com.GetIeFirstStart(), 2000));
+
+            int port = FreePort();
+            using (new StatisticsService.Service(port, _dir.Path)) // its record file is a folder: the call is refused
             {
-                WebRequest.DefaultWebProxy = old;
-                proxy.Stop();
+                SetUrls(port);
+                new User().UserRegisterAdd();
+                Assert.False(WaitFor(() => !com.GetIeFirstStart(), 2000));
             }
-            Assert.False(WaitFor(() => File.Exists(_record), 1000)); // intjAdd is never sent
-            Assert.True(new Computer().GetIeFirstStart());
         }
 
         [Fact]

@@ -2,6 +2,8 @@
 // original service. It answers the SOAP 1.1 RPC/encoded calls the program makes (intjAdd, BrowseAdd)
 // on http://127.0.0.1:<port>/, stores each call as one line of its record file
 // (method, then name=value per argument sent, tab-separated; one sent as nil has no "=") and answers "1".
+// It also stands in for the outside address lookup page that the first-run report asks
+// (Computer.getOutMessage): /ipcity.asp points on to /ip.asp, which tells the caller's address.
 // Usage: StatisticsService.exe [port (8731)] [record file (statistics.log)]
 using System;
 using System.IO;
@@ -44,6 +46,7 @@ namespace StatisticsService
             HttpListenerContext c;
             try { c = _listener.EndGetContext(ar); _listener.BeginGetContext(Answer, null); }
             catch (Exception) { return; } // stopped
+            if (c.Request.Url.AbsolutePath.EndsWith(".asp")) { Lookup(c); return; }
             string reply;
             try
             {
@@ -63,6 +66,30 @@ namespace StatisticsService
             byte[] body = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"" + Soap + "\" xmlns:xsi=\"" + Xsi
                 + "\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\"><soap:Body soap:encodingStyle=\"http://schemas.xmlsoap.org/soap/encoding/\">" + reply + "</soap:Body></soap:Envelope>");
             c.Response.ContentType = "text/xml; charset=utf-8";
+            c.Response.ContentLength64 = body.Length;
+            c.Response.OutputStream.Write(body, 0, body.Length);
+            c.Response.Close();
+        }
+
+        /// <summary>
+        /// The lookup pages, in the machine's ANSI code page as the program reads them: the first sends
+        /// the caller on with location.href; the second gives "[address]", padded with no-break spaces,
+        /// and "来自：" with the place, followed by as many characters after &lt;/center&gt; as the
+        /// program's reading of the place expects (its length and five, GetAddress).
+        /// </summary>
+        private static void Lookup(HttpListenerContext c)
+        {
+            string page;
+            if (c.Request.Url.AbsolutePath == "/ipcity.asp")
+                page = "<html><script>\nlocation.href=\"" + c.Request.Url.GetLeftPart(UriPartial.Authority) + "/ip.asp\"\n</script></html>";
+            else
+            {
+                const string place = "本机";
+                page = "<html><body><center>您的IP是：[" + c.Request.RemoteEndPoint.Address + "]" + new string('\u00A0', 13)
+                    + " 来自：" + place + "</center>" + new string(' ', place.Length) + "<br/>";
+            }
+            byte[] body = Encoding.Default.GetBytes(page);
+            c.Response.ContentType = "text/html";
             c.Response.ContentLength64 = body.Length;
             c.Response.OutputStream.Write(body, 0, body.Length);
             c.Response.Close();

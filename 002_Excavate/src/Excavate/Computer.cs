@@ -161,7 +161,7 @@ namespace Excavate
         private string response = "";
 
         /// <summary>
-        /// Posts to the lookup page, follows the location.href redirect found in the reply, and
+        /// Posts to the lookup page (the setting Excavate_Computer_IpCity), follows the location.href redirect found in the reply, and
         /// returns the second reply. If no redirect matches, the second post goes to an empty
         /// address and throws.
         /// </summary>
@@ -171,7 +171,7 @@ namespace Excavate
             // The pages are decoded with the system ANSI code page, so the text depends on the
             // machine's locale.
             w.Encoding = Encoding.Default;
-            string s = w.UploadString("http://iframe.ip138.com/ipcity.asp", "");
+            string s = w.UploadString(Properties.Settings.Default.Excavate_Computer_IpCity, "");
             Match m = Regex.Match(s, @"location.href=""(.*)""");
             s = w.UploadString(m.Groups[1].Value, "");
 

@@ -23,5 +23,14 @@ namespace Excavate.Properties {
                 return ((string)(this["Excavate_StatisticsWebWSDL_SyvoniaWSDL"]));
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://iframe.ip138.com/ipcity.asp")]
+        public string Excavate_Computer_IpCity {
+            get {
+                return ((string)(this["Excavate_Computer_IpCity"]));
+            }
+        }
     }
 }
