@@ -8,15 +8,10 @@ using System.Windows.Media;
 using SkinBlueGreen.DraviRix;
 using SkinBlueGreen.Controls;
 using System.Windows.Media.Animation;
-using SkinViewModels;
 using System.Data.SqlServerCe;
-using SkinBlueGreen.Models;
 using Microsoft.Win32;
-using LocalizeSystem;
 using System.Windows.Threading;
 using SkinBlueGreen.Pages;
-using BackGround;
-using ToActivate;
 
 namespace SkinBlueGreen
 {
@@ -54,15 +49,15 @@ namespace SkinBlueGreen
                     break;  //  Break
 
                 case "WebBack_Img":     //  浏览器 - 后退键：按钮的单击事件
-                    Register._window.SyvoniaOrder("WEBHT", Register.WebId);
+                    Register._window.HaoieOrder("WEBHT", Register.WebId);
                     break;  //  Break
 
                 case "WebGoForward_Img":    //  浏览器 - 向前键：按钮的单击事件
-                    Register._window.SyvoniaOrder("WEBQJ", Register.WebId);
+                    Register._window.HaoieOrder("WEBQJ", Register.WebId);
                     break;  //  Break
 
                 case "Webundo_Img":     //  浏览器 - 撤销键：按钮的单击事件
-                    Register._window.SyvoniaOrder("WEBCX", Register.WebId);
+                    Register._window.HaoieOrder("WEBCX", Register.WebId);
                     break;  //  Break
 
                 case "Search_Img":  //  浏览器 - 搜索键：按钮的单击事件
@@ -108,13 +103,13 @@ namespace SkinBlueGreen
                     }
                     else
                     {
-                        Register._window.SyvoniaOrder("WEBZY", Register.WebId);
+                        Register._window.HaoieOrder("WEBZY", Register.WebId);
                     }
                     break;  //  Break
 
                 case "WebAccess_Img":   //  浏览器 - 访问键：按钮的单击事件
                     // The payload is the tab id and the typed address, joined by a comma.
-                    Register._window.SyvoniaOrder("WEBFW", Register.WebId + "," + URL_Text.Text);
+                    Register._window.HaoieOrder("WEBFW", Register.WebId + "," + URL_Text.Text);
                     break;  //  Break
 
                 case "JunctionCenter_Img":  //  浏览器 - 集控中心键：按钮的单击事件
@@ -135,7 +130,7 @@ namespace SkinBlueGreen
                     break;  //  Break
 
                 case "WebRenovate_Img": //  浏览器 - 刷新键：按钮的单击事件
-                    Register._window.SyvoniaOrder("WEBSX", Register.WebId);
+                    Register._window.HaoieOrder("WEBSX", Register.WebId);
                     break;  //  Break
 
                 case "Expand_Img":      //  浏览器 - 展开键：按钮的单击事件

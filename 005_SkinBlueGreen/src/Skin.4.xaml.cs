@@ -120,7 +120,7 @@ namespace SkinBlueGreen
                         Multifunctional_Frame.Visibility = Visibility.Visible;
                         Multifunctional_Frame.Source = new Uri("/SkinBlueGreen;component/Pages/RecommendedCard.xaml", UriKind.Relative);
                         break;
-                    case "HaoieSheZhi":
+                    case "SyvoniaSheZhi":
                         Controls.Register._window.CollapsedTag(Controls.Register.WebId);
                         Multifunctional_Frame.Visibility = Visibility.Visible;
                         Multifunctional_Frame.Source = new Uri("/SkinBlueGreen;component/Pages/SetUp.xaml", UriKind.Relative);

@@ -8,8 +8,6 @@ using System.Windows.Input;
 using System.Windows.Forms;
 using SkinBlueGreen.Controls;
 using SkinBlueGreen.DraviRix;
-using System.Windows.FormsPageBig;
-using System.Windows.FormsPageMin;
 using System.Data.SqlServerCe;
 
 namespace SkinBlueGreen

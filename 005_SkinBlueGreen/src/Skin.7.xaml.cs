@@ -31,11 +31,11 @@ namespace SkinBlueGreen
             {
                 // When not maximized, the window's Top and Left are added to the margin. The
                 // history list opens Favorite_Img.Height below and 10 to the right of the button.
-                WebundoShow(typeof(SkinBlueGreen.DraviRix.Webundo), (int)(Register._window.Top + mer.Top + Favorite_Img.Height), (int)(Register._window.Left + mer.Left + 10), Register._window.historyList);
+                SkinBlueGreen.DraviRix.Webundo.WebundoShow((int)(Register._window.Top + mer.Top + Favorite_Img.Height), (int)(Register._window.Left + mer.Left + 10), Register._window.historyList);
             }
             else
             {
-                WebundoShow(typeof(SkinBlueGreen.DraviRix.Webundo), (int)(mer.Top + Favorite_Img.Height), (int)(mer.Left + 10), Register._window.historyList);
+                SkinBlueGreen.DraviRix.Webundo.WebundoShow((int)(mer.Top + Favorite_Img.Height), (int)(mer.Left + 10), Register._window.historyList);
             }
         }
 

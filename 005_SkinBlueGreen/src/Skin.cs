@@ -1,18 +1,5 @@
-using HeConfig;
-using SkinBlueGreen.Component;
-using SkinBlueGreen.Component.History;
-using SkinBlueGreen.Component.NewWebTable;
-using SkinBlueGreen.Component.OpenAsOptions;
 using SkinBlueGreen.DraviRix;
-using SkinBlueGreen.DraviRix.CertainWebsiteResources;
-using SkinBlueGreen.DraviRix.PhysicalStore;
-using SkinBlueGreen.DraviRix.WebsiteLogo;
 using SkinBlueGreen.Controls;
-using SkinBlueGreen.Data.Data.Db;
-using SkinBlueGreen.Data.Data.Sql;
-using SkinBlueGreen.Data.SyvoniaModel;
-using SkinBlueGreen.Enumerate;
-using SkinBlueGreen.Utility;
 using System;
 using System.Data.SqlServerCe;
 using System.Windows;
@@ -104,12 +91,12 @@ namespace SkinBlueGreen
                         }
                         else
                         {
-                            Register._window.EscSyvonia();
+                            Register._window.EscHaoie();
                         }
                     }
                     else
                     {
-                        Register._window.EscSyvonia();
+                        Register._window.EscHaoie();
                     }
                     break;
                 case "QuickWeb_Bor":
@@ -129,13 +116,13 @@ namespace SkinBlueGreen
                     break;
                 case "Anenst_Bor":
                     //菜单活蛤蟆
-                    AnenstSyvoNia.AnenstSyvoNiaShow();
+                    AnenstHaoIe.AnenstHaoIeShow();
                     break;
                 case "PluralityOfTheTags_YES":
                     //关闭多个标签
                     Register._window.Close();
                     break;
-                case "SyvoniaOptions_Bor":
+                case "HaoieOptions_Bor":
                     Border tagOuter_Bor_syvoniaSheZhi = TagSet_Grid.FindName("TagOuter_Bor_SyvoniaSheZhi") as Border;
                     if (tagOuter_Bor_syvoniaSheZhi == null)
                     {
@@ -170,23 +157,23 @@ namespace SkinBlueGreen
                     break;
                 case "WebAttribute_Bor":
                     //调用浏览器析理模式
-                    Register._window.SyvoniaOrder("WYSX", Register.WebId);
+                    Register._window.HaoieOrder("WYSX", Register.WebId);
                     break;
                 case "PrintWeb_Bor":
                     //调用打印界面功能
-                    Register._window.SyvoniaOrder("DYWY", Register.WebId);
+                    Register._window.HaoieOrder("DYWY", Register.WebId);
                     break;
                 case "PrintPreview_Bor":
                     //调用打印预览功能
-                    Register._window.SyvoniaOrder("DYYL", Register.WebId);
+                    Register._window.HaoieOrder("DYYL", Register.WebId);
                     break;
                 case "PrintSettings_Bor":
                     //调用页面设置功能
-                    Register._window.SyvoniaOrder("DYSZ", Register.WebId);
+                    Register._window.HaoieOrder("DYSZ", Register.WebId);
                     break;
                 case "SaveWeb_Bor":
                     //调用收藏网页功能
-                    Register._window.SyvoniaOrder("BCWY", Register.WebId);
+                    Register._window.HaoieOrder("BCWY", Register.WebId);
                     break;
                 case "Feedback_Bor":
                     //多建立一个调用建议与反馈的功能

@@ -47,8 +47,8 @@ namespace SkinBlueGreen.Pages
                     Register.conf.TagClickRight = ti.IsChecked == true;
                     break;
                 case "EscHaoiePluralityTag":
-                    Register.IniWriteValue("Configure", "EscHaoiePluralityTag", ti.IsChecked.ToString(), "Conf\\Configure.ini");
-                    Register.conf.EscHaoiePluralityTag = ti.IsChecked == true;
+                    Register.IniWriteValue("Configure", "EscSyvoniaPluralityTag", ti.IsChecked.ToString(), "Conf\\Configure.ini");
+                    Register.conf.EscSyvoniaPluralityTag = ti.IsChecked == true;
                     break;
                 case "WindowEffect":
                     Register.IniWriteValue("Configure", "WindowEffect", ti.IsChecked.ToString(), "Conf\\Configure.ini");

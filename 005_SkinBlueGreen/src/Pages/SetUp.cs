@@ -126,6 +126,5 @@ namespace SkinBlueGreen.Pages
                 _brush = SeniorSetUp_Bor.Background as SolidColorBrush; _brush.Opacity = 0d;
             }
         }
-        bool DownloadSaveAddressBool;
     }
 }

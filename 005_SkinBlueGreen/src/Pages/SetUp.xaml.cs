@@ -17,21 +17,21 @@ namespace SkinBlueGreen.Pages {
             // in step.
             switch (thisCliked.Name) {
                 //==配置向导启动方式==//
-                case "SyvoniaStartup_1":
+                case "HaoieStartup_1":
                     SkinBlueGreen.Controls.Register.conf.SyvoniaStartup = 1;
                     // All options go to the "Configure" section of the same file. The key names
                     // match the conf property names.
                     SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "SyvoniaStartup", "1", @"Conf\Configure.ini");
                     break;
-                case "SyvoniaStartup_2":
+                case "HaoieStartup_2":
                     SkinBlueGreen.Controls.Register.conf.SyvoniaStartup = 2;
                     SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "SyvoniaStartup", "2", @"Conf\Configure.ini");
                     break;
-                case "SyvoniaStartup_3":
+                case "HaoieStartup_3":
                     SkinBlueGreen.Controls.Register.conf.SyvoniaStartup = 3;
                     SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "SyvoniaStartup", "3", @"Conf\Configure.ini");
                     break;
-                case "SyvoniaStartup_4":
+                case "HaoieStartup_4":
                     SkinBlueGreen.Controls.Register.conf.SyvoniaStartup = 4;
                     SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "SyvoniaStartup", "4", @"Conf\Configure.ini");
                     break;
@@ -73,24 +73,24 @@ namespace SkinBlueGreen.Pages {
                     SkinBlueGreen.Controls.Register.conf.HomeButton = false;
                     break;
                 //==搜索未知协议 小助手的处理模式==//
-                case "SyvoniaKernelMode_7":
+                case "HaoieKernelMode_7":
                     SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "SyvoniaKernelMode", "7", @"Conf\Configure.ini");
                     SkinBlueGreen.Controls.Register.conf.SyvoniaKernelMode = 7;
                     // The pattern is the mode number times 1000, as text: mode 7 gives "7000" and
                     // mode 10 gives "10000". A new mode needs its own case with its own string.
                     SkinBlueGreen.Controls.Register.conf.IEPatternSet("7000");
                     break;
-                case "SyvoniaKernelMode_8":
+                case "HaoieKernelMode_8":
                     SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "SyvoniaKernelMode", "8", @"Conf\Configure.ini");
                     SkinBlueGreen.Controls.Register.conf.SyvoniaKernelMode = 8;
                     SkinBlueGreen.Controls.Register.conf.IEPatternSet("8000");
                     break;
-                case "SyvoniaKernelMode_9":
+                case "HaoieKernelMode_9":
                     SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "SyvoniaKernelMode", "9", @"Conf\Configure.ini");
                     SkinBlueGreen.Controls.Register.conf.SyvoniaKernelMode = 9;
                     SkinBlueGreen.Controls.Register.conf.IEPatternSet("9000");
                     break;
-                case "SyvoniaKernelMode_10":
+                case "HaoieKernelMode_10":
                     SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "SyvoniaKernelMode", "10", @"Conf\Configure.ini");
                     SkinBlueGreen.Controls.Register.conf.SyvoniaKernelMode = 10;
                     SkinBlueGreen.Controls.Register.conf.IEPatternSet("10000");

@@ -15,7 +15,7 @@ namespace SkinBlueGreen.Pages
         private void SetUp_Page_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {
             //海一 浏览器内核 开始
-            switch (Convert.ToInt32(Register.conf.HaoieStartup))
+            switch (Convert.ToInt32(Register.conf.SyvoniaStartup))
             {
                 // A saved value outside 1 to 4 checks none of these buttons and leaves them
                 // unchanged.
@@ -115,11 +115,11 @@ namespace SkinBlueGreen.Pages
             //海一_标签右键单击 结束
 
             //海一_切开多动作 开始
-            EscHaoiePluralityTag.IsChecked = Convert.ToBoolean(Register.conf.EscHaoiePluralityTag);
+            EscHaoiePluralityTag.IsChecked = Convert.ToBoolean(Register.conf.EscSyvoniaPluralityTag);
             //海一_切开多动作 结束
 
             //海一 内核模式 开始
-            switch (Convert.ToInt32(Register.conf.HaoieKernelMode))
+            switch (Convert.ToInt32(Register.conf.SyvoniaKernelMode))
             {
                 // The saved mode is checked before the version test below, so a saved mode newer
                 // than the installed control can stay checked on a disabled button.
