@@ -331,6 +331,12 @@ namespace CyreZa
 
             if (!TagClassList.tagList.ContainsKey(webId)) { return; }
 
+            if (MemDB.Init(webId + "TagWebText", 65536) != 0) { MessageBox.Show("初始化WebText"); }
+            tagClas.WebTitle =HttpUtility.UrlDecode( GetShareMem(),UTF8Encoding.GetEncoding("UTF-8"));
+
+            if (MemDB.Init(webId + "TagWebUrl", 65536) != 0) { MessageBox.Show("初始化WebUrl"); }
+            tagClas.WebUrl = GetShareMem();
+
             if (TagClassList.tagList[webId].WebProcess != null)
             {
                 TagClassList.tagList[webId].WebProcess.Kill();
@@ -341,11 +347,6 @@ namespace CyreZa
 
 
 
-            if (MemDB.Init(webId + "TagWebText", 65536) != 0) { MessageBox.Show("初始化WebText"); }
-            tagClas.WebTitle =HttpUtility.UrlDecode( GetShareMem(),UTF8Encoding.GetEncoding("UTF-8"));
-
-            if (MemDB.Init(webId + "TagWebUrl", 65536) != 0) { MessageBox.Show("初始化WebUrl"); }
-            tagClas.WebUrl = GetShareMem();
 
             if (tagClas.WebTitle == "") { tagClas.WebTitle = tagClas.WebUrl; }
             if (tagClas.WebUrl != "") { historyList.Add(tagClas); }
@@ -422,7 +423,7 @@ namespace CyreZa
                 if (Environment.OSVersion.Version.Major == 5)//如果是XP
                 {
                     RegistryKey key = Registry.ClassesRoot.CreateSubKey("http\\shell\\open\\command", RegistryKeyPermissionCheck.Default);
-                    if (key.GetValue("").ToString() != string.Format("\"{0}\" \"%1\"", System.Windows.Forms.Application.StartupPath + "\\Haoie.exe") && con.HaoieStartupIE)
+                    if (key.GetValue("").ToString() != string.Format("\"{0}\" \"%1\"", System.Windows.Forms.Application.StartupPath + "\\Syvonia.exe") && con.HaoieStartupIE)
                     {
                         Type Type1 = Controls.GetType(Controls.GetName().Name + ".Controls.Register");
                         MethodInfo method1 = Type1.GetMethod("OpenDefaultIe");
@@ -550,6 +551,7 @@ namespace CyreZa
                 {
                     webUrl += tags[i] + ",";
                 }
+                webUrl = webUrl.Substring(0, webUrl.Length - 1);
             }
             else { webUrl = tags[1]; }
 
