@@ -192,6 +192,7 @@ namespace SkinBlueGreen
                 FavoritesDown_Img.Margin = new Thickness(5, 0, 0, 0);
                 FavoritesDown_Img.MouseLeftButtonUp += (s, args) =>
                 {                                       
+                    SkinPublic.ShowOverflow(Favorites_Wp, wplist);
                 };
                 FavoritesDown_Img.MouseEnter += (s, args) =>
                 {
