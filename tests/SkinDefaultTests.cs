@@ -1,6 +1,4 @@
-using System;
 using System.Data;
-using System.IO;
 using System.Linq;
 using CyreZa.Controls;
 using DataDispose;
@@ -28,15 +26,7 @@ namespace Tests
         [Fact]
         public void DropDownListsTheTenMostVisitedPagesThatContainTheTypedText()
         {
-            // SyvoniaData drops the last part of the base folder, meant to be its trailing separator;
-            // this test host gives none, so the schema goes where it then looks.
-            string home = AppDomain.CurrentDomain.BaseDirectory, data = Path.GetDirectoryName(home) + "/Data";
-            if (!File.Exists(data + "/Data.sql"))
-            {
-                Directory.CreateDirectory(data);
-                File.Copy(home + "/Data/Data.sql", data + "/Data.sql");
-            }
-            SyvoniaData.hData.GetState("DELETE FROM History");
+            new DataHistoryTests(); // an empty History table where SyvoniaData looks
             // Page i is visited i times, recorded as the main window records each visit.
             for (int i = 1; i <= 12; i++)
                 for (int visit = 0; visit < i; visit++)
