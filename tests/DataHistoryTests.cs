@@ -20,7 +20,7 @@ namespace Tests
             File.Delete(Path.Combine(data, "Data.sdf"));
         }
 
-        private static DataRow Row(string url)
+        private static DataRow OnlyRow()
         {
             DataTable table = SyvoniaData.hData.GetTable("SELECT * FROM History");
             Assert.Single(table.Select());
@@ -32,14 +32,14 @@ namespace Tests
         {
             byte[] logo = { 1, 2, 3 };
             DataHistory.AddHistory("First", "http://example.test/", logo);
-            DataRow row = Row("http://example.test/");
+            DataRow row = OnlyRow();
             Assert.Equal("1", row["Num"].ToString());
             Assert.Equal("1", row["Type"].ToString());
             Assert.Equal(logo, (byte[])row["Logo"]);
 
             DataHistory.AddHistory("Second", "http://example.test/", null);
 
-            row = Row("http://example.test/");
+            row = OnlyRow();
             Assert.Equal("2", row["Num"].ToString());
             Assert.Equal("Second", row["Title"]);
         }
@@ -50,7 +50,7 @@ namespace Tests
             DataHistory.AddHistory("O'Neil's page", "http://example.test/?q='N'", null);
             DataHistory.AddHistory("O'Neil's page", "http://example.test/?q='N'", null);
 
-            DataRow row = Row("http://example.test/?q='N'");
+            DataRow row = OnlyRow();
             Assert.Equal("O'Neil's page", row["Title"]);
             Assert.Equal("http://example.test/?q='N'", row["Url"]);
             Assert.Equal("2", row["Num"].ToString());
