@@ -8,7 +8,9 @@
 //   shared memory <pid>TagWebUrl   the page address
 //   WM_COPYDATA to the window in <mainPid>HaoieHandle: KSJZ,<pid>,<title>,<url> when loading starts,
 //   JZWC,<pid>,<title>,<url> when done, then SYWDJZWC,<pid>,<title>,<url>【HAOZHILING】<url> when the page
-//   loaded (the main window fetches the site's icon and records the visit in History).
+//   loaded (the main window fetches the site's icon and records the visit in History); TagJDT,100,<0 or
+//   100> for the progress bar when loading starts and ends; JHZCK and YCLSCD when its window is clicked.
+// An address without a scheme is read as http, as a renderer does.
 // A new tab is not activated by the main window, so it puts itself into the main window at the place
 // the main window shares (<mainPid>HaoieLeft, HaoieTop, HaoieWihe, HaoieHeigth).
 using System;
@@ -65,6 +67,8 @@ namespace WebHaoie
             page.Dock = DockStyle.Fill;
             page.TextAlign = ContentAlignment.MiddleCenter;
             Controls.Add(page);
+            //页面被点击：主窗口激活自己、收起历史下拉
+            page.Click += delegate { Send("JHZCK"); Send("YCLSCD"); };
         }
 
         protected override void OnLoad(EventArgs e)
@@ -98,9 +102,11 @@ namespace WebHaoie
 
         private async void LoadPage(string address)
         {
+            if (!Uri.TryCreate(address, UriKind.Absolute, out _)) { address = "http://" + address; }
             url = address;
             page.Text = address;
             Report("KSJZ", "");
+            Send("TagJDT,100,0");
 
             string title = "";
             string error = "";
@@ -118,6 +124,7 @@ namespace WebHaoie
             if (address != url) { return; }
             page.Text = address + "\n" + (error != "" ? error : title);
             Report("JZWC", title);
+            Send("TagJDT,100,100");
             //页面已加载：主窗口下载网站图标并记入历史（logoDownloadThread 的格式）
             if (error == "") { Send("SYWDJZWC," + ThisID + "," + title + "," + url + "【HAOZHILING】" + url); }
         }

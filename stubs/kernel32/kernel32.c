@@ -2,12 +2,16 @@
  * GetPrivateProfileString / WritePrivateProfileString, built into libkernel32.so by the test
  * build so that Mono's DllImport("kernel32") finds it. ANSI strings; a '\' in a path is read as
  * '/'; sections and keys match without case, and blanks around keys and values are dropped, as
- * Windows reads them; a written file keeps its other lines, with CRLF line ends. */
+ * Windows reads them; a written file keeps its other lines, with CRLF line ends. One lock holds each
+ * call from loading the file to freeing it, as kernel32 serializes a process's profile calls. */
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
 #include <strings.h>
 #include <ctype.h>
+#include <pthread.h>
+
+static pthread_mutex_t ini_lock = PTHREAD_MUTEX_INITIALIZER;
 
 typedef struct { char **lines; int count; } ini_t;
 
@@ -95,6 +99,7 @@ int GetPrivateProfileString(const char *section, const char *key, const char *de
     char tmp[4096], *v = NULL;
     int last, line, n;
     if (size <= 0) return 0;
+    pthread_mutex_lock(&ini_lock);
     ini_load(path, &ini);
     line = section && key ? find_key(&ini, section, key, &last) : -1;
     if (line >= 0) v = key_value(tmp, ini.lines[line], key);
@@ -107,6 +112,7 @@ int GetPrivateProfileString(const char *section, const char *key, const char *de
     }
     snprintf(ret, size, "%s", v);
     ini_free(&ini);
+    pthread_mutex_unlock(&ini_lock);
     return strlen(ret);
 }
 
@@ -118,13 +124,14 @@ long WritePrivateProfileString(const char *section, const char *key, const char 
     char *p, buf[4096];
     int i, last, line, from = -1, to = -1;
     if (!section) return 0;
+    pthread_mutex_lock(&ini_lock);
     ini_load(path, &ini);
     line = find_key(&ini, section, key, &last);
     if (key) snprintf(buf, sizeof buf, "%s=%s", key, val ? val : "");
     p = unix_path(path);
     f = fopen(p, "wb");
     free(p);
-    if (!f) { ini_free(&ini); return 0; }
+    if (!f) { ini_free(&ini); pthread_mutex_unlock(&ini_lock); return 0; }
     if (!key && last >= 0) {                 /* no key: the whole section goes */
         from = last;
         while (from > 0 && is_section(ini.lines[from], section) != 1) from--;
@@ -139,5 +146,6 @@ long WritePrivateProfileString(const char *section, const char *key, const char 
     if (last < 0 && key && val) fprintf(f, "[%s]\r\n%s\r\n", section, buf);
     fclose(f);
     ini_free(&ini);
+    pthread_mutex_unlock(&ini_lock);
     return 1;
 }

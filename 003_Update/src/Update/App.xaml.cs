@@ -1,4 +1,5 @@
 using System;
+using System.ServiceModel;
 using System.Threading;
 using System.Windows;
 using Update.SyvoNiaVersion;
@@ -17,7 +18,10 @@ namespace Update
             UpdateWindow w = new UpdateWindow();
             this.MainWindow = w;
 
-            Version ver = new SyvoNiaVersionClient().GetSyvoNiaVersion(IniFile.IniReadValue("Configure", "Version", @"Conf\Configure.ini"));
+            //版本服务连不上时和没有新版本一样：WebServer 悄悄退出
+            Version ver = null;
+            try { ver = new SyvoNiaVersionClient().GetSyvoNiaVersion(IniFile.IniReadValue("Configure", "Version", @"Conf\Configure.ini")); }
+            catch (Exception ex) when (ex is CommunicationException || ex is TimeoutException) { }
 
             //程序目录（以\结尾）
             WebServer ws = new WebServer(ver, AppDomain.CurrentDomain.BaseDirectory, w.Schedule, w.TimeSchedule, w.OverallLength, w.FilesType, w.FilesName, w.VersionText, w.Schedule_Always);

@@ -201,7 +201,7 @@ namespace Update
             {
                 return;
             }
-            _GeneralData = fps.Length - 1;
+            _GeneralData = fps.Length;
 
 
 
