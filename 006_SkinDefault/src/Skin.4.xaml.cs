@@ -192,6 +192,17 @@ namespace SkinDefault
                 FavoritesDown_Img.Margin = new Thickness(5, 0, 0, 0);
                 FavoritesDown_Img.MouseLeftButtonUp += delegate
                 {
+                    // Opens the overflow list as the arrow built in SkinPublic.GetFolders does.
+                    Window Aboutbu = Window.GetWindow(this);
+                    string FavoritePath = Environment.GetFolderPath(Environment.SpecialFolder.Favorites);
+                    if (Aboutbu.WindowState != WindowState.Maximized)
+                    {
+                        DraviRix.FavoritesImg.FavoritesImgShow((int)(Aboutbu.Top + grid.Height), (int)(Aboutbu.Left + Aboutbu.ActualWidth), wplist.Count, FavoritePath, wplist);
+                    }
+                    else
+                    {
+                        DraviRix.FavoritesImg.FavoritesImgShow((int)(grid.Height), (int)(Aboutbu.ActualWidth - 10), wplist.Count, FavoritePath, wplist);
+                    }
                 };
                 FavoritesDown_Img.MouseEnter += delegate
                 {
@@ -212,7 +223,7 @@ namespace SkinDefault
         internal void TagBor_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             
-            if (e.ClickCount == 2)
+            if (e.ClickCount == 2 && Register.conf.TagLeftDoubleClick)
             {
                 TagEsc_MouseLeftButtonUp(sender, e);
             }
