@@ -101,7 +101,7 @@ namespace SkinDefault
                     break;
                 //多功能面板
                 case "JunctionCenter_Img":
-                    if (Multifunctional_Frame.Visibility == Visibility.Collapsed)
+                    if (Multifunctional_Frame.Visibility != Visibility.Visible)
                     {
                         // The current tag is collapsed before the panel is shown. Setting Source
                         // reloads Index.xaml on every open.
