@@ -99,11 +99,13 @@ namespace SkinDefault.Pages {
                 DownloadSaveAddress.Text = dialog.SelectedPath;
             }
             SkinDefault.Controls.Register.IniWriteValue("Configure", "DownloadSaveAddress", DownloadSaveAddress.Text, "Conf\\Configure.ini");
+            SkinDefault.Controls.Register.conf.DownloadSaveAddress = DownloadSaveAddress.Text;
         }
         
         private void DownloadSaveAddress_TextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e)
         {
             SkinDefault.Controls.Register.IniWriteValue("Configure", "DownloadSaveAddress", DownloadSaveAddress.Text, "Conf\\Configure.ini");
+            SkinDefault.Controls.Register.conf.DownloadSaveAddress = DownloadSaveAddress.Text;
         }
         
         private void DownloadSaveAddress_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
