@@ -214,7 +214,7 @@ namespace SkinBlueGreen
         /// <param name="e"></param>
         internal void TagBor_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (e.ClickCount == 2)
+            if (e.ClickCount == 2 && Register.conf.TagLeftDoubleClick)
             {
                 //只剩一个标签
                 if (TagSet_Grid.Children.Count <= 3)
