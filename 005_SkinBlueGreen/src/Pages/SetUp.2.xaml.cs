@@ -117,11 +117,13 @@ namespace SkinBlueGreen.Pages
             }
             // Runs even when the dialog was cancelled, rewriting the current text unchanged.
             Register.IniWriteValue("Configure", "DownloadSaveAddress", DownloadSaveAddress.Text, "Conf\\Configure.ini");
+            Register.conf.DownloadSaveAddress = DownloadSaveAddress.Text;
         }
 
         private void DownloadSaveAddress_TextChanged(object sender, TextChangedEventArgs e)
         {
             Register.IniWriteValue("Configure", "DownloadSaveAddress", DownloadSaveAddress.Text, "Conf\\Configure.ini");
+            Register.conf.DownloadSaveAddress = DownloadSaveAddress.Text;
         }
 
         private void DownloadSaveAddress_MouseDoubleClick(object sender, MouseButtonEventArgs e)
