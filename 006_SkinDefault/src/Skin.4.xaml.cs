@@ -192,17 +192,7 @@ namespace SkinDefault
                 FavoritesDown_Img.Margin = new Thickness(5, 0, 0, 0);
                 FavoritesDown_Img.MouseLeftButtonUp += delegate
                 {
-                    // Opens the overflow list as the arrow built in SkinPublic.GetFolders does.
-                    Window Aboutbu = Window.GetWindow(this);
-                    string FavoritePath = Environment.GetFolderPath(Environment.SpecialFolder.Favorites);
-                    if (Aboutbu.WindowState != WindowState.Maximized)
-                    {
-                        DraviRix.FavoritesImg.FavoritesImgShow((int)(Aboutbu.Top + grid.Height), (int)(Aboutbu.Left + Aboutbu.ActualWidth), wplist.Count, FavoritePath, wplist);
-                    }
-                    else
-                    {
-                        DraviRix.FavoritesImg.FavoritesImgShow((int)(grid.Height), (int)(Aboutbu.ActualWidth - 10), wplist.Count, FavoritePath, wplist);
-                    }
+                    SkinPublic.ShowOverflow(Favorites_Wp, wplist.Count, Environment.GetFolderPath(Environment.SpecialFolder.Favorites), wplist);
                 };
                 FavoritesDown_Img.MouseEnter += delegate
                 {

@@ -24,6 +24,24 @@ namespace SkinDefault {
     /// instance.
     /// </summary>
     static class SkinPublic {
+        /// <summary>
+        /// 展开收藏栏放不下的项目
+        /// </summary>
+        public static void ShowOverflow(WrapPanel wp, int FavoritesIndex, string FavoritePath, List<WrapPanel> listwp) {
+            Window Aboutbu = Window.GetWindow(wp);
+            UserControl pClient = Aboutbu.FindName("uc") as UserControl;
+            Grid gridCollection = pClient.FindName("grid") as Grid;
+            if (Aboutbu.WindowState != WindowState.Maximized) {
+                // The menu opens just below the grid, at the window's right
+                // edge. When maximized it uses the window width less 10 px.
+                DraviRix.FavoritesImg.FavoritesImgShow((int)(Aboutbu.Top + gridCollection.Height), (int)(Aboutbu.Left + Aboutbu.ActualWidth), FavoritesIndex, FavoritePath, listwp);
+            }
+            else {
+
+                DraviRix.FavoritesImg.FavoritesImgShow((int)(gridCollection.Height), (int)(Aboutbu.ActualWidth - 10), FavoritesIndex, FavoritePath, listwp);
+            }
+        }
+
 
         /// <summary>
         /// Message id for WM_COPYDATA, which passes a CopyDataStruct to another process's window.
@@ -231,20 +249,7 @@ namespace SkinDefault {
                             // per build. The lambda captures FavoritesIndex and listwp by
                             // reference, so a click reads the final count after every loop has
                             // run, not the count at this point.
-                            FavoritesDown_Img.MouseLeftButtonUp += mb ?? (mb = (sender, e) => {
-                                Window Aboutbu = Window.GetWindow(wp);
-                                UserControl pClient = Aboutbu.FindName("uc") as UserControl;
-                                Grid gridCollection = pClient.FindName("grid") as Grid;
-                                if (Aboutbu.WindowState != WindowState.Maximized) {
-                                    // The menu opens just below the grid, at the window's right
-                                    // edge. When maximized it uses the window width less 10 px.
-                                    DraviRix.FavoritesImg.FavoritesImgShow((int)(Aboutbu.Top + gridCollection.Height), (int)(Aboutbu.Left + Aboutbu.ActualWidth), FavoritesIndex, FavoritePath, listwp);
-                                }
-                                else {
-
-                                    DraviRix.FavoritesImg.FavoritesImgShow((int)(gridCollection.Height), (int)(Aboutbu.ActualWidth - 10), FavoritesIndex, FavoritePath, listwp);
-                                }
-                            });
+                            FavoritesDown_Img.MouseLeftButtonUp += mb ?? (mb = (sender, e) => ShowOverflow(wp, FavoritesIndex, FavoritePath, listwp));
 
                             FavoritesDown_Img.MouseEnter += (sender, e) => {
                                 FavoritesDown_Img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/收藏夹箭头2.png", UriKind.Relative));
@@ -376,19 +381,7 @@ namespace SkinDefault {
 
                             FavoritesDown_Img.Margin = new Thickness(5, 0, 0, 0);
 
-                            FavoritesDown_Img.MouseLeftButtonUp += mb1 ?? (mb1 = (sender, e) => {
-                                Window Aboutbu = Window.GetWindow(wp);
-                                UserControl pClient = Aboutbu.FindName("uc") as UserControl;
-                                Grid gridCollection = pClient.FindName("grid") as Grid;
-
-                                if (Aboutbu.WindowState != WindowState.Maximized) {
-                                    DraviRix.FavoritesImg.FavoritesImgShow((int)(Aboutbu.Top + gridCollection.Height), (int)(Aboutbu.Left + Aboutbu.ActualWidth), FavoritesIndex, FavoritePath, listwp);
-                                }
-                                else {
-
-                                    DraviRix.FavoritesImg.FavoritesImgShow((int)(gridCollection.Height), (int)(Aboutbu.ActualWidth - 10), FavoritesIndex, FavoritePath, listwp);
-                                }
-                            });
+                            FavoritesDown_Img.MouseLeftButtonUp += mb1 ?? (mb1 = (sender, e) => ShowOverflow(wp, FavoritesIndex, FavoritePath, listwp));
 
                             FavoritesDown_Img.MouseEnter += (sender, e) => {
                                 FavoritesDown_Img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/收藏夹箭头2.png", UriKind.Relative));
@@ -528,19 +521,7 @@ namespace SkinDefault {
 
                                 FavoritesDown_Img.Margin = new Thickness(5, 0, 0, 0);
 
-                                FavoritesDown_Img.MouseLeftButtonUp += mb2 ?? (mb2 = (sender, e) => {
-                                    Window Aboutbu = Window.GetWindow(wp);
-                                    UserControl pClient = Aboutbu.FindName("uc") as UserControl;
-                                    Grid gridCollection = pClient.FindName("grid") as Grid;
-
-                                    if (Aboutbu.WindowState != WindowState.Maximized) {
-                                        DraviRix.FavoritesImg.FavoritesImgShow((int)(Aboutbu.Top + gridCollection.Height), (int)(Aboutbu.Left + Aboutbu.ActualWidth), FavoritesIndex, FavoritePath, listwp);
-                                    }
-                                    else {
-
-                                        DraviRix.FavoritesImg.FavoritesImgShow((int)(gridCollection.Height), (int)(Aboutbu.ActualWidth - 10), FavoritesIndex, FavoritePath, listwp);
-                                    }
-                                });
+                                FavoritesDown_Img.MouseLeftButtonUp += mb2 ?? (mb2 = (sender, e) => ShowOverflow(wp, FavoritesIndex, FavoritePath, listwp));
 
                                 FavoritesDown_Img.MouseEnter += (sender, e) => {
                                     FavoritesDown_Img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/收藏夹箭头2.png", UriKind.Relative));
