@@ -55,5 +55,15 @@ namespace Tests
             Assert.Equal("http://example.test/?q='N'", row["Url"]);
             Assert.Equal("2", row["Num"].ToString());
         }
+
+        [Fact]
+        public void FailedStatementLeavesTheDatabaseFileFree()
+        {
+            DataHistory.AddHistory("First", "http://example.test/", null);
+            Assert.ThrowsAny<Exception>(() => SyvoniaData.hData.GetState("UPDATE Nowhere SET Num = 1"));
+
+            new DataHistoryTests(); // Data.sdf is replaced by a fresh one
+            Assert.Empty(SyvoniaData.hData.GetTable("SELECT * FROM History").Rows);
+        }
     }
 }

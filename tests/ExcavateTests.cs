@@ -43,6 +43,7 @@ namespace Tests
         {
             using (var dir = new TempDir())
             {
+                System.IO.Directory.Delete(System.IO.Path.Combine(dir.Path, "Log")); // a fresh install has no Log folder
                 var log = new HaoieLog.Log();
                 log.WriteLog("first");
                 log.WriteLog((object)42);

@@ -39,14 +39,15 @@ public class Log
     }
 
     /// <summary>
-    /// 当根目录的Log.log文件不存在，则创建
+    /// 当Log目录下的Log.log文件不存在，则连同目录一起创建
     /// </summary>
     public void Create()
     {
-        string Path = ("Log.log");
-        //判断根目录的Log.log文件是否存在
+        string Path = _fileName;
+        //判断Log目录下的Log.log文件是否存在
         if (!File.Exists(Path))
         {
+            Directory.CreateDirectory(System.IO.Path.GetDirectoryName(Path));
             FileStream fs = File.Create(Path);
             fs.Close();
         }
@@ -63,6 +64,8 @@ public class Log
         {
             throw new Exception("FileName不能为空！");
         }
+        //Log目录不存在时先创建，文件由OpenOrCreate创建
+        Directory.CreateDirectory(Path.GetDirectoryName(_fileName));
         using (FileStream fs = new FileStream(_fileName, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite, 8, FileOptions.Asynchronous))
         {
             //将需要写入的信息转换成字节类型
@@ -77,7 +80,7 @@ public class Log
                     if (lockPosition >= fs.Length)
                     {
                         fs.Lock(lockPosition, lockSize);
-                        lockDic[lockPosition] = lockSize;
+                        lock (lockDic) { lockDic[lockPosition] = lockSize; }
                         isLock = false;//跳出死循环
                     }
                     else
@@ -88,9 +91,12 @@ public class Log
                 catch (Exception)
                 {
                     //这一步保证不会锁定其他操作未完成的空间
-                    while (lockDic.ContainsKey(lockPosition))
+                    lock (lockDic)
                     {
-                        lockPosition += lockDic[lockPosition];
+                        while (lockDic.ContainsKey(lockPosition))
+                        {
+                            lockPosition += lockDic[lockPosition];
+                        }
                     }
                 }
             }

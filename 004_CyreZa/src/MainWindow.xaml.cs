@@ -429,16 +429,19 @@ namespace CyreZa
                         MethodInfo method1 = Type1.GetMethod("OpenDefaultIe");
                         method1.Invoke(method1, new object[] { });
                     }
+                    key.Close();
                 }
                 else if (Environment.OSVersion.Version.Major == 6 && Environment.OSVersion.Version.Minor == 1)//如果是WIN7
                 {
                     RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\Shell\Associations\UrlAssociations\http\UserChoice", RegistryKeyPermissionCheck.Default);
-                    if (key.GetValue("Progid").ToString() != "HaoIe.URL" && con.HaoieStartupIE)
+                    //没有选过默认浏览器时Progid不存在，按不是本程序处理
+                    if (Convert.ToString(key.GetValue("Progid")) != "HaoIe.URL" && con.HaoieStartupIE)
                     {
                         Type Type1 = Controls.GetType(Controls.GetName().Name + ".Controls.Register");
                         MethodInfo method1 = Type1.GetMethod("OpenDefaultIe");
                         method1.Invoke(method1, new object[] { });
                     }
+                    key.Close();
                 }
 
                 Process.Start("Update.exe");
@@ -524,8 +527,12 @@ namespace CyreZa
                 if (tagClas.WebProcess != null)
                 {
                     if (MemDB.Init(tagClas.WebProcess.Id.ToString(), 65536) != 0) { MessageBox.Show("初始化Haoie标签窗口"); }
-                    IntPtr hHaoieWeb = (IntPtr)Convert.ToInt32(GetShareMem());
-                    SetMoveWindow(hHaoieWeb, heigth);
+                    //标签进程还没写入窗口句柄时跳过
+                    if (GetShareMem() != "")
+                    {
+                        IntPtr hHaoieWeb = (IntPtr)Convert.ToInt32(GetShareMem());
+                        SetMoveWindow(hHaoieWeb, heigth);
+                    }
                 }
             }
             if (MemDB.Init(ThisID + "HaoieGrid", 65536) != 0) { MessageBox.Show("初始化Haoie皮肤高"); }
@@ -743,7 +750,7 @@ namespace CyreZa
                     SendMessage(hHaoieWeb, MainWindow.WM_SETTEXT, IntPtr.Zero, key);
                     return;
                 case "WEBFW":
-                    Str = value.Split(new char[] { ',' });
+                    Str = value.Split(new char[] { ',' }, 2);
                     if (MemDB.Init(TagClassList.tagList[Str[0]].WebProcess.Id.ToString() + "webUrl", 65536) != 0) { MessageBox.Show("初始化webUrl失败"); }
                     hHaoieWeb = (IntPtr)Convert.ToInt32(GetShareMem());
                     SendMessage(hHaoieWeb, MainWindow.WM_SETTEXT, IntPtr.Zero, Str[1]);

@@ -73,9 +73,8 @@ namespace StatisticsService
 
         /// <summary>
         /// The lookup pages, in the machine's ANSI code page as the program reads them: the first sends
-        /// the caller on with location.href; the second gives "[address]", padded with no-break spaces,
-        /// and "来自：" with the place, followed by as many characters after &lt;/center&gt; as the
-        /// program's reading of the place expects (its length and five, GetAddress).
+        /// the caller on with location.href; the second gives "[address]" and "来自：" with the place,
+        /// ending at &lt;/center&gt;.
         /// </summary>
         private static void Lookup(HttpListenerContext c)
         {
@@ -85,8 +84,7 @@ namespace StatisticsService
             else
             {
                 const string place = "本机";
-                page = "<html><body><center>您的IP是：[" + c.Request.RemoteEndPoint.Address + "]" + new string('\u00A0', 13)
-                    + " 来自：" + place + "</center>" + new string(' ', place.Length) + "<br/>";
+                page = "<html><body><center>您的IP是：[" + c.Request.RemoteEndPoint.Address + "] 来自：" + place + "</center></body></html>";
             }
             byte[] body = Encoding.Default.GetBytes(page);
             c.Response.ContentType = "text/html";

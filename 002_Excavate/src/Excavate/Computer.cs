@@ -100,8 +100,8 @@ namespace Excavate
         }      
 
         /// <summary>
-        /// Reads the public IP from the lookup page. The text after the first "[" is cut to at most
-        /// 14 characters before "]" and non-breaking spaces are removed.
+        /// Reads the public IP from the lookup page: the text between the first "[" and the "]" after
+        /// it, with non-breaking spaces removed.
         /// </summary>
         public string GetIPAddress()
         {
@@ -116,9 +116,9 @@ namespace Excavate
                 // page start.
                 int start = response.IndexOf("[") + 1;
 
-                // Substring throws when fewer than 14 characters follow start. That exception is
-                // rethrown to the caller.
-                string IPAddre = response.Substring(start, 14);
+                // Substring throws when no "]" follows start. That exception is rethrown to the
+                // caller.
+                string IPAddre = response.Substring(start, response.IndexOf("]", start) - start);
                 string j = IPAddre.Replace("]", "").Replace("\u00A0", "");
                 return j;
             }
@@ -141,10 +141,11 @@ namespace Excavate
                     response = getOutMessage();
                 }
 
-                int s = response.IndexOf("</center>") + 14;
+                // The place runs from after the last "来自：" to "</center>".
+                int s = response.IndexOf("</center>");
                 int end = response.LastIndexOf("来自：") + 3;
 
-                string result = response.Substring(end,response.Length - s);
+                string result = response.Substring(end, s - end);
 
                 return result;
             }
@@ -167,15 +168,17 @@ namespace Excavate
         /// </summary>
         private string getOutMessage()
         {
-            WebClient w = new WebClient();
-            // The pages are decoded with the system ANSI code page, so the text depends on the
-            // machine's locale.
-            w.Encoding = Encoding.Default;
-            string s = w.UploadString(Properties.Settings.Default.Excavate_Computer_IpCity, "");
-            Match m = Regex.Match(s, @"location.href=""(.*)""");
-            s = w.UploadString(m.Groups[1].Value, "");
+            using (WebClient w = new WebClient())
+            {
+                // The pages are decoded with the system ANSI code page, so the text depends on the
+                // machine's locale.
+                w.Encoding = Encoding.Default;
+                string s = w.UploadString(Properties.Settings.Default.Excavate_Computer_IpCity, "");
+                Match m = Regex.Match(s, @"location.href=""(.*)""");
+                s = w.UploadString(m.Groups[1].Value, "");
 
-            return s;
+                return s;
+            }
         }
         
         /// <summary>

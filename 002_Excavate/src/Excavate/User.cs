@@ -15,8 +15,6 @@ namespace Excavate
         private SyvoniaWSDL UserWSDL = new SyvoniaWSDL();
         private Computer com = new Computer();
 
-        private RegisterTyep rt;
-
         /// <summary>
         /// Starts the install report only while the ini file still marks this as the first run.
         /// </summary>
@@ -65,6 +63,7 @@ namespace Excavate
                             // The default value of the subkey gives the channel. It stays "1" when
                             // the key is missing.
                             channel = key.GetValue("").ToString();
+                            key.Close();
                         }
 
                         //开始调用添加用户的web服务
@@ -100,14 +99,12 @@ namespace Excavate
                 if (ps.Length == 1)
                 {
 
-                    // The type is handed to the thread through a field. A call that follows
-                    // quickly can overwrite it before Use reads it.
-                    rt = rtype;
-
-                    ThreadStart tss = new ThreadStart(Use);
+                    // The type is handed to the thread as its start argument, so a call that
+                    // follows quickly cannot overwrite it.
+                    ParameterizedThreadStart tss = new ParameterizedThreadStart(Use);
                     Thread ths = new Thread(tss);
                     ths.IsBackground = true;
-                    ths.Start();
+                    ths.Start(rtype);
                 }
             }
             catch (Exception)
@@ -118,8 +115,9 @@ namespace Excavate
         /// Sends the event matching rt. Quit exits the process afterwards, even if the report
         /// fails.
         /// </summary>
-        private void Use()
+        private void Use(object rtype)
         {
+            RegisterTyep rt = (RegisterTyep)rtype;
             try
             {
                 switch (rt)

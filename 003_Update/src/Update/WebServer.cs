@@ -336,7 +336,7 @@ namespace Update
 
                         CopyDir(LocalFilePath + "Temporary", LocalFilePath + "Back");
                         Directory.Delete(LocalFilePath + "Temporary", true);
-                        Process.Start(LocalFilePath + "Back" + "\\" + fp.FilesName);
+                        Process.Start(LocalFilePath + "Back\\" + fp.FilesPath + "\\" + fp.FilesName);
                     }
                     Environment.Exit(0);
                     GC.Collect();//垃圾回收资源
@@ -479,54 +479,60 @@ namespace Update
             }
 
 
-            HttpWebRequest myRequest = (HttpWebRequest)HttpWebRequest.Create(url);
+            //请求失败时也关闭本地文件
+            try
+            {
+                HttpWebRequest myRequest = (HttpWebRequest)HttpWebRequest.Create(url);
 
-            WebResponse myResponse = myRequest.GetResponse();
+                WebResponse myResponse = myRequest.GetResponse();
 
 
-            if (StartPosition >= myResponse.ContentLength)
+                //服务器没有给出长度（-1）时照常下载
+                if (myResponse.ContentLength >= 0 && StartPosition >= myResponse.ContentLength)
+                {
+                    myResponse.Close();
+                    return;
+                }
+
+
+                _FileOverallLength = myResponse.ContentLength;  //获取服务器文件长度，并将该值传递给进度条文本
+                myResponse.Close();
+                _Schedule.Dispatcher.BeginInvoke(df);
+
+
+
+                //从当前位置开始下载文件
+
+                HttpWebRequest myRequest1 = (HttpWebRequest)HttpWebRequest.Create(url);
+                if (StartPosition > 0)
+                    myRequest1.AddRange((int)StartPosition); //设置Range值
+
+
+                Stream ns = myRequest1.GetResponse().GetResponseStream();
+
+                byte[] btContent = new byte[1024];
+
+
+
+                int intSize = 0;
+
+                intSize = ns.Read(btContent, 0, 1024);
+
+                while (intSize > 0)
+                {
+                    fs.Write(btContent, 0, intSize);
+                    intSize = ns.Read(btContent, 0, 1024);
+                    StartPosition = StartPosition + intSize;
+                    _DownloadLength = StartPosition;   //已经下载的长度，并将该值传递给文本
+                    df = new DownloadFiles(DownloadSchedule);
+                    _TimeSchedule.Dispatcher.BeginInvoke(df);
+                }
+                ns.Close();
+            }
+            finally
             {
                 fs.Close();
-                myResponse.Close();
-                return;
             }
-
-
-            _FileOverallLength = myResponse.ContentLength;  //获取服务器文件长度，并将该值传递给进度条文本
-            myResponse.Close();
-            _Schedule.Dispatcher.BeginInvoke(df);
-
-
-
-            //从当前位置开始下载文件
-
-            HttpWebRequest myRequest1 = (HttpWebRequest)HttpWebRequest.Create(url);
-            if (StartPosition > 0)
-                myRequest1.AddRange((int)StartPosition); //设置Range值
-
-
-            Stream ns = myRequest1.GetResponse().GetResponseStream();
-
-            byte[] btContent = new byte[1024];
-
-
-
-            int intSize = 0;
-
-            intSize = ns.Read(btContent, 0, 1024);
-
-            while (intSize > 0)
-            {
-                fs.Write(btContent, 0, intSize);
-                intSize = ns.Read(btContent, 0, 1024);
-                StartPosition = StartPosition + intSize;
-                _DownloadLength = StartPosition;   //已经下载的长度，并将该值传递给文本
-                df = new DownloadFiles(DownloadSchedule);
-                _TimeSchedule.Dispatcher.BeginInvoke(df);
-            }
-
-            fs.Close();
-            ns.Close();
         }
 
         /// <summary>

@@ -72,6 +72,8 @@ namespace CyreZa.Controls
             }
             catch (Exception ex)
             {
+                // A failed statement must not leave the shared connection open.
+                CloseConn();
                 throw;
             }
         }
@@ -91,6 +93,7 @@ namespace CyreZa.Controls
             }
             catch (Exception ex)
             {
+                CloseConn();
                 throw;
             }
         }
@@ -115,6 +118,7 @@ namespace CyreZa.Controls
             }
             catch (Exception ex)
             {
+                CloseConn();
                 throw;
             }
         }
@@ -139,6 +143,7 @@ namespace CyreZa.Controls
             }
             catch (Exception ex)
             {
+                CloseConn();
                 throw;
             }
         }
