@@ -78,13 +78,15 @@ namespace SkinBlueGreen
         private void SkinUC_Loaded(object sender, RoutedEventArgs e)
         {                          
             // The taskbar's top edge is used as the maximized height, so a taskbar at the bottom
-            // of a 1080-high screen with a 40-high bar gives 1040. When the flag is true, twice
-            // the resize border thickness is added.
+            // of a 1080-high screen with a 40-high bar gives 1040. A taskbar at the top or on a
+            // side has its top edge at 0, so the working area's height is used instead. When the
+            // flag is true, twice the resize border thickness is added.
             IntPtr hwnd = FindWindow("Shell_TrayWnd", 0);
             RECT rct = new RECT();
             try
             {
                 GetWindowRect(hwnd, ref rct);
+                if (rct.Top <= 0) { rct.Top = Screen.PrimaryScreen.WorkingArea.Height; }
                 //底栏存在
                 if (Register.SkinCheek == true)
                     Register._window.MaxHeight = rct.Top + SystemInformation.HorizontalResizeBorderThickness * 2;
@@ -164,7 +166,9 @@ namespace SkinBlueGreen
             }
             else if (Favorites_Wp.ActualHeight >= 20)
             {
-                WrapPanel wp = Favorites_Wp.Children[Favorites_Wp.Children.Count - 2] as WrapPanel;
+                // The last favourite sits before the overflow arrow, or is the last child while no
+                // arrow has been added yet.
+                WrapPanel wp = Favorites_Wp.Children[Favorites_Wp.Children.Count - (Favorites_Wp.Children[Favorites_Wp.Children.Count - 1] is Image ? 2 : 1)] as WrapPanel;
                 Favorites_Wp.Children.Remove(wp);
                 Favorites_Wp.UpdateLayout();
 

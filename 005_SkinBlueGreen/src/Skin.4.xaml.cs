@@ -40,7 +40,7 @@ namespace SkinBlueGreen
                             MyImage.Source = new BitmapImage(new Uri("Images/WebLogo.png", UriKind.Relative));
                             // The "_jiugongge_" prefix is what TagShif matches to reopen the
                             // recommended-card page.
-                            string WebId = "_jiugongge_" + DateTime.Now.Millisecond;
+                            string WebId = "_jiugongge_" + DateTime.Now.Ticks;
                             Controls.Register.RegAddTag(WebId, "新建标签", MyImage);
                             Controls.Register._window.CollapsedTag(Controls.Register.WebId);
                             Multifunctional_Frame.Visibility = Visibility.Visible;

@@ -39,9 +39,8 @@ namespace SkinBlueGreen
                                 Image Lab_WebImage = new Image();
                                 Lab_WebImage.Source = new BitmapImage(new Uri("Images/WebLogo.png", UriKind.Relative));
                                 #endregion
-                                // The id ends in the current millisecond (0–999). A click at .457
-                                // gives "_jiugongge_457".
-                                string uid = "_jiugongge_" + DateTime.Now.Millisecond;
+                                // The id ends in the current time in ticks, so no two tabs share it.
+                                string uid = "_jiugongge_" + DateTime.Now.Ticks;
                                 Controls.Register.RegAddTag(uid, "新建标签", Lab_WebImage);
                                 // The current tab is collapsed before the recommended-card page is
                                 // shown in the shared frame.

@@ -96,7 +96,7 @@ namespace SkinBlueGreen
                             }
                             else
                                 Register._window.TagAdd(URL_Text.Text);//Tag的位置为最后
-                            return;
+                            break;
                     }
 
                     History.HistoryHide();
@@ -140,9 +140,9 @@ namespace SkinBlueGreen
                             HistoryResult2 = History.HistoryShow(Window.GetWindow(WebUrl_Bor).Top + WebUrl_Bor.ActualHeight + SystemInformation.HorizontalResizeBorderThickness - 1, Window.GetWindow(WebUrl_Bor).Left + SystemInformation.HorizontalResizeBorderThickness - 1, WebUrl_Bor.ActualWidth, WebUrl_Bor.TransformToAncestor(Window.GetWindow(WebUrl_Bor)).Transform(new Point(0, 0)), URL_Text.Text);
                         URL_Text.Focus();
                         URLTextBool = false;
-                        if (HistoryResult2 != "" && HistoryResult2.Length > HistoryResult2.LastIndexOf(URL_Text.Text) + URL_Text.Text.Length)
+                        if (HistoryResult2 != "" && HistoryResult2.Length > HistoryResult2.IndexOf(URL_Text.Text) + URL_Text.Text.Length)
                         {
-                            HistoryResult2 = HistoryResult2.Substring(HistoryResult2.LastIndexOf(URL_Text.Text) + URL_Text.Text.Length);
+                            HistoryResult2 = HistoryResult2.Substring(HistoryResult2.IndexOf(URL_Text.Text) + URL_Text.Text.Length);
                             URL_Text.Text = URL_Text.Text + HistoryResult2;
                             URL_Text.SelectionStart = URL_Text.Text.LastIndexOf(HistoryResult2);
                             URL_Text.SelectionLength = URL_Text.Text.Length;

@@ -140,9 +140,9 @@ namespace SkinBlueGreen
 
                     Image LOGP = new Image();
                     LOGP.Source = new BitmapImage(new Uri("Images/WebLogo.png", UriKind.Relative));
-                    // The id suffix is only the current millisecond, 0–999.
-                    string _tag_id = "_jiugongge_" + DateTime.Now.Millisecond;
-                    Register.RegAddTag("_jiugongge_" + DateTime.Now.Millisecond, "新建标签", LOGP);
+                    // The id suffix is the current time in ticks, read once for both calls.
+                    string _tag_id = "_jiugongge_" + DateTime.Now.Ticks;
+                    Register.RegAddTag(_tag_id, "新建标签", LOGP);
 
             // This runs with the current Register.WebId before SetTag registers the new tab.
             Register._window.CollapsedTag(Register.WebId);
@@ -177,9 +177,10 @@ namespace SkinBlueGreen
                 //标签栏最小尺寸宽214除以7(还有两个标签图片本身尺寸2个30=60)就可以显示7个16=112 +轻搜词栏的Width=37 +左右侧本身图片的尺寸 30  (最下值=179)
                 if (TagZoom < 160)
                 {
-                    // Rounds the share to whole pixels. Convert.ToInt32 rounds halves to even, so
-                    // 150.5 gives 150.
-                    TagWidth = Convert.ToInt32((TagSet_Grid.ActualWidth - 17) / (TagSet_Grid.Children.Count - 2));//调整标签栏Grid除以标签数量 即每个标签的宽从大大小为160变为实际大小                    
+                    // Rounds the share to whole pixels. Math.Round rounds halves to even, so 150.5
+                    // gives 150; a width below 17 with 2 children gives -Infinity, which the check
+                    // below skips.
+                    TagWidth = Math.Round((TagSet_Grid.ActualWidth - 17) / (TagSet_Grid.Children.Count - 2));//调整标签栏Grid除以标签数量 即每个标签的宽从大大小为160变为实际大小                    
                    
                 }
 

@@ -26,6 +26,8 @@ namespace SkinBlueGreen
 
         [DllImport("shell32.dll", CharSet = CharSet.Auto)]
         public extern static IntPtr SHGetFileInfo(string pszPath, uint dwFileAttributes, ref SHFILEINFO psfi, uint cbSizeFileInfo, uint uFlags);
+        [DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
 
         /// <summary>
         /// The shell's SHFILEINFO: 260 is MAX_PATH and 80 the type-name length.
@@ -93,7 +95,7 @@ namespace SkinBlueGreen
                 foreach (FileInfo file in new DirectoryInfo(FavoritePath).GetFiles())
                 {
                     if (file.Extension == ".url" || file.Extension == ".URL")
-                        items.Add(LinkItem(GetFileIcon(file.FullName), file.Name.Replace(".url", "").Replace(".URL", ""), GetLinkFileUrl(file.FullName)));
+                        items.Add(LinkItem(GetFileIcon(file.FullName), Path.GetFileNameWithoutExtension(file.Name), GetLinkFileUrl(file.FullName)));
                 }
                 foreach (WrapPanel wrap in items)
                 {
@@ -205,7 +207,9 @@ namespace SkinBlueGreen
             SHFILEINFO _SHFILEINFO = new SHFILEINFO();
             if (IntPtr.Zero.Equals(SHGetFileInfo(p_Path, 0, ref _SHFILEINFO, (uint)Marshal.SizeOf(_SHFILEINFO), SHGFI_SMALLICON | SHGFI_USEFILEATTRIBUTES | SHGFI_ICON))) return null;
             Icon myIcon = Icon.FromHandle(_SHFILEINFO.hIcon);
-            return System.Windows.Interop.Imaging.CreateBitmapSourceFromHIcon(myIcon.Handle, Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+            ImageSource imgsrc = System.Windows.Interop.Imaging.CreateBitmapSourceFromHIcon(myIcon.Handle, Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+            DestroyIcon(_SHFILEINFO.hIcon);
+            return imgsrc;
         }
 
         /// <summary>
@@ -216,7 +220,7 @@ namespace SkinBlueGreen
             try
             {
                 string line = File.ReadAllLines(linkFilePath, System.Text.Encoding.Default).FirstOrDefault(l => l.IndexOf("URL=") == 0);
-                return line == null ? "" : line.Replace("URL=", "");
+                return line == null ? "" : line.Substring("URL=".Length);
             }
             catch
             {
@@ -242,7 +246,7 @@ namespace SkinBlueGreen
         public static void SendMessageByProcess(string strMsg)
         {
             string processName = Path.GetFileName(System.Windows.Forms.Application.ExecutablePath);
-            processName = processName.Substring(0, processName.Length - 4) + ".vshost";
+            processName = processName.Substring(0, processName.Length - 4);
             if (strMsg == null || strMsg == "")
             {
                 return;

@@ -85,6 +85,8 @@ namespace SkinDefault
             try
             {
                 GetWindowRect(vTaskBar, ref windowRect);
+                //任务栏在顶部或侧边时上沿为0，改用工作区高度
+                if (windowRect.Top <= 0) { windowRect.Top = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Height; }
                 if (Register.SkinCheek)
                 {
                     // Caps the height at the taskbar's top edge, so a maximized window stops above
@@ -164,9 +166,10 @@ namespace SkinDefault
             }
             else if (Favorites_Wp.ActualHeight >= 20)
             {
-                // The last child is the overflow arrow, so the last favourite sits at Count - 2. A
-                // panel height of 20 or more means the bar has wrapped onto a second row.
-                WrapPanel wp = this.Favorites_Wp.Children[Favorites_Wp.Children.Count - 2] as WrapPanel;
+                // The last favourite sits before the overflow arrow, or is the last child while no
+                // arrow has been added yet. A panel height of 20 or more means the bar has wrapped
+                // onto a second row.
+                WrapPanel wp = this.Favorites_Wp.Children[Favorites_Wp.Children.Count - (Favorites_Wp.Children[Favorites_Wp.Children.Count - 1] is Image ? 2 : 1)] as WrapPanel;
                 Favorites_Wp.Children.Remove(wp);
                 Favorites_Wp.UpdateLayout();
                 TextBlock text = (wp.Children[1]) as TextBlock;

@@ -64,9 +64,9 @@ namespace SkinDefault
                             case 2:
                                 Image imagenew = new Image();
                                 imagenew.Source = new BitmapImage(new Uri("Images/WebLogo.png", UriKind.Relative));
-                                // Tab id is "_jiugongge_" plus the millisecond part of the current
-                                // time, e.g. "_jiugongge_417".
-                                var jiugonggenew = "_jiugongge_" + DateTime.Now.Millisecond;
+                                // Tab id is "_jiugongge_" plus the current time in ticks, so no two
+                                // tabs share it.
+                                var jiugonggenew = "_jiugongge_" + DateTime.Now.Ticks;
                                 Register.RegAddTag(jiugonggenew, "新建标签", imagenew);
                                 Register._window.CollapsedTag(Register.WebId);
                                 Multifunctional_Frame.Visibility = Visibility.Visible;

@@ -64,9 +64,8 @@ namespace SkinDefault
                             TagSet_Grid.UnregisterName("TagOuter_Bor" + Register.WebId);
                             Register._window.TagAdd(URL_Text.Text, index2);
                         }
-
-                        History.HistoryHide();
                     }
+                    History.HistoryHide();
                     break;
                 //监听向下键
                 case Key.Down:
@@ -124,9 +123,9 @@ namespace SkinDefault
                         URL_Text.Focus();
                         // Clearing the flag means suggestions and completion run once per edit.
                         URLTextBool = false;
-                        if (after != "" && after.Length > after.LastIndexOf(URL_Text.Text) + URL_Text.Text.Length)
+                        if (after != "" && after.Length > after.IndexOf(URL_Text.Text) + URL_Text.Text.Length)
                         {
-                            after = after.Substring(after.LastIndexOf(URL_Text.Text) + URL_Text.Text.Length);
+                            after = after.Substring(after.IndexOf(URL_Text.Text) + URL_Text.Text.Length);
                             URL_Text.Text = URL_Text.Text + after;
                             // Select just the appended part, so the next typed key replaces it. In
                             // the example the text is "example.com" and the selection starts at 3.

@@ -54,7 +54,7 @@ namespace SkinDefault
                                 var webLogo = new Image { Source = new BitmapImage(new Uri("Images/WebLogo.png", UriKind.Relative)) };
                                 // The "_jiugongge_" prefix lets TagShif route this tag back to the
                                 // start page when it is cycled to.
-                                String WebId = "_jiugongge_" + DateTime.Now.Millisecond;
+                                String WebId = "_jiugongge_" + DateTime.Now.Ticks;
                                 Register.RegAddTag(WebId, "新建标签", webLogo);
                                 Register._window.CollapsedTag(Register.WebId);
                                 Multifunctional_Frame.Visibility = Visibility.Visible;

@@ -169,8 +169,8 @@ namespace SkinDefault
                     //添加数据
                     Image logo = new Image();
                     logo.Source = new BitmapImage(new Uri("Images/WebLogo.png", UriKind.Relative));
-                    // The suffix is the current millisecond, in the range 0–999.
-                    string TagId = "_jiugongge_" + DateTime.Now.Millisecond;
+                    // The suffix is the current time in ticks, so no two tabs share it.
+                    string TagId = "_jiugongge_" + DateTime.Now.Ticks;
                     Register.RegAddTag(TagId, "新建标签", logo);
 
                     // Register.WebId is collapsed after the new tab is registered but before it is
@@ -204,8 +204,9 @@ namespace SkinDefault
                 //不足160时按实际宽度计算
                 if (ActualWidth < 160)
                 {
-                    // Below the cap the width is rounded to a whole number, so 99.6 becomes 100.
-                    maxWith = Convert.ToInt32((TagSet_Grid.ActualWidth - 17) / (TagSet_Grid.Children.Count - 2));
+                    // Below the cap the width is rounded to a whole number, so 99.6 becomes 100;
+                    // -Infinity (width below 17 with two children) stays as it is.
+                    maxWith = Math.Round((TagSet_Grid.ActualWidth - 17) / (TagSet_Grid.Children.Count - 2));
                 }
              
                 // A narrow grid, or fewer than two children, gives zero or a negative width;

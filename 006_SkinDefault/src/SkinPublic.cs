@@ -49,6 +49,8 @@ namespace SkinDefault {
         public const int WM_COPYDATA = 0x004A;
         [DllImport("shell32.dll", CharSet = CharSet.Auto)]
         public extern static IntPtr SHGetFileInfo(string pszPath, uint dwFileAttributes, ref SHFILEINFO psfi, uint cbSizeFileInfo, uint uFlags);
+        [DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
         #region
         /// <summary>
         /// The layout must match the shell's SHFILEINFO, since its size is passed to SHGetFileInfo.
@@ -130,7 +132,9 @@ namespace SkinDefault {
                 double wpWidth = 0;
 
                 // Dictionary.Add throws on a duplicate key, and each rebuild restarts the index at
-                // 1, so the old entries must go first.
+                // 1, so the old entries must go first. So must the "UrlLogo" names registered
+                // with them, or RegisterName throws.
+                foreach (string key in urlLogo.Keys) wp.UnregisterName("UrlLogo" + key);
                 urlLogo.Clear();
 
                 // One counter runs across all three loops, so the "Favorites", "UrlText" and
@@ -190,7 +194,7 @@ namespace SkinDefault {
 
                     text.Name = "UrlText" + FavoritesIndex;
 
-                    text.Text = item.FullName.Substring(item.FullName.LastIndexOf(@"\") + 1).Replace(".url", "");
+                    text.Text = item.FullName.Substring(item.FullName.LastIndexOf(@"\") + 1);
 
                     text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
@@ -226,7 +230,7 @@ namespace SkinDefault {
                     };
 
                     // Reserves 100 px at the right end. The first item past this point is where
-                    // the overflow arrow goes, and every later item goes to listwp for the
+                    // the overflow arrow goes, and every item past it goes to listwp for the
                     // overflow menu.
                     if (wpWidth + 100 >= wp.ActualWidth) {
                         if (ISM) {
@@ -264,13 +268,12 @@ namespace SkinDefault {
                             // Stops later overflowing items from adding another arrow.
                             ISM = false;
                         }
-                        else {
-                            //超出宽度改为省略号
-                            text.Width = 250;
-                            text.TextTrimming = TextTrimming.CharacterEllipsis;
+                        // The item that brought the arrow goes to the list as well.
+                        //超出宽度改为省略号
+                        text.Width = 250;
+                        text.TextTrimming = TextTrimming.CharacterEllipsis;
 
-                            listwp.Add(wrap);
-                        }
+                        listwp.Add(wrap);
 
                     }
                     else {
@@ -395,13 +398,12 @@ namespace SkinDefault {
 
                             ISM = false;
                         }
-                        else {
-                            //超出宽度改为省略号
-                            text.Width = 250;
-                            text.TextTrimming = TextTrimming.CharacterEllipsis;
+                        // The item that brought the arrow goes to the list as well.
+                        //超出宽度改为省略号
+                        text.Width = 250;
+                        text.TextTrimming = TextTrimming.CharacterEllipsis;
 
-                            listwp.Add(wrap);
-                        }
+                        listwp.Add(wrap);
 
                     }
                     else {
@@ -441,7 +443,7 @@ namespace SkinDefault {
 
                     // Only the exact extensions ".url" and ".URL" are accepted. Other spellings of
                     // the extension are skipped.
-                    if (item.FullName.Substring(item.FullName.LastIndexOf('.')) == ".url" || item.FullName.Substring(item.FullName.LastIndexOf('.')) == ".URL") {
+                    if (Path.GetExtension(item.FullName) == ".url" || Path.GetExtension(item.FullName) == ".URL") {
 
                         //创建一个panle
                         System.Windows.Controls.WrapPanel wrap = new WrapPanel();
@@ -488,7 +490,7 @@ namespace SkinDefault {
                         text.Name = "UrlText" + FavoritesIndex;
 
                         // Removes the extension in both casings accepted above.
-                        text.Text = item.FullName.Substring(item.FullName.LastIndexOf(@"\") + 1).Replace(".url", "").Replace(".URL", "");
+                        text.Text = Path.GetFileNameWithoutExtension(item.FullName);
 
                         text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
@@ -535,13 +537,12 @@ namespace SkinDefault {
 
                                 ISM = false;
                             }
-                            else {
-                                //超出宽度改为省略号
-                                text.Width = 250;
-                                text.TextTrimming = TextTrimming.CharacterEllipsis;
+                            // The item that brought the arrow goes to the list as well.
+                            //超出宽度改为省略号
+                            text.Width = 250;
+                            text.TextTrimming = TextTrimming.CharacterEllipsis;
 
-                                listwp.Add(wrap);
-                            }
+                            listwp.Add(wrap);
 
                         }
                         else {
@@ -603,6 +604,7 @@ namespace SkinDefault {
             if (IntPtr.Zero.Equals(SHGetFileInfo(p_Path, 0, ref _SHFILEINFO, (uint)Marshal.SizeOf(_SHFILEINFO), (uint)(SHGFI.SHGFI_SMALLICON | SHGFI.SHGFI_USEFILEATTRIBUTES | SHGFI.SHGFI_ICON)))) return null;
             Icon myIcon = System.Drawing.Icon.FromHandle(_SHFILEINFO.hIcon);
             ImageSource imgsrc = System.Windows.Interop.Imaging.CreateBitmapSourceFromHIcon(myIcon.Handle, System.Windows.Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+            DestroyIcon(_SHFILEINFO.hIcon);
             return imgsrc;
         }
 
@@ -629,7 +631,7 @@ namespace SkinDefault {
                 while (temp != null) {
                     // Matches only "URL=" at column 0, case-sensitive. The first match wins.
                     if (temp.IndexOf("URL=") == 0) {
-                        result = temp.Replace("URL=", "");
+                        result = temp.Substring("URL=".Length);
                         break;
                     }
                     temp = sr.ReadLine();
@@ -667,10 +669,10 @@ namespace SkinDefault {
         /// </summary>
         /// <param name="strMsg">消息内容</param>
         public static void SendMessageByProcess(string strMsg) {
-            // Strips the 4-character extension and appends ".vshost". For example, "App.exe"
-            // becomes "App.vshost", the name looked up below.
+            // Strips the 4-character extension. For example, "Syvonia.exe" becomes "Syvonia", the
+            // name looked up below.
             string processName = Path.GetFileName(System.Windows.Forms.Application.ExecutablePath);
-            processName = processName.Substring(0, processName.Length - 4) + ".vshost";
+            processName = processName.Substring(0, processName.Length - 4);
 
             // An empty message neither starts a process nor sends anything.
             if (strMsg == null || strMsg == "") {

@@ -16,13 +16,17 @@ namespace SkinBlueGreen.DraviRix
         public AnenstHaoIe()
         {
             this.InitializeComponent();
-            IeVersion.Text = new System.Windows.Forms.WebBrowser().Version.ToString();
+            using (System.Windows.Forms.WebBrowser wb = new System.Windows.Forms.WebBrowser())
+                IeVersion.Text = wb.Version.ToString();
             HaoIeVersion.Text = Register.conf.Version;
 
             // The renderer's emulation mode as set in the registry; without a value the installed
-            // IE version decides (6 stays IE 6, anything else runs as IE 7).
-            RegistryKey myKey = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Internet Explorer\MAIN\FeatureControl\FEATURE_BROWSER_EMULATION", RegistryKeyPermissionCheck.Default);
-            string a = myKey.GetValue("WebHaoie.exe") != null ? myKey.GetValue("WebHaoie.exe").ToString() : "6000";
+            // IE version decides (6 stays IE 6, anything else runs as IE 7). Opened read-only, which
+            // a non-administrator may do; null when the key is missing.
+            RegistryKey myKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Internet Explorer\MAIN\FeatureControl\FEATURE_BROWSER_EMULATION");
+            string a = myKey != null && myKey.GetValue("WebHaoie.exe") != null ? myKey.GetValue("WebHaoie.exe").ToString() : "6000";
+            if (myKey != null)
+                myKey.Close();
             switch (a)
             {
                 case "7000":

@@ -76,6 +76,7 @@ namespace SkinBlueGreen.Pages
                     SolidColorBrush solid = new SolidColorBrush();
                     solid.Color = Register.ToColor("#FFFFFFFF");
                     Background = solid;
+                    Background.Opacity = RecommendedCard_Slider.Value;
                     d.Color = Register.ToColor("FF0FCA01");
                     bord.Color= Register.ToColor("FF0FCA01");
                     // An empty Background value is what the load handler treats as the plain white
@@ -131,7 +132,7 @@ namespace SkinBlueGreen.Pages
                         //将图片保存程序目录下
                         File.Copy(fileName, Environment.CurrentDirectory + "/Conf/R.jpg", true);
                         //字符串转图片设计以免图片被占用
-                        BinaryReader br = new BinaryReader(File.Open(fileName, FileMode.Open));
+                        BinaryReader br = new BinaryReader(File.OpenRead(fileName));
                         FileInfo fi = new FileInfo(fileName);
                         Byte[] byteData = br.ReadBytes((int)fi.Length);
                         br.Close();
@@ -177,7 +178,7 @@ namespace SkinBlueGreen.Pages
             {
                 ImageBrush img = new ImageBrush();
                 string conf=Environment.CurrentDirectory+"/Conf/"+Convert.ToString(Register.conf.Background);
-                BinaryReader br = new BinaryReader(File.Open(conf, FileMode.Open));
+                BinaryReader br = new BinaryReader(File.OpenRead(conf));
                 FileInfo fi = new FileInfo(conf);
                 Byte[] byteData = br.ReadBytes((int)fi.Length);
                 br.Close();
@@ -458,11 +459,12 @@ namespace SkinBlueGreen.Pages
             TextBlockClickBackground.Margin = tnss;
             text.Foreground = new SolidColorBrush(Register.ToColor("#FFFFFFFF"));
             #region
+            // The highlight always carries the category shown, so CheckBox_Click saves that one.
+            TextBlockClickBackground.Uid = text.Uid;
             // This checks the saved flag rather than the checkbox. CheckBox_Click keeps the two
             // equal.
             if (Convert.ToBoolean(Register.conf.RecordSearchType))
             {
-                TextBlockClickBackground.Uid = text.Uid;
                 //记忆搜索分类
                 Register.conf.RSRecordSearchType = Convert.ToInt32(TextBlockClickBackground.Uid);
                 Register.IniWriteValue("RecordSearch", "RSRecordSearchType", TextBlockClickBackground.Uid.ToString(), "Conf\\Recommended.ini");

@@ -115,6 +115,7 @@ namespace SkinBlueGreen.Pages
                 // key.
                 DownloadSaveAddress.Text = qh.SelectedPath;
             }
+            qh.Dispose();
             // Runs even when the dialog was cancelled, rewriting the current text unchanged.
             Register.IniWriteValue("Configure", "DownloadSaveAddress", DownloadSaveAddress.Text, "Conf\\Configure.ini");
             Register.conf.DownloadSaveAddress = DownloadSaveAddress.Text;

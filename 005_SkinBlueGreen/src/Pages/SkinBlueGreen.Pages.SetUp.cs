@@ -135,8 +135,8 @@ namespace SkinBlueGreen.Pages
             // browser control's version; it is never shown or added to the page.
             var WebBrowser = new System.Windows.Forms.WebBrowser();
             // Each case disables the modes above the installed major version; for major 8, modes 7
-            // and 8 stay enabled while 9 and 10 are disabled.
-            switch (WebBrowser.Version.Major)
+            // and 8 stay enabled while 9 and 10 are disabled. Majors above 10 count as 10.
+            switch (Math.Min(WebBrowser.Version.Major, 10))
             {
                 // Major 6 is below every offered mode, so all four are disabled.
                 case 6:
@@ -161,12 +161,12 @@ namespace SkinBlueGreen.Pages
                     HaoieKernelMode_10.IsEnabled = false;
                     break;
 
-                // Major 10 covers every offered mode, so nothing is disabled.
+                // Major 10 and above covers every offered mode, so nothing is disabled.
                 case 10:
                     break;
 
-                // Any major number outside 6 to 10 also disables all four mode buttons, so then no
-                // kernel mode can be picked.
+                // Any major number below 6 also disables all four mode buttons, so then no kernel
+                // mode can be picked.
                 default:
                     HaoieKernelMode_7.IsEnabled = false;
                     HaoieKernelMode_8.IsEnabled = false;
@@ -174,6 +174,7 @@ namespace SkinBlueGreen.Pages
                     HaoieKernelMode_10.IsEnabled = false;
                     break;
             }
+            WebBrowser.Dispose();
             //海一 内核模式 结束
 
             //海一_标题栏双击事件 开始

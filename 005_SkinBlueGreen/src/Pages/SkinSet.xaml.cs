@@ -51,9 +51,17 @@ namespace SkinBlueGreen.Pages
         /// </summary>
         private static BitmapSource Thumbnail(Assembly skin)
         {
-            System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(skin.GetManifestResourceStream(skin.GetName().Name + ".Images.皮肤缩略图.png"));
-            return System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bitmap.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(skin.GetManifestResourceStream(skin.GetName().Name + ".Images.皮肤缩略图.png")))
+            {
+                IntPtr hBitmap = bitmap.GetHbitmap();
+                BitmapSource source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                DeleteObject(hBitmap);
+                return source;
+            }
         }
+
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
 
         private void SkinSet_Page_Loaded(object sender, RoutedEventArgs e)
         {

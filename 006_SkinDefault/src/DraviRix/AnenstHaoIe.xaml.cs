@@ -17,33 +17,44 @@ namespace SkinDefault.DraviRix
         public AnenstHaoIe()
         {
             this.InitializeComponent();
-            IeVersion.Text = new System.Windows.Forms.WebBrowser().Version.ToString();
+            using (System.Windows.Forms.WebBrowser wb = new System.Windows.Forms.WebBrowser())
+                IeVersion.Text = wb.Version.ToString();
 
             HaoIeVersion.Text = Register.conf.Version;
 
-            RegistryKey myKey = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Internet Explorer\MAIN\FeatureControl\FEATURE_BROWSER_EMULATION", RegistryKeyPermissionCheck.Default);
+            // Opened read-only, which a non-administrator may do; null when the key is missing.
+            RegistryKey myKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Internet Explorer\MAIN\FeatureControl\FEATURE_BROWSER_EMULATION");
 
-            // Falls back to "6000" when the exe has no value. That matches no case, so the default
-            // branch reports a mode based on the installed IE version.
+            // Falls back to "6000" when the key or the exe's value is missing. That matches no
+            // case, so the default branch reports a mode based on the installed IE version.
             string a = "6000";
             string vv;
-            if (myKey.GetValue("WebHaoie.exe") != null)
+            if (myKey != null && myKey.GetValue("WebHaoie.exe") != null)
             {
                 a = myKey.GetValue("WebHaoie.exe").ToString();
             }
+            if (myKey != null)
+                myKey.Close();
             switch (a)
             {
                 case "7000":
                     HaoIeofficeVersion.Text = "IE 7内核模式";
                     break;
                 case "8000":
+                case "8888":
                     HaoIeofficeVersion.Text = "IE 8内核模式";
                     break;
                 case "9000":
+                case "9999":
                     HaoIeofficeVersion.Text = "IE 9内核模式";
                     break;
                 case "10000":
+                case "10001":
                     HaoIeofficeVersion.Text = "IE 10内核模式";
+                    break;
+                case "11000":
+                case "11001":
+                    HaoIeofficeVersion.Text = "IE 11内核模式";
                     break;
                 default:
                     // Only the major part counts, e.g. "8.0.6001.18702" gives "8". Any major other

@@ -46,7 +46,8 @@ namespace SkinDefault.DraviRix
         {
             if (favoritesImg == null)
                 favoritesImg = new FavoritesImg();
-            favoritesImg.Deactivated += (param0, param1) => { favoritesImg.Hide(); };
+            favoritesImg.Deactivated -= FavoritesImg_Deactivated;
+            favoritesImg.Deactivated += FavoritesImg_Deactivated;
             // Keeps the window inside the working area, e.g. area height 1040 and top 200 give a
             // maximum height of 840.
             favoritesImg.MaxHeight = System.Windows.Forms.SystemInformation.WorkingArea.Height - top;
@@ -168,15 +169,8 @@ namespace SkinDefault.DraviRix
                         favt.Interval = 500;
                         favt.Start();
 
-                        // System.Timers.Timer raises Elapsed on a thread-pool thread, so Hide must
-                        // be marshalled to the window's dispatcher.
-                        favt.Elapsed += (e, k) =>
-                        {
-                            fav.Dispatcher.BeginInvoke(new Action(() =>
-                            {
-                                fav.Hide();
-                            }));
-                        };
+                        favt.Elapsed -= Favt_Elapsed;
+                        favt.Elapsed += Favt_Elapsed;
                     };
                 }
                 else
@@ -229,15 +223,8 @@ namespace SkinDefault.DraviRix
             int FavoritesIndex = 0;
             favoritesImg.Favorites_ListBox.Items.Clear();
 
-            // The main list only hides on deactivation while the sub pop-up is not showing.
-            // Otherwise focus moving into the sub pop-up would close both.
-            favoritesImg.Deactivated += (param0, param1) =>
-            {
-                if (fav == null || fav.Visibility == Visibility.Hidden || fav.Visibility == Visibility.Collapsed)
-                {
-                    favoritesImg.Hide();
-                }
-            };
+            favoritesImg.Deactivated -= FavoritesImg_Deactivated;
+            favoritesImg.Deactivated += FavoritesImg_Deactivated;
             string fildpath = System.Environment.GetFolderPath(Environment.SpecialFolder.Favorites);
             DirectoryInfo dytempmfolder = new DirectoryInfo(fildpath);
 
@@ -264,7 +251,7 @@ namespace SkinDefault.DraviRix
 
                 ClickName = new TextBlock();
                 // Shows only the last path segment, which is the folder's own name.
-                ClickName.Text = file.FullName.Substring(file.FullName.LastIndexOf("\\") + 1).Replace(".url", "");
+                ClickName.Text = file.FullName.Substring(file.FullName.LastIndexOf("\\") + 1);
                 ClickName.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 ClickName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 ClickName.Margin = new Thickness(2, 0, 0, 0);
@@ -299,13 +286,8 @@ namespace SkinDefault.DraviRix
                     favt.Interval = 500;
                     favt.Start();
 
-                    favt.Elapsed += (e, k) =>
-                    {
-                        fav.Dispatcher.BeginInvoke(new Action(() =>
-                        {
-                            fav.Hide();
-                        }));
-                    };
+                    favt.Elapsed -= Favt_Elapsed;
+                    favt.Elapsed += Favt_Elapsed;
                 };
                 favoritesImg.Height += 25;
                 favoritesImg.Favorites_ListBox.Items.Add(wp);
@@ -387,7 +369,7 @@ namespace SkinDefault.DraviRix
                     wp.Children.Add(bimg);
 
                     ClickName = new TextBlock();
-                    ClickName.Text = file.FullName.Substring(file.FullName.LastIndexOf("\\") + 1).Replace(".url", "");
+                    ClickName.Text = Path.GetFileNameWithoutExtension(file.FullName);
                     ClickName.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     ClickName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     ClickName.Margin = new Thickness(2, 0, 0, 0);
@@ -442,31 +424,18 @@ namespace SkinDefault.DraviRix
             if(fav == null)
                 fav=new FavoritesImg();
             fav.MaxHeight = System.Windows.Forms.SystemInformation.WorkingArea.Height - top;
-            fav.Deactivated+=(param0, param1) =>
-            {
-                FavHied();
-            };
+            fav.Deactivated -= Fav_Deactivated;
+            fav.Deactivated += Fav_Deactivated;
             fav.Left = left;
             fav.Top = top;
             fav.Show();
             int FavoritesIndex = 0;
             fav.Favorites_ListBox.Items.Clear();
-            fav.Deactivated+=(param0, param1) =>
-            {
-                fav.Hide();
-            };
 
-            // While the pointer is inside the sub pop-up, the pending hide is cancelled.
-            fav.MouseEnter += (param0, param1) =>
-            {
-                favt.Stop();
-            };
-            fav.MouseLeave += (param0, param1) =>
-            {
-                // Leaving the sub pop-up restarts the timer, so it hides after the interval set by
-                // the row's MouseLeave.
-                favt.Start();
-            };
+            fav.MouseEnter -= Fav_MouseEnter;
+            fav.MouseEnter += Fav_MouseEnter;
+            fav.MouseLeave -= Fav_MouseLeave;
+            fav.MouseLeave += Fav_MouseLeave;
             int Fi=0;
             System.Windows.Controls.Image Favoritesbimg;
             TextBlock fType;
@@ -493,7 +462,7 @@ namespace SkinDefault.DraviRix
                     wp.Children.Add(Favoritesbimg);
 
                     fType = new TextBlock();
-                    fType.Text = file.FullName.Substring(file.FullName.LastIndexOf("\\") + 1).Replace(".url", "");
+                    fType.Text = Path.GetFileNameWithoutExtension(file.FullName);
                     fType.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     fType.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     fType.Margin = new Thickness(2, 0, 0, 0);
@@ -533,7 +502,7 @@ namespace SkinDefault.DraviRix
                 {
                     if (txt.IndexOf("URL=") == 0)
                     {
-                        url = txt.Replace("URL=", "");
+                        url = txt.Substring("URL=".Length);
                         break;
                     }
                     txt = reader.ReadLine();
@@ -551,6 +520,48 @@ namespace SkinDefault.DraviRix
         public static void FavHied()
         {
             fav.Hide();
+        }
+
+        /// <summary>
+        /// The main list only hides on deactivation while the sub pop-up is not showing.
+        /// Otherwise focus moving into the sub pop-up would close both.
+        /// </summary>
+        private static void FavoritesImg_Deactivated(object sender, EventArgs e)
+        {
+            if (fav == null || fav.Visibility == Visibility.Hidden || fav.Visibility == Visibility.Collapsed)
+            {
+                favoritesImg.Hide();
+            }
+        }
+
+        private static void Fav_Deactivated(object sender, EventArgs e)
+        {
+            FavHied();
+        }
+
+        /// <summary>
+        /// System.Timers.Timer raises Elapsed on a thread-pool thread, so Hide must be marshalled
+        /// to the window's dispatcher.
+        /// </summary>
+        private static void Favt_Elapsed(object sender, ElapsedEventArgs e)
+        {
+            fav.Dispatcher.BeginInvoke(new Action(() =>
+            {
+                fav.Hide();
+            }));
+        }
+
+        // While the pointer is inside the sub pop-up, the pending hide is cancelled.
+        private static void Fav_MouseEnter(object sender, System.Windows.Input.MouseEventArgs e)
+        {
+            favt.Stop();
+        }
+
+        // Leaving the sub pop-up restarts the timer, so it hides after the interval set by the
+        // row's MouseLeave.
+        private static void Fav_MouseLeave(object sender, System.Windows.Input.MouseEventArgs e)
+        {
+            favt.Start();
         }
 
         #region  收藏收藏夹 文件夹

@@ -265,8 +265,8 @@ namespace SkinDefault.DraviRix
                     break;
             }
             // Any key other than Up or Down leaves the selection unchanged and just returns its
-            // URL.
-            var d = histry.HistoryListBox.SelectedItems[0] as Grid;
+            // URL, or "" when no row is selected.
+            var d = histry.HistoryListBox.SelectedItem as Grid;
             if (d != null)
             {
                 return d.Uid;

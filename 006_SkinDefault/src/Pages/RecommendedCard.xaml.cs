@@ -85,6 +85,7 @@ namespace SkinDefault.Pages
                     sb = new SolidColorBrush();
                     sb.Color = Register.ToColor("#FFFFFFFF");
                     this.Background = sb;
+                    this.Background.Opacity = RecommendedCard_Slider.Value;
 
                     Effect.Color = Register.ToColor("FF0FCA01");
                     Brush.Color = Register.ToColor("FF0FCA01");
@@ -155,7 +156,7 @@ namespace SkinDefault.Pages
                         // The image is decoded from an in-memory copy of the bytes, so the bitmap
                         // never depends on the file staying open. The length is cast to int, which
                         // limits this to files under 2 GB.
-                        BinaryReader binReader = new BinaryReader(File.Open(strLogoPath, FileMode.Open));
+                        BinaryReader binReader = new BinaryReader(File.OpenRead(strLogoPath));
                         FileInfo fileInfo = new FileInfo(strLogoPath);
                         byte[] bytes = binReader.ReadBytes((int)fileInfo.Length);
                         binReader.Close();
@@ -208,7 +209,7 @@ namespace SkinDefault.Pages
                 string strLogoFolder = System.Environment.CurrentDirectory;
                 string strLogoPath = strLogoFolder + "/Conf/" + Convert.ToString(Register.conf.Background);//Logo图片路径
 
-                BinaryReader binReader = new BinaryReader(File.Open(strLogoPath, FileMode.Open));
+                BinaryReader binReader = new BinaryReader(File.OpenRead(strLogoPath));
                 FileInfo fileInfo = new FileInfo(strLogoPath);
                 byte[] bytes = binReader.ReadBytes((int)fileInfo.Length);
                 binReader.Close();
@@ -559,12 +560,10 @@ namespace SkinDefault.Pages
             TextBlockClickBackground.Margin = margin;
             txt.Foreground = new SolidColorBrush(Register.ToColor("#FFFFFFFF"));
 
-            // The type Uid is only copied while recording is on. Checking the box later saves
-            // whatever Uid was last copied, or "1" from XAML.
+            // The type Uid is copied on every pick, so checking the box later saves the type shown.
+            TextBlockClickBackground.Uid = txt.Uid;//将Uid的值赋给搜索时选择引擎的Body的Name用于使用搜索
             if (Convert.ToBoolean(Register.conf.RecordSearchType))
             {
-                TextBlockClickBackground.Uid = txt.Uid;//将Uid的值赋给搜索时选择引擎的Body的Name用于使用搜索
-
                 Register.conf.RSRecordSearchType = Convert.ToInt32(TextBlockClickBackground.Uid);
                 Register.IniWriteValue(@"RecordSearch", @"RSRecordSearchType", TextBlockClickBackground.Uid.ToString(), @"Conf\Recommended.ini");
             }

@@ -155,8 +155,8 @@ namespace SkinDefault.Pages {
             System.Windows.Forms.WebBrowser wb = new System.Windows.Forms.WebBrowser();
             // The major version of the installed WebBrowser engine decides which rendering modes
             // stay enabled. Each case disables every mode newer than that engine, so 8 keeps 7 and
-            // 8 and disables 9 and 10.
-            switch (wb.Version.Major)
+            // 8 and disables 9 and 10. Versions above 10 count as 10.
+            switch (Math.Min(wb.Version.Major, 10))
             {
                 // Version 6 is older than every listed mode, so all four are disabled.
                 case 6:
@@ -197,11 +197,11 @@ namespace SkinDefault.Pages {
                     HaoieKernelMode_10.IsEnabled = false;
                     break;
 
-                // Version 10 supports every listed mode, so nothing is disabled.
+                // Version 10 and above supports every listed mode, so nothing is disabled.
                 case 10:
                     break;
 
-                // Any major version outside 6 to 10 falls here and disables all four modes.
+                // Any major version below 6 falls here and disables all four modes.
                 default:
                     // 禁用使用IE7内核
                     HaoieKernelMode_7.IsEnabled = false;
@@ -216,6 +216,7 @@ namespace SkinDefault.Pages {
                     HaoieKernelMode_10.IsEnabled = false;
                     break;
             }
+            wb.Dispose();
 
             // 处理【藏族】上默认按键左键双击效果的类型选择项的数据显示
             switch (Convert.ToInt32(SkinDefault.Controls.Register.conf.TitlePanelLeftDoubleClick))

@@ -98,6 +98,7 @@ namespace SkinDefault.Pages {
             {
                 DownloadSaveAddress.Text = dialog.SelectedPath;
             }
+            dialog.Dispose();
             SkinDefault.Controls.Register.IniWriteValue("Configure", "DownloadSaveAddress", DownloadSaveAddress.Text, "Conf\\Configure.ini");
             SkinDefault.Controls.Register.conf.DownloadSaveAddress = DownloadSaveAddress.Text;
         }

@@ -14,6 +14,9 @@ namespace SkinDefault.Pages
 {
     public partial class SkinSet : Page
     {
+        //释放GetHbitmap得到的GDI位图句柄
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
 
         public SkinSet()
         {
@@ -129,7 +132,10 @@ namespace SkinDefault.Pages
             // The System.Drawing bitmap from the manifest resource "<assembly
             // name>.Images.皮肤缩略图.png" is converted into a WPF BitmapSource. A missing resource
             // makes the Bitmap constructor throw.
-            this.SkinImg.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(skinimg.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            IntPtr hSkinimg = skinimg.GetHbitmap();
+            this.SkinImg.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hSkinimg, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            DeleteObject(hSkinimg);
+            skinimg.Dispose();
 
             // The configured string is parsed with the current culture's number format.
             this.Background.Opacity = Convert.ToDouble(Register.conf.JunctionCenterHyaline);
@@ -169,7 +175,10 @@ namespace SkinDefault.Pages
                         string skname = ass.GetName().Name;
                         System.Drawing.Bitmap skinimgs = new System.Drawing.Bitmap(ass.GetManifestResourceStream(skname + ".Images.皮肤缩略图.png"));
                         Image skimg = new Image();
-                        skimg.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(skinimgs.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                        IntPtr hSkinimgs = skinimgs.GetHbitmap();
+                        skimg.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hSkinimgs, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                        DeleteObject(hSkinimgs);
+                        skinimgs.Dispose();
 
                         //获取各项参数
                         string skinname = skinset.GetField("SkinName").GetValue(null).ToString();
