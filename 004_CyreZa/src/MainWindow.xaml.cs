@@ -528,10 +528,10 @@ namespace CyreZa
                 {
                     if (MemDB.Init(tagClas.WebProcess.Id.ToString(), 65536) != 0) { MessageBox.Show("初始化Haoie标签窗口"); }
                     //标签进程还没写入窗口句柄时跳过
-                    if (GetShareMem() != "")
+                    string hWeb = GetShareMem();
+                    if (hWeb != "")
                     {
-                        IntPtr hHaoieWeb = (IntPtr)Convert.ToInt32(GetShareMem());
-                        SetMoveWindow(hHaoieWeb, heigth);
+                        SetMoveWindow((IntPtr)Convert.ToInt32(hWeb), heigth);
                     }
                 }
             }

@@ -166,9 +166,8 @@ namespace SkinBlueGreen
             }
             else if (Favorites_Wp.ActualHeight >= 20)
             {
-                // The last favourite sits before the overflow arrow, or is the last child while no
-                // arrow has been added yet.
-                WrapPanel wp = Favorites_Wp.Children[Favorites_Wp.Children.Count - (Favorites_Wp.Children[Favorites_Wp.Children.Count - 1] is Image ? 2 : 1)] as WrapPanel;
+                // The last favourite, whether or not the overflow arrow follows it yet.
+                WrapPanel wp = Favorites_Wp.Children.OfType<WrapPanel>().Last();
                 Favorites_Wp.Children.Remove(wp);
                 Favorites_Wp.UpdateLayout();
 

@@ -180,7 +180,7 @@ namespace SkinBlueGreen
                     // Rounds the share to whole pixels. Math.Round rounds halves to even, so 150.5
                     // gives 150; a width below 17 with 2 children gives -Infinity, which the check
                     // below skips.
-                    TagWidth = Math.Round((TagSet_Grid.ActualWidth - 17) / (TagSet_Grid.Children.Count - 2));//调整标签栏Grid除以标签数量 即每个标签的宽从大大小为160变为实际大小                    
+                    TagWidth = Math.Round(TagZoom);//调整标签栏Grid除以标签数量 即每个标签的宽从大大小为160变为实际大小                    
                    
                 }
 

@@ -206,7 +206,7 @@ namespace SkinDefault
                 {
                     // Below the cap the width is rounded to a whole number, so 99.6 becomes 100;
                     // -Infinity (width below 17 with two children) stays as it is.
-                    maxWith = Math.Round((TagSet_Grid.ActualWidth - 17) / (TagSet_Grid.Children.Count - 2));
+                    maxWith = Math.Round(ActualWidth);
                 }
              
                 // A narrow grid, or fewer than two children, gives zero or a negative width;
