@@ -60,7 +60,7 @@ namespace Tests
         public void FailedStatementLeavesTheDatabaseFileFree()
         {
             DataHistory.AddHistory("First", "http://example.test/", null);
-            Assert.ThrowsAny<Exception>(() => SyvoniaData.hData.GetState("UPDATE Nowhere SET Num = 1"));
+            Assert.ThrowsAny<Exception>(() => SyvoniaData.hData.Execute("UPDATE Nowhere SET Num = 1"));
 
             new DataHistoryTests(); // Data.sdf is replaced by a fresh one
             Assert.Empty(SyvoniaData.hData.GetTable("SELECT * FROM History").Rows);

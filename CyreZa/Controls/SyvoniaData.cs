@@ -46,9 +46,9 @@ namespace CyreZa.Controls
             {
                 sqlceCmd.CommandText = sqlstr;
                 sqlceCmd.CommandType = CommandType.Text;
-                SqlCeDataAdapter sqlceda = new SqlCeDataAdapter();
-                sqlceda.SelectCommand = sqlceCmd;
-                sqlceda.Fill(ds);
+                SqlCeDataAdapter adapter = new SqlCeDataAdapter();
+                adapter.SelectCommand = sqlceCmd;
+                adapter.Fill(ds);
 
                 return ds.Tables[0]??new DataTable();
             }
@@ -58,7 +58,7 @@ namespace CyreZa.Controls
             }
         }
 
-        public bool GetState(string sqlStr)
+        public bool Execute(string sqlStr)
         {
             try
             {
@@ -66,9 +66,9 @@ namespace CyreZa.Controls
                 sqlceCmd.CommandText = sqlStr;
                 OpenConn();
                 // True only when at least one row was affected.
-                bool mo = sqlceCmd.ExecuteNonQuery() > 0;
+                bool changed = sqlceCmd.ExecuteNonQuery() > 0;
                 CloseConn();
-                return mo;
+                return changed;
             }
             catch (Exception ex)
             {
@@ -78,18 +78,18 @@ namespace CyreZa.Controls
             }
         }
 
-        public bool GetDataCheck(string sqlStr)
+        public bool Exists(string sqlStr)
         {
             try
             {
                 sqlceCmd.CommandType = CommandType.Text;
                 sqlceCmd.CommandText = sqlStr;
                 OpenConn();
-                object num = sqlceCmd.ExecuteScalar();
+                object value = sqlceCmd.ExecuteScalar();
                 CloseConn();
                 // True whenever the scalar is not null, so a row whose first column is DBNull
                 // still counts as found; no rows gives false.
-                return (num == null ? 0 : 1) == 1;
+                return value != null;
             }
             catch (Exception ex)
             {
@@ -98,23 +98,23 @@ namespace CyreZa.Controls
             }
         }
 
-        public bool GetState(string sqlStr, string imgName, byte[] byteImg)
+        public bool Execute(string sqlStr, string imgName, byte[] byteImg)
         {
             try
             {
                 sqlceCmd.CommandType = CommandType.Text;
                 sqlceCmd.CommandText = sqlStr;
-                SqlCeParameter para = new SqlCeParameter(imgName, System.Data.SqlDbType.Image);
-                para.Value = byteImg;
+                SqlCeParameter parameter = new SqlCeParameter(imgName, SqlDbType.Image);
+                parameter.Value = byteImg;
                 // Clears first so no earlier parameter lingers, and again afterwards so the plain
-                // GetState overload runs with no leftover @Logo parameter.
+                // Execute overload runs with no leftover @Logo parameter.
                 sqlceCmd.Parameters.Clear();
-                sqlceCmd.Parameters.Add(para);
+                sqlceCmd.Parameters.Add(parameter);
                 OpenConn();
-                bool mo = sqlceCmd.ExecuteNonQuery() > 0;
+                bool changed = sqlceCmd.ExecuteNonQuery() > 0;
                 sqlceCmd.Parameters.Clear();
                 CloseConn();
-                return mo;
+                return changed;
             }
             catch (Exception ex)
             {
@@ -130,16 +130,16 @@ namespace CyreZa.Controls
         /// <returns>返回第一行第一列的值，没有返回null</returns>
         public string GetOne(string sqlStr)
         {
-            string re = null;
+            string result = null;
             try
             {
                 sqlceCmd.CommandType = CommandType.Text;
                 sqlceCmd.CommandText = sqlStr;
                 OpenConn();
                 // No rows gives null; otherwise the first column of the first row as text.
-                re = sqlceCmd.ExecuteScalar() == null ? null : sqlceCmd.ExecuteScalar().ToString();
+                result = sqlceCmd.ExecuteScalar() == null ? null : sqlceCmd.ExecuteScalar().ToString();
                 CloseConn();
-                return re;
+                return result;
             }
             catch (Exception ex)
             {

@@ -5,7 +5,7 @@ namespace DataDispose
 {
     public static class DataHistory
     {
-        public static void AddHistory(string title, string url, byte[] file)
+        public static void AddHistory(string title, string url, byte[] logo)
         {
             // Looks up the page by its address; a null or empty result means a first visit, so a
             // row is inserted, otherwise the existing row is updated.
@@ -14,10 +14,10 @@ namespace DataDispose
             {
                 // The logo bytes are passed as the @Logo parameter rather than inlined; Type and
                 // Num both start at "1".
-                if (file != null) { SyvoniaData.hData.GetState(string.Format("INSERT INTO History  (Title, Url, Logo, Type, Num , Date) VALUES   ('{0}','{1}',@Logo,'{2}','{3}','{4}')", Escape(title), Escape(url), "1", "1", DateTime.Now.ToString()), "@Logo", file); }
-                else { SyvoniaData.hData.GetState(string.Format("INSERT INTO History  (Title, Url, Type, Num , Date) VALUES   ('{0}','{1}','{2}','{3}','{4}')", Escape(title), Escape(url), "1", "1", DateTime.Now.ToString())); }
+                if (logo != null) { SyvoniaData.hData.Execute(string.Format("INSERT INTO History  (Title, Url, Logo, Type, Num , Date) VALUES   ('{0}','{1}',@Logo,'{2}','{3}','{4}')", Escape(title), Escape(url), "1", "1", DateTime.Now.ToString()), "@Logo", logo); }
+                else { SyvoniaData.hData.Execute(string.Format("INSERT INTO History  (Title, Url, Type, Num , Date) VALUES   ('{0}','{1}','{2}','{3}','{4}')", Escape(title), Escape(url), "1", "1", DateTime.Now.ToString())); }
             }
-            else { SyvoniaData.hData.GetState(string.Format("UPDATE  History SET Num ='{0}',Title='{1}' , Date='{3}' WHERE   (Url = N'{2}')", Convert.ToInt32(num) + 1, Escape(title), Escape(url), DateTime.Now.ToString())); }
+            else { SyvoniaData.hData.Execute(string.Format("UPDATE  History SET Num ='{0}',Title='{1}' , Date='{3}' WHERE   (Url = N'{2}')", Convert.ToInt32(num) + 1, Escape(title), Escape(url), DateTime.Now.ToString())); }
          }
 
         /// <summary>
