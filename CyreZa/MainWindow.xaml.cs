@@ -458,7 +458,7 @@ namespace CyreZa
             else
             {
                 User user = new User();
-                user.UserDayRegister(RegisterTyep.Run);//记录用户启动次数
+                user.UserDayRegister(RegisterType.Run);//记录用户启动次数
             }
 
             Window_StateChanged(null, null);

@@ -18,8 +18,8 @@ namespace Excavate
         public string MacAddress;
         public string DiskID;
         public string IpAddress;
-        public string SyvoNiaVerser;
-        public string SystemVerser;
+        public string SyvoNiaVersion;
+        public string SystemVersion;
         public string LoginUserName;
         public string ComputerName;
         public string SystemType;
@@ -75,7 +75,7 @@ namespace Excavate
             try
             {
 
-                string ma = "";
+                string mac = "";
                 ManagementClass cimobject = new ManagementClass("Win32_NetworkAdapterConfiguration");
                 ManagementObjectCollection moc = cimobject.GetInstances();
 
@@ -85,13 +85,13 @@ namespace Excavate
                     // the catch returns "unknow".
                     if ((bool)mo["IPEnabled"])
                     {
-                        ma = mo["MacAddress"].ToString();
+                        mac = mo["MacAddress"].ToString();
                         break;
                     }
                 }
                 moc = null;
                 cimobject = null;
-                return ma;
+                return mac;
             }
             catch
             {
@@ -109,18 +109,17 @@ namespace Excavate
             {
                 if (response == "")
                 {
-                    response = getOutMessage();
+                    response = GetIpCityPage();
                 }
-                response = getOutMessage();
+                response = GetIpCityPage();
                 // If "[" is absent, IndexOf gives -1, so start becomes 0 and the cut begins at the
                 // page start.
                 int start = response.IndexOf("[") + 1;
 
                 // Substring throws when no "]" follows start. That exception is rethrown to the
                 // caller.
-                string IPAddre = response.Substring(start, response.IndexOf("]", start) - start);
-                string j = IPAddre.Replace("]", "").Replace("\u00A0", "");
-                return j;
+                string ip = response.Substring(start, response.IndexOf("]", start) - start);
+                return ip.Replace("]", "").Replace("\u00A0", "");
             }
             catch (Exception)
             {
@@ -138,16 +137,14 @@ namespace Excavate
             {
                 if (response == "")
                 {
-                    response = getOutMessage();
+                    response = GetIpCityPage();
                 }
 
                 // The place runs from after the last "来自：" to "</center>".
-                int s = response.IndexOf("</center>");
-                int end = response.LastIndexOf("来自：") + 3;
+                int end = response.IndexOf("</center>");
+                int start = response.LastIndexOf("来自：") + 3;
 
-                string result = response.Substring(end, s - end);
-
-                return result;
+                return response.Substring(start, end - start);
             }
             catch (Exception)
             {
@@ -166,7 +163,7 @@ namespace Excavate
         /// returns the second reply. If no redirect matches, the second post goes to an empty
         /// address and throws.
         /// </summary>
-        private string getOutMessage()
+        private string GetIpCityPage()
         {
             using (WebClient w = new WebClient())
             {
@@ -190,16 +187,16 @@ namespace Excavate
             try
             {
 
-                string HDid = "";
+                string model = "";
                 ManagementClass cimobject = new ManagementClass("Win32_DiskDrive");
                 ManagementObjectCollection moc = cimobject.GetInstances();
                 foreach (ManagementObject mo in moc)
                 {
-                    HDid = (string)mo.Properties["Model"].Value;
+                    model = (string)mo.Properties["Model"].Value;
                 }
                 moc = null;
                 cimobject = null;
-                return HDid;
+                return model;
             }
             catch
             {
@@ -216,16 +213,16 @@ namespace Excavate
             try
             {
 
-                string st = "";
+                string userName = "";
                 ManagementClass cimobject = new ManagementClass("Win32_ComputerSystem");
                 ManagementObjectCollection moc = cimobject.GetInstances();
                 foreach (ManagementObject mo in moc)
                 {
-                    st = mo["UserName"].ToString();
+                    userName = mo["UserName"].ToString();
                 }
                 moc = null;
                 cimobject = null;
-                return st;
+                return userName;
             }
             catch
             {
@@ -238,16 +235,16 @@ namespace Excavate
             try
             {
 
-                string st = "";
+                string systemType = "";
                 ManagementClass cimobject = new ManagementClass("Win32_ComputerSystem");
                 ManagementObjectCollection moc = cimobject.GetInstances();
                 foreach (ManagementObject mo in moc)
                 {
-                    st = mo["SystemType"].ToString();
+                    systemType = mo["SystemType"].ToString();
                 }
                 moc = null;
                 cimobject = null;
-                return st;
+                return systemType;
             }
             catch
             {
@@ -257,9 +254,9 @@ namespace Excavate
 
         /// <summary>
         /// Maps the OS major/minor version to a name. Major 6 with minors other than 1 or 2 gives
-        /// the Chinese "unknown" text, and any other major gives "" without setting SystemVerser.
+        /// the Chinese "unknown" text, and any other major gives "" without setting SystemVersion.
         /// </summary>
-        public string GetSystemVerson()
+        public string GetSystemVersion()
         {
             try
             {
@@ -268,23 +265,23 @@ namespace Excavate
                 switch (version.Major)
                 {
                     case 5:
-                        SystemVerser = "Windows XP";
-                        return SystemVerser;
+                        SystemVersion = "Windows XP";
+                        return SystemVersion;
                     case 6:
                         if (version.Minor == 1)
                         {
-                            SystemVerser = "Windows 7";
-                            return SystemVerser;
+                            SystemVersion = "Windows 7";
+                            return SystemVersion;
                         }
                         else if (version.Minor == 2)
                         {
-                            SystemVerser = "Windows 8";
-                            return SystemVerser;
+                            SystemVersion = "Windows 8";
+                            return SystemVersion;
                         }
                         else
                         {
-                            SystemVerser = "未知";
-                            return SystemVerser;
+                            SystemVersion = "未知";
+                            return SystemVersion;
                         }
                     default:
                         return "";
@@ -313,9 +310,7 @@ namespace Excavate
 
                 string[] ieverarray = iever.Split('.');
 
-                string result = ieverarray[0] + "." + ieverarray[1];
-
-                return result;
+                return ieverarray[0] + "." + ieverarray[1];
             }
             catch (Exception)
             {
@@ -349,13 +344,11 @@ namespace Excavate
         /// Reads TheFirstRun from Conf\Configure.ini. Convert.ToBoolean throws on text other than
         /// true or false, and the caller sees that exception.
         /// </summary>
-        public bool GetIeFirstStart()
+        public bool IsFirstRun()
         {
             try
             {
-                bool firstrun = Convert.ToBoolean(IniFile.IniReadValue("Configure", "TheFirstRun", "Conf\\Configure.ini"));
-
-                return firstrun;
+                return Convert.ToBoolean(IniFile.IniReadValue("Configure", "TheFirstRun", "Conf\\Configure.ini"));
             }
             catch (Exception)
             {
@@ -366,7 +359,7 @@ namespace Excavate
         /// <summary>
         /// Clears the first-run flag so the install report is not sent again.
         /// </summary>
-        public void SetIeFirstStart()
+        public void ClearFirstRun()
         {
             try
             {
@@ -384,7 +377,7 @@ namespace Excavate
         {
             try
             {
-                return System.Environment.GetEnvironmentVariable("ComputerName");
+                return Environment.GetEnvironmentVariable("ComputerName");
             }
             catch
             {
@@ -395,7 +388,7 @@ namespace Excavate
         /// <summary>
         /// Reads the Version entry from the ini file, not from the registry.
         /// </summary>
-        public string GetIeVerseion()
+        public string GetSyvoNiaVersion()
         {
             try
             {

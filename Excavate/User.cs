@@ -12,8 +12,8 @@ namespace Excavate
     /// </summary>
     public class User
     {
-        private SyvoniaWSDL UserWSDL = new SyvoniaWSDL();
-        private Computer com = new Computer();
+        private SyvoniaWSDL service = new SyvoniaWSDL();
+        private Computer computer = new Computer();
 
         /// <summary>
         /// Starts the install report only while the ini file still marks this as the first run.
@@ -23,13 +23,13 @@ namespace Excavate
             try
             {
 
-                if (com.GetIeFirstStart())
+                if (computer.IsFirstRun())
                 {
-                    ThreadStart tss = new ThreadStart(Installation);
-                    Thread ths = new Thread(tss);
+                    ThreadStart start = new ThreadStart(Installation);
+                    Thread thread = new Thread(start);
                     // A background thread, so it never keeps the process alive at exit.
-                    ths.IsBackground = true;
-                    ths.Start();
+                    thread.IsBackground = true;
+                    thread.Start();
                 }
             }
             catch (Exception)
@@ -42,18 +42,18 @@ namespace Excavate
         {
             try
             {
-                  string respo = "0";
+                  string response = "0";
                   string address = "";
                   // The location text is encoded with the ANSI code page, then Base64 encoded
                   // before sending.
-                  byte[] bytes = Encoding.Default.GetBytes(com.GetAddress());  
+                  byte[] bytes = Encoding.Default.GetBytes(computer.GetAddress());  
                   try
                   {
                       address = Convert.ToBase64String(bytes);
                   }
                   catch
                   {
-                      address = com.GetAddress();
+                      address = computer.GetAddress();
                   }
 
                         RegistryKey key = Registry.CurrentUser.OpenSubKey("Syvonia\\Ditch", RegistryKeyPermissionCheck.Default);
@@ -67,18 +67,18 @@ namespace Excavate
                         }
 
                         //开始调用添加用户的web服务
-                        respo = UserWSDL.intjAdd(com.GetCpuID()+com.GetMacAddress(),
-                                                 com.GetIPAddress(),
+                        response = service.intjAdd(computer.GetCpuID()+computer.GetMacAddress(),
+                                                 computer.GetIPAddress(),
                                                  channel,
-                                                com.GetIeVerseion(),
-                                                com.GetSystemVerson(),
+                                                computer.GetSyvoNiaVersion(),
+                                                computer.GetSystemVersion(),
                                                 address);
 
                   // The flag is cleared only when the service answers "1", so any failure leads to
                   // a retry on the next start.
-                  if(respo == "1")
+                  if(response == "1")
                   {
-                      com.SetIeFirstStart();
+                      computer.ClearFirstRun();
                   }
                  
             }
@@ -90,7 +90,7 @@ namespace Excavate
         /// Reports only when exactly one SyvoNia process is running. This stops a second instance
         /// from counting again.
         /// </summary>
-        public void UserDayRegister(RegisterTyep rtype)
+        public void UserDayRegister(RegisterType type)
         {
             try
             {
@@ -101,10 +101,10 @@ namespace Excavate
 
                     // The type is handed to the thread as its start argument, so a call that
                     // follows quickly cannot overwrite it.
-                    ParameterizedThreadStart tss = new ParameterizedThreadStart(Use);
-                    Thread ths = new Thread(tss);
-                    ths.IsBackground = true;
-                    ths.Start(rtype);
+                    ParameterizedThreadStart start = new ParameterizedThreadStart(Use);
+                    Thread thread = new Thread(start);
+                    thread.IsBackground = true;
+                    thread.Start(type);
                 }
             }
             catch (Exception)
@@ -112,24 +112,24 @@ namespace Excavate
         }
 
         /// <summary>
-        /// Sends the event matching rt. Quit exits the process afterwards, even if the report
+        /// Sends the event matching type. Quit exits the process afterwards, even if the report
         /// fails.
         /// </summary>
-        private void Use(object rtype)
+        private void Use(object state)
         {
-            RegisterTyep rt = (RegisterTyep)rtype;
+            RegisterType type = (RegisterType)state;
             try
             {
-                switch (rt)
+                switch (type)
                 { 
-                    case RegisterTyep.Update:
-                        UserWSDL.BrowseAdd(com.GetCpuID() + com.GetMacAddress(), com.GetIeVerseion(),"upgradeNum");
+                    case RegisterType.Update:
+                        service.BrowseAdd(computer.GetCpuID() + computer.GetMacAddress(), computer.GetSyvoNiaVersion(),"upgradeNum");
                         break;
-                    case RegisterTyep.Normal:
-                        UserWSDL.BrowseAdd(com.GetCpuID() + com.GetMacAddress(), com.GetIeVerseion(),null);
+                    case RegisterType.Normal:
+                        service.BrowseAdd(computer.GetCpuID() + computer.GetMacAddress(), computer.GetSyvoNiaVersion(),null);
                         break;
-                    case RegisterTyep.Quit:
-                        UserWSDL.BrowseAdd(com.GetCpuID() + com.GetMacAddress(), com.GetIeVerseion(), "exitTime");
+                    case RegisterType.Quit:
+                        service.BrowseAdd(computer.GetCpuID() + computer.GetMacAddress(), computer.GetSyvoNiaVersion(), "exitTime");
                         Environment.Exit(0);
                         break;
                 }             
@@ -137,7 +137,7 @@ namespace Excavate
             }
             catch (Exception)
             {
-                if (RegisterTyep.Quit == rt)
+                if (RegisterType.Quit == type)
                 {
                     Environment.Exit(0);
                 }

@@ -298,7 +298,7 @@ namespace Update
 
                             MessageBox.Show("更新完成！");
                             //重启
-                            USER.BrowseAdd(GetCpuID() + GetMacAddress(), GetIeVerseion(), "upgradeNum");
+                            USER.BrowseAdd(GetCpuID() + GetMacAddress(), GetSyvoNiaVersion(), "upgradeNum");
                             Process.Start("Syvonia.exe");
 
                             Environment.Exit(0);
@@ -372,7 +372,7 @@ namespace Update
 
                 //因为使用动态库升级不需要重启
                 SyvoniaWSDL USER = new SyvoniaWSDL();
-                USER.BrowseAdd(GetCpuID()+GetMacAddress(), GetIeVerseion(), "upgradeNum");
+                USER.BrowseAdd(GetCpuID()+GetMacAddress(), GetSyvoNiaVersion(), "upgradeNum");
                 Environment.Exit(0);
                 GC.Collect();//垃圾回收资源
             }
@@ -436,7 +436,7 @@ namespace Update
         /// 获取版本号
         /// </summary>
         /// <returns></returns>
-        public string GetIeVerseion()
+        public string GetSyvoNiaVersion()
         {
             try
             {

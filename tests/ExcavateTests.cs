@@ -13,12 +13,12 @@ namespace Tests
             {
                 dir.Write("Conf/Configure.ini", "[Skin]\r\nSName=SkinDefault\r\n[Configure]\r\nTheFirstRun = True\r\nVersion=1.0.0.1\r\n");
                 var com = new Computer();
-                Assert.True(com.GetIeFirstStart());
+                Assert.True(com.IsFirstRun());
 
-                com.SetIeFirstStart();
+                com.ClearFirstRun();
 
-                Assert.False(com.GetIeFirstStart());
-                Assert.Equal("1.0.0.1", com.GetIeVerseion());
+                Assert.False(com.IsFirstRun());
+                Assert.Equal("1.0.0.1", com.GetSyvoNiaVersion());
                 Assert.Contains("SName=SkinDefault", dir.Read("Conf/Configure.ini"));
             }
         }
@@ -29,9 +29,9 @@ namespace Tests
             using (var dir = new TempDir())
             {
                 var com = new Computer();
-                Assert.Throws<FormatException>(() => com.GetIeFirstStart());
+                Assert.Throws<FormatException>(() => com.IsFirstRun());
                 dir.Write("Conf/Configure.ini", "[Configure]\r\nTheFirstRun=\r\n");
-                Assert.Throws<FormatException>(() => com.GetIeFirstStart());
+                Assert.Throws<FormatException>(() => com.IsFirstRun());
             }
         }
     }

@@ -45,9 +45,9 @@ namespace Tests
             var com = new Computer();
             new User().UserRegisterAdd();
 
-            Assert.True(WaitFor(() => !com.GetIeFirstStart(), 10000));
+            Assert.True(WaitFor(() => !com.IsFirstRun(), 10000));
             Assert.Equal(new[] { "intjAdd\tUnique=" + com.GetCpuID() + com.GetMacAddress() + "\tuserIP=127.0.0.1\tchannels=1\tstVersion=1.0.0.1\tos="
-                + com.GetSystemVerson() + "\tAddress=" + Convert.ToBase64String(Encoding.Default.GetBytes("本机")) }, File.ReadAllLines(_record));
+                + com.GetSystemVersion() + "\tAddress=" + Convert.ToBase64String(Encoding.Default.GetBytes("本机")) }, File.ReadAllLines(_record));
         }
 
         [Fact]
@@ -57,14 +57,14 @@ namespace Tests
             var com = new Computer();
             SetUrls(FreePort()); // no service there
             new User().UserRegisterAdd();
-            Assert.False(WaitFor(() => !com.GetIeFirstStart(), 2000));
+            Assert.False(WaitFor(() => !com.IsFirstRun(), 2000));
 
             int port = FreePort();
             using (new StatisticsService.Service(port, _dir.Path)) // its record file is a folder: the call is refused
             {
                 SetUrls(port);
                 new User().UserRegisterAdd();
-                Assert.False(WaitFor(() => !com.GetIeFirstStart(), 2000));
+                Assert.False(WaitFor(() => !com.IsFirstRun(), 2000));
             }
         }
 
@@ -78,14 +78,14 @@ namespace Tests
             try
             {
                 Assert.True(WaitFor(() => Process.GetProcessesByName("SyvoNia").Length == 2, 5000));
-                new User().UserDayRegister(RegisterTyep.Update);
+                new User().UserDayRegister(RegisterType.Update);
                 second.Kill();
                 second.WaitForExit();
-                new User().UserDayRegister(RegisterTyep.Run);
+                new User().UserDayRegister(RegisterType.Run);
                 Assert.True(WaitFor(() => File.Exists(_record), 10000));
                 first.Kill();
                 first.WaitForExit();
-                new User().UserDayRegister(RegisterTyep.Update);
+                new User().UserDayRegister(RegisterType.Update);
                 Assert.False(WaitFor(() => File.ReadAllLines(_record).Length > 1, 1000));
             }
             finally

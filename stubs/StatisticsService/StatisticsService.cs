@@ -3,7 +3,7 @@
 // on http://127.0.0.1:<port>/, stores each call as one line of its record file
 // (method, then name=value per argument sent, tab-separated; one sent as nil has no "=") and answers "1".
 // It also stands in for the outside address lookup page that the first-run report asks
-// (Computer.getOutMessage): /ipcity.asp points on to /ip.asp, which tells the caller's address.
+// (Computer.GetIpCityPage): /ipcity.asp points on to /ip.asp, which tells the caller's address.
 // Usage: StatisticsService.exe [port (8731)] [record file (statistics.log)]
 using System;
 using System.IO;

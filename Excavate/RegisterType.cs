@@ -1,7 +1,7 @@
 /// <summary>
 /// Event kinds passed to UserDayRegister. Use has no case for Delete, so it sends nothing.
 /// </summary>
-public enum RegisterTyep
+public enum RegisterType
 {
     Update,//升级值
     Normal,//一般值
