@@ -15,19 +15,19 @@ namespace Update
         private void Application_Startup(object sender, StartupEventArgs e)
         {
             //窗口先隐藏，WebServer开始下载时再显示
-            UpdateWindow w = new UpdateWindow();
-            this.MainWindow = w;
+            UpdateWindow window = new UpdateWindow();
+            this.MainWindow = window;
 
             //版本服务连不上时和没有新版本一样：WebServer 悄悄退出
-            Version ver = null;
-            try { ver = new SyvoNiaVersionClient().GetSyvoNiaVersion(IniFile.IniReadValue("Configure", "Version", @"Conf\Configure.ini")); }
+            Version version = null;
+            try { version = new SyvoNiaVersionClient().GetSyvoNiaVersion(IniFile.IniReadValue("Configure", "Version", @"Conf\Configure.ini")); }
             catch (Exception ex) when (ex is CommunicationException || ex is TimeoutException) { }
 
             //程序目录（以\结尾）
-            WebServer ws = new WebServer(ver, AppDomain.CurrentDomain.BaseDirectory, w.Schedule, w.TimeSchedule, w.OverallLength, w.FilesType, w.FilesName, w.VersionText, w.Schedule_Always);
-            Thread th = new Thread(ws.WCFVersion);
-            th.IsBackground = true;
-            th.Start();
+            WebServer server = new WebServer(version, AppDomain.CurrentDomain.BaseDirectory, window.Progress, window.ProgressText, window.OverallLength, window.FilesType, window.FilesName, window.VersionText, window.OverallProgress);
+            Thread thread = new Thread(server.WCFVersion);
+            thread.IsBackground = true;
+            thread.Start();
         }
     }
 }

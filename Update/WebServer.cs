@@ -27,7 +27,7 @@ namespace Update
         private int _Version2;
         private int _Version3;
         private int _Version4;
-        private string _AppUrlStr;
+        private string _AppPath;
 
         #region 服务器更新
         /// <summary>
@@ -66,10 +66,10 @@ namespace Update
         /// <summary>
         /// 文件路径
         /// </summary>
-        public string AppUrlStr
+        public string AppPath
         {
-            get { return _AppUrlStr; }
-            set { _AppUrlStr = value; }
+            get { return _AppPath; }
+            set { _AppPath = value; }
         }
         #endregion
 
@@ -77,11 +77,11 @@ namespace Update
         /// <summary>
         /// 进度条
         /// </summary>
-        private ProgressBar _Schedule;
+        private ProgressBar _Progress;
         /// <summary>
         /// 进度条文本信息
         /// </summary>
-        private TextBlock _TimeSchedule;
+        private TextBlock _ProgressText;
         /// <summary>
         /// 文件总长度 文本
         /// </summary>
@@ -97,7 +97,7 @@ namespace Update
         /// <summary>
         /// 窗口构造函数
         /// </summary>
-        private Window _w;
+        private Window _window;
         /// <summary>
         /// 版本号 文本
         /// </summary>
@@ -105,15 +105,15 @@ namespace Update
         /// <summary>
         /// 一直存在的进度条
         /// </summary>
-        private ProgressBar _Schedule_Always;
+        private ProgressBar _OverallProgress;
         /// <summary>
         /// 总共要下载的列队
         /// </summary>
-        private int _GeneralData;
+        private int _FileCount;
         /// <summary>
         /// 当前正在下载的列队
         /// </summary>
-        private int _DownloadingData;
+        private int _FileIndex;
         /// <summary>
         /// 当前正在下载的文件长度
         /// </summary>
@@ -133,42 +133,42 @@ namespace Update
         /// <summary>
         /// Syvonia WSDL(服务器操作类)
         /// </summary>
-        private SyvoNiaVersionClient SyvoNiaVersionWFC = new SyvoNiaVersionClient();
+        private SyvoNiaVersionClient versionClient = new SyvoNiaVersionClient();
         /// <summary>
-        /// syvonia USER
+        /// syvonia statistics
         /// </summary>
-        private SyvoniaWSDL USER = new SyvoniaWSDL();
+        private SyvoniaWSDL statistics = new SyvoniaWSDL();
         /// <summary>
         ///下载文件类 
         /// </summary>
-        private FilePath fp;
+        private FilePath currentFile;
         #endregion
         /// <summary>
         /// 时间进度条动态执行
         /// </summary>
-        System.Timers.Timer t = new System.Timers.Timer(1000 * 60);
+        System.Timers.Timer timer = new System.Timers.Timer(1000 * 60);
         /// <summary>
         /// 对象初始化
         /// </summary>
         /// <param name="ver">服务器XML获取的对象</param>
-        /// <param name="AppUrlStr">本地文件路径</param>
-        /// <param name="Schedule">时间进度条</param>
-        /// <param name="TimeSchedule">进度条文本信息</param>
+        /// <param name="AppPath">本地文件路径</param>
+        /// <param name="Progress">时间进度条</param>
+        /// <param name="ProgressText">进度条文本信息</param>
         /// <param name="OverallLength">文件总长度文本</param>
         /// <param name="FilesType">文件类型文本</param>
         /// <param name="FilesName">文件名称文本</param>
-        public WebServer(Version ver, string AppUrlStr, ProgressBar Schedule, TextBlock TimeSchedule, TextBlock OverallLength, TextBlock FilesType, TextBlock FilesName, TextBlock VersionText, ProgressBar Schedule_Always)
+        public WebServer(Version ver, string AppPath, ProgressBar Progress, TextBlock ProgressText, TextBlock OverallLength, TextBlock FilesType, TextBlock FilesName, TextBlock VersionText, ProgressBar OverallProgress)
         {
             this.version = ver;
-            this.AppUrlStr = AppUrlStr;
-            this._Schedule = Schedule;
-            this._TimeSchedule = TimeSchedule;
+            this.AppPath = AppPath;
+            this._Progress = Progress;
+            this._ProgressText = ProgressText;
             this._OverallLength = OverallLength;
             this._FilesType = FilesType;
             this._FilesName = FilesName;
             this._VersionText = VersionText;
-            this._Schedule_Always = Schedule_Always;
-            _w = System.Windows.Window.GetWindow(_Schedule);
+            this._OverallProgress = OverallProgress;
+            _window = System.Windows.Window.GetWindow(_Progress);
         }
 
         /// <summary>
@@ -178,7 +178,7 @@ namespace Update
         {
             if (version != null)
             {
-                WCFFilePath(version, AppUrlStr);
+                WCFFilePath(version, AppPath);
             }
             else
             {
@@ -196,38 +196,38 @@ namespace Update
         {
 
 
-            FilePath[] fps = SyvoNiaVersionWFC.GetSyvoNiaVersionFilePath(version);
-            if (fps == null || fps.Length == 0)
+            FilePath[] files = versionClient.GetSyvoNiaVersionFilePath(version);
+            if (files == null || files.Length == 0)
             {
                 return;
             }
-            _GeneralData = fps.Length;
+            _FileCount = files.Length;
 
 
 
-            foreach (FilePath FilPath in fps)
+            foreach (FilePath file in files)
             {
 
 
-                _DownloadingData = _DownloadingData + 1;
-                fp = FilPath;
-                CheckDownloadPath(LocalFilePath, fp.FilesPath, fp.FilesName);
-                if (!Directory.Exists(LocalFilePath + "\\Temporary" + fp.FilesPath))
+                _FileIndex = _FileIndex + 1;
+                currentFile = file;
+                CheckDownloadPath(LocalFilePath, currentFile.FilesPath, currentFile.FilesName);
+                if (!Directory.Exists(LocalFilePath + "\\Temporary" + currentFile.FilesPath))
                 {
-                    Directory.CreateDirectory(LocalFilePath + "\\Temporary\\" + fp.FilesPath);
+                    Directory.CreateDirectory(LocalFilePath + "\\Temporary\\" + currentFile.FilesPath);
                 
-                    if (fp.FilesName != "" && fp.FilesName != null)
+                    if (currentFile.FilesName != "" && currentFile.FilesName != null)
                     {
-                        FilesDownload(LocalFilePath, fp.FilesPath, fp.FilesName, version.VersionUrl +version.Version1+"."+version.Version2+"."+version.Version3+"."+version.Version4+ "\\");
+                        FilesDownload(LocalFilePath, currentFile.FilesPath, currentFile.FilesName, version.VersionUrl +version.Version1+"."+version.Version2+"."+version.Version3+"."+version.Version4+ "\\");
                     }
 
                 }
                 else
                 
                 {
-                    if (fp.FilesName != "" && fp.FilesName != null)
+                    if (currentFile.FilesName != "" && currentFile.FilesName != null)
                     {
-                        FilesDownload(LocalFilePath, fp.FilesPath, fp.FilesName, version.VersionUrl + version.Version1 + "." + version.Version2 + "." + version.Version3 + "." + version.Version4 + "\\");
+                        FilesDownload(LocalFilePath, currentFile.FilesPath, currentFile.FilesName, version.VersionUrl + version.Version1 + "." + version.Version2 + "." + version.Version3 + "." + version.Version4 + "\\");
                     }
                 }
 
@@ -242,10 +242,10 @@ namespace Update
             {
                 _LocalFilePath = LocalFilePath;   
                 //给Timer设定Elapsed（定时）事件   
-                t.Interval = 1000 * 60;//执行间隔时间,单位为毫秒; 这里实际间隔为1分钟 
-                t.AutoReset = true;//设置是执行一次（false）还是一直执行(true)；   
-                t.Enabled = true;//是否执行System.Timers.Timer.Elapsed事件；   
-                t.Elapsed += new System.Timers.ElapsedEventHandler(DetectionSyvoNia);//到达时间的时候执行事件； 
+                timer.Interval = 1000 * 60;//执行间隔时间,单位为毫秒; 这里实际间隔为1分钟 
+                timer.AutoReset = true;//设置是执行一次（false）还是一直执行(true)；   
+                timer.Enabled = true;//是否执行System.Timers.Timer.Elapsed事件；   
+                timer.Elapsed += new System.Timers.ElapsedEventHandler(DetectSyvoNiaExit);//到达时间的时候执行事件； 
             }
             else
             {
@@ -257,21 +257,21 @@ namespace Update
                         MessageBoxResult result = MessageBox.Show("HaoIE正在运行是否关闭进行" + String.Format("{0}.{1}.{2}.{3}", version.Version1, version.Version2, version.Version3, version.Version4) + "更新？", "提示", MessageBoxButton.YesNo, MessageBoxImage.Question);
                         if (result == MessageBoxResult.Yes)
                         {
-                            Process[] Haoies = Process.GetProcessesByName("Syvonia");
-                            if (Haoies.Length > 0)
+                            Process[] processes = Process.GetProcessesByName("Syvonia");
+                            if (processes.Length > 0)
                             {
-                                for (int i = 0; i < Haoies.Length; i++)
+                                for (int i = 0; i < processes.Length; i++)
                                 {
-                                    Haoies[i].Kill();
-                                    Haoies[i].Close();
+                                    processes[i].Kill();
+                                    processes[i].Close();
                                 }
                                 //Com组建为HaoIE的一个子线程还要将其关闭这样动态库才能生效
-                                Process[] Coms = Process.GetProcessesByName("WebHaoie");
+                                Process[] renderers = Process.GetProcessesByName("WebHaoie");
 
-                                for (int i = 0; i < Coms.Length; i++)
+                                for (int i = 0; i < renderers.Length; i++)
                                 {
-                                    Coms[i].Kill();
-                                    Coms[i].Close();
+                                    renderers[i].Kill();
+                                    renderers[i].Close();
                                 }
 
 
@@ -298,7 +298,7 @@ namespace Update
 
                             MessageBox.Show("更新完成！");
                             //重启
-                            USER.BrowseAdd(GetCpuID() + GetMacAddress(), GetSyvoNiaVersion(), "upgradeNum");
+                            statistics.BrowseAdd(GetCpuID() + GetMacAddress(), GetSyvoNiaVersion(), "upgradeNum");
                             Process.Start("Syvonia.exe");
 
                             Environment.Exit(0);
@@ -323,20 +323,20 @@ namespace Update
                     MessageBoxResult result = MessageBox.Show("HaoIE正在运行是否关闭进行安装更新？", "提示", MessageBoxButton.YesNo, MessageBoxImage.Question);
                     if (result == MessageBoxResult.Yes)
                     {
-                        Process[] Haoies = Process.GetProcessesByName("SyvoNia");
-                        if (Haoies.Length > 0)
+                        Process[] processes = Process.GetProcessesByName("SyvoNia");
+                        if (processes.Length > 0)
                         {
-                            for (int i = 0; i < Haoies.Length; i++)
+                            for (int i = 0; i < processes.Length; i++)
                             {
-                                Haoies[i].Kill();
-                                Haoies[i].Close();
+                                processes[i].Kill();
+                                processes[i].Close();
                             }
                         }
 
 
                         CopyDir(LocalFilePath + "Temporary", LocalFilePath + "Back");
                         Directory.Delete(LocalFilePath + "Temporary", true);
-                        Process.Start(LocalFilePath + "Back\\" + fp.FilesPath + "\\" + fp.FilesName);
+                        Process.Start(LocalFilePath + "Back\\" + currentFile.FilesPath + "\\" + currentFile.FilesName);
                     }
                     Environment.Exit(0);
                     GC.Collect();//垃圾回收资源
@@ -347,13 +347,13 @@ namespace Update
         /// <summary>
         /// 定时检测Haoie有没有退出，退出完成后再拷贝文件夹
         /// </summary>
-        private void DetectionSyvoNia(object sender, System.Timers.ElapsedEventArgs e)
+        private void DetectSyvoNiaExit(object sender, System.Timers.ElapsedEventArgs e)
         {
            
             if (Process.GetProcessesByName("Syvonia").Length <= 0)            
             {
-                t.AutoReset = false;
-                t.Enabled = false;
+                timer.AutoReset = false;
+                timer.Enabled = false;
                 if (!Directory.Exists(_LocalFilePath + "Back"))
                 {
                     Directory.CreateDirectory(_LocalFilePath + "Back");
@@ -371,8 +371,8 @@ namespace Update
                 IniFile.IniWriteValue("Configure", "Version", version.Version1 + "." + version.Version2 + "." + version.Version3 + "." + version.Version4, @"Conf\Configure.ini");
 
                 //因为使用动态库升级不需要重启
-                SyvoniaWSDL USER = new SyvoniaWSDL();
-                USER.BrowseAdd(GetCpuID()+GetMacAddress(), GetSyvoNiaVersion(), "upgradeNum");
+                SyvoniaWSDL statistics = new SyvoniaWSDL();
+                statistics.BrowseAdd(GetCpuID()+GetMacAddress(), GetSyvoNiaVersion(), "upgradeNum");
                 Environment.Exit(0);
                 GC.Collect();//垃圾回收资源
             }
@@ -455,7 +455,7 @@ namespace Update
         /// <param name="FilesPathUrl">服务器路径</param>
         public void FilesDownload(string LocalFilePath, string FilesPath, string FilesName, string FilesPathUrl)
         {
-            DownloadFiles df = new DownloadFiles(DownloadNews);
+            DownloadFiles refresh = new DownloadFiles(ShowFileInfo);
 
             CheckDownloadPath(LocalFilePath, FilesPath, FilesName);
             string appPath = LocalFilePath + "Temporary\\" + FilesPath + "\\" + FilesName;
@@ -482,52 +482,52 @@ namespace Update
             //请求失败时也关闭本地文件
             try
             {
-                HttpWebRequest myRequest = (HttpWebRequest)HttpWebRequest.Create(url);
+                HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(url);
 
-                WebResponse myResponse = myRequest.GetResponse();
+                WebResponse response = request.GetResponse();
 
 
                 //服务器没有给出长度（-1）时照常下载
-                if (myResponse.ContentLength >= 0 && StartPosition >= myResponse.ContentLength)
+                if (response.ContentLength >= 0 && StartPosition >= response.ContentLength)
                 {
-                    myResponse.Close();
+                    response.Close();
                     return;
                 }
 
 
-                _FileOverallLength = myResponse.ContentLength;  //获取服务器文件长度，并将该值传递给进度条文本
-                myResponse.Close();
-                _Schedule.Dispatcher.BeginInvoke(df);
+                _FileOverallLength = response.ContentLength;  //获取服务器文件长度，并将该值传递给进度条文本
+                response.Close();
+                _Progress.Dispatcher.BeginInvoke(refresh);
 
 
 
                 //从当前位置开始下载文件
 
-                HttpWebRequest myRequest1 = (HttpWebRequest)HttpWebRequest.Create(url);
+                HttpWebRequest rangeRequest = (HttpWebRequest)HttpWebRequest.Create(url);
                 if (StartPosition > 0)
-                    myRequest1.AddRange((int)StartPosition); //设置Range值
+                    rangeRequest.AddRange((int)StartPosition); //设置Range值
 
 
-                Stream ns = myRequest1.GetResponse().GetResponseStream();
+                Stream stream = rangeRequest.GetResponse().GetResponseStream();
 
-                byte[] btContent = new byte[1024];
+                byte[] buffer = new byte[1024];
 
 
 
-                int intSize = 0;
+                int size = 0;
 
-                intSize = ns.Read(btContent, 0, 1024);
+                size = stream.Read(buffer, 0, 1024);
 
-                while (intSize > 0)
+                while (size > 0)
                 {
-                    fs.Write(btContent, 0, intSize);
-                    intSize = ns.Read(btContent, 0, 1024);
-                    StartPosition = StartPosition + intSize;
+                    fs.Write(buffer, 0, size);
+                    size = stream.Read(buffer, 0, 1024);
+                    StartPosition = StartPosition + size;
                     _DownloadLength = StartPosition;   //已经下载的长度，并将该值传递给文本
-                    df = new DownloadFiles(DownloadSchedule);
-                    _TimeSchedule.Dispatcher.BeginInvoke(df);
+                    refresh = new DownloadFiles(DownloadProgress);
+                    _ProgressText.Dispatcher.BeginInvoke(refresh);
                 }
-                ns.Close();
+                stream.Close();
             }
             finally
             {
@@ -538,14 +538,14 @@ namespace Update
         /// <summary>
         /// 下载多少个文件，刷新当前正在下载第几个文件。方法是通过一个委托来进行动态刷新
         /// </summary>
-        private void DownloadNews()
+        private void ShowFileInfo()
         {
-            _Schedule_Always.Maximum = _GeneralData;
-            _Schedule_Always.Value = _DownloadingData;
+            _OverallProgress.Maximum = _FileCount;
+            _OverallProgress.Value = _FileIndex;
             _VersionText.Text = String.Format("{0}.{1}.{2}.{3}", version.Version1, version.Version2, version.Version3, version.Version4);
-            _Schedule.Maximum = Convert.ToDouble((Convert.ToDouble(_FileOverallLength) / (1024 * 1024 * 1.00)).ToString("0.00"));
+            _Progress.Maximum = Convert.ToDouble((Convert.ToDouble(_FileOverallLength) / (1024 * 1024 * 1.00)).ToString("0.00"));
             _OverallLength.Text = ((Convert.ToDouble(_FileOverallLength) / (1024 * 1024 * 1.00)).ToString("0.00") + "M");//获取服务器文件的长度
-            _FilesName.Text = fp.FilesName;
+            _FilesName.Text = currentFile.FilesName;
             if (version.PacketType)
             {
                 _FilesType.Text = "动态库";
@@ -557,9 +557,9 @@ namespace Update
 
             if (!version.SilentUpdate)
             {
-                _w.Show();
-                _w.Topmost = true;
-                _w.WindowState = System.Windows.WindowState.Normal;
+                _window.Show();
+                _window.Topmost = true;
+                _window.WindowState = System.Windows.WindowState.Normal;
 
             }
 
@@ -567,10 +567,10 @@ namespace Update
         /// <summary>
         /// 动态进度条
         /// </summary>
-        private void DownloadSchedule()
+        private void DownloadProgress()
         {
-            _Schedule.Value = Convert.ToDouble((Convert.ToDouble(_DownloadLength) / (1024 * 1024 * 1.00)).ToString("0.00"));
-            _TimeSchedule.Text = ((Convert.ToDouble(_DownloadLength) / (1024 * 1024 * 1.00)).ToString("0.00") + "M");
+            _Progress.Value = Convert.ToDouble((Convert.ToDouble(_DownloadLength) / (1024 * 1024 * 1.00)).ToString("0.00"));
+            _ProgressText.Text = ((Convert.ToDouble(_DownloadLength) / (1024 * 1024 * 1.00)).ToString("0.00") + "M");
         }
 
         /// <summary>
@@ -601,7 +601,7 @@ namespace Update
         }
         private void Windowstate()
         {
-            _w.WindowState = System.Windows.WindowState.Normal;
+            _window.WindowState = System.Windows.WindowState.Normal;
 
         }
 

@@ -34,8 +34,7 @@ public class Log
     //需要记录根Log.log文件
     public Log()
     {
-        string _fileName = "Log/Log.log";
-        this._fileName = _fileName;
+        _fileName = "Log/Log.log";
     }
 
     /// <summary>
@@ -43,12 +42,11 @@ public class Log
     /// </summary>
     public void Create()
     {
-        string Path = _fileName;
         //判断Log目录下的Log.log文件是否存在
-        if (!File.Exists(Path))
+        if (!File.Exists(_fileName))
         {
-            Directory.CreateDirectory(System.IO.Path.GetDirectoryName(Path));
-            FileStream fs = File.Create(Path);
+            Directory.CreateDirectory(Path.GetDirectoryName(_fileName));
+            FileStream fs = File.Create(_fileName);
             fs.Close();
         }
     }
@@ -69,9 +67,9 @@ public class Log
         using (FileStream fs = new FileStream(_fileName, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite, 8, FileOptions.Asynchronous))
         {
             //将需要写入的信息转换成字节类型
-            byte[] bs = Encoding.Default.GetBytes(content + newLine);
+            byte[] bytes = Encoding.Default.GetBytes(content + newLine);
             bool isLock = true;
-            long lockSize = bs.Length;
+            long lockSize = bytes.Length;
             long lockPosition = 0;
             while (isLock)
             {
@@ -103,7 +101,7 @@ public class Log
             //偏移
             fs.Seek(lockPosition, SeekOrigin.Begin);
             //开始写入
-            fs.Write(bs, 0, bs.Length);
+            fs.Write(bytes, 0, bytes.Length);
             fs.Close();
         }
     }
@@ -132,9 +130,7 @@ public class Log
     /// <param name="obj">写入的信息（OBJ类型）</param>
     public void WriteLog(object obj)
     {
-        string content = obj.ToString();//将OBJ类型转换为string类型
-
-        WriteLine("[" + DateTime.Now + "]" + APPLOGSEPARATOR + content); //换行写,直接写入
+        WriteLine("[" + DateTime.Now + "]" + APPLOGSEPARATOR + obj.ToString()); //换行写,直接写入
     }
 
     /// <summary>
@@ -168,7 +164,7 @@ public class Log
     /// <param name="e"></param>
     public void WriteDebuglog(DispatcherUnhandledExceptionEventArgs e)
     {
-        WriteLine("[" + System.DateTime.Now + "]" + APPLOGDEBUG);
+        WriteLine("[" + DateTime.Now + "]" + APPLOGDEBUG);
         WriteLine("[异常明细]" + e.Exception.ToString());
         WriteLine("[异常消息]" + e.Exception.Message);
         WriteLine("[异常方法]" + e.Exception.TargetSite);
