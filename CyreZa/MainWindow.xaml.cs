@@ -38,23 +38,23 @@ namespace CyreZa
         private const int WM_SETTEXT = 0x000C;
 
         public int i_Height;//可用高度
-        public int i_Weight;//可用宽度
+        public int i_Width;//可用宽度
 
         public Conf con = new Conf();
         public Assembly Controls;
         public UserControl uc;
-        private ShareMem MemDB = new ShareMem();
+        private ShareMem shareMem = new ShareMem();
 
         
-        private Process por;
+        private Process webProcess;
         private int ThisID = Process.GetCurrentProcess().Id;
         public List<TagClass> historyList = new List<TagClass>();
-        private Thread logoDownloadT;
+        private Thread logoThread;
         private bool initialStart = true;//首次启动窗口
 
 
-        private int winmar = 6;//主窗体大小调整时可拖拽的外边框的宽度
-        private int winbj;
+        private int resizeBorder = 6;//主窗体大小调整时可拖拽的外边框的宽度
+        private int frameBorder;
 
         //设置父窗口
         [DllImport("user32.dll")]
@@ -105,18 +105,18 @@ namespace CyreZa
 
             Application.Current.DispatcherUnhandledException += new DispatcherUnhandledExceptionEventHandler(Current_DispatcherUnhandledException);
 
-            string[] tsg = Environment.GetCommandLineArgs();//获得启动参数
-            if (tsg.Length > 1)
+            string[] args = Environment.GetCommandLineArgs();//获得启动参数
+            if (args.Length > 1)
             {
                 //判断共享内存是否存在
-                if (MemDB.Init("HaoieHandle", 65536) != 0) { MessageBox.Show("初始化Haoie窗口句柄"); }
-                string a = GetShareMem();
-                if (a != "")
+                if (shareMem.Init("HaoieHandle", 65536) != 0) { MessageBox.Show("初始化Haoie窗口句柄"); }
+                string handle = GetShareMem();
+                if (handle != "")
                 {
-                    SendMessageByProcess("XBQ," + tsg[1], (IntPtr)Convert.ToInt32(a));
-                    if (IsIconic((IntPtr)Convert.ToInt32(a)) == 1) { ShowWindow((IntPtr)Convert.ToInt32(a), 9); }
-                    else { ShowWindow((IntPtr)Convert.ToInt32(a), 5); }
-                    SetForegroundWindow((IntPtr)Convert.ToInt32(a));
+                    SendMessageByProcess("XBQ," + args[1], (IntPtr)Convert.ToInt32(handle));
+                    if (IsIconic((IntPtr)Convert.ToInt32(handle)) == 1) { ShowWindow((IntPtr)Convert.ToInt32(handle), 9); }
+                    else { ShowWindow((IntPtr)Convert.ToInt32(handle), 5); }
+                    SetForegroundWindow((IntPtr)Convert.ToInt32(handle));
                     Environment.Exit(0);
                     return;
                 }
@@ -125,15 +125,15 @@ namespace CyreZa
             con.ReadConfiguration();
 
             Controls = Assembly.LoadFrom("Skin\\" + con.SkinUrl + ".dll");
-            Type Type = Controls.GetType(Controls.GetName().Name + ".Controls.Register");
-            MethodInfo method = Type.GetMethod("RegWindow");
+            Type register = Controls.GetType(Controls.GetName().Name + ".Controls.Register");
+            MethodInfo method = register.GetMethod("RegWindow");
             method.Invoke(method, new object[] { this });
 
-            method = Type.GetMethod("RegConfigure");
+            method = register.GetMethod("RegConfigure");
             method.Invoke(method, new object[] { con });
 
-            Object obj = Controls.CreateInstance(Controls.GetName().Name + ".Skin", true);
-            uc = obj as UserControl;
+            Object skin = Controls.CreateInstance(Controls.GetName().Name + ".Skin", true);
+            uc = skin as UserControl;
             uc.Name = "uc";
             uc.Width = double.NaN;
             uc.Height = double.NaN;
@@ -157,29 +157,29 @@ namespace CyreZa
                 con.WindowHeight = (int)this.ActualHeight;
             }
 
-            if (MemDB.Init(ThisID + "HaoieWihe", 65536) != 0) { MessageBox.Show("初始化Haoie宽失败"); }
-            MemDB.WriteDa((g.ActualWidth - winmar * 2 - winbj * 2).ToString());
+            if (shareMem.Init(ThisID + "HaoieWihe", 65536) != 0) { MessageBox.Show("初始化Haoie宽失败"); }
+            shareMem.WriteDa((g.ActualWidth - resizeBorder * 2 - frameBorder * 2).ToString());
 
-            if (MemDB.Init(ThisID + "HaoieHeigth", 65536) != 0) { MessageBox.Show("初始化Haoie高失败"); }
-            MemDB.WriteDa((g.ActualHeight - (uc.FindName("grid") as Grid).ActualHeight - winmar * 2).ToString());
+            if (shareMem.Init(ThisID + "HaoieHeigth", 65536) != 0) { MessageBox.Show("初始化Haoie高失败"); }
+            shareMem.WriteDa((g.ActualHeight - (uc.FindName("grid") as Grid).ActualHeight - resizeBorder * 2).ToString());
 
-            if (MemDB.Init(ThisID + "HaoieTop", 65536) != 0) { MessageBox.Show("初始化HaoieTop"); }
-            MemDB.WriteDa(((uc.FindName("grid") as Grid).ActualHeight + GetSkinCheekSize() + winmar).ToString());
+            if (shareMem.Init(ThisID + "HaoieTop", 65536) != 0) { MessageBox.Show("初始化HaoieTop"); }
+            shareMem.WriteDa(((uc.FindName("grid") as Grid).ActualHeight + GetSkinCheekSize() + resizeBorder).ToString());
 
-            if (MemDB.Init(ThisID + "HaoieLeft", 65536) != 0) { MessageBox.Show("初始化HaoieLeft"); }
-            MemDB.WriteDa((GetSkinCheekSize() + winbj + winmar).ToString());
+            if (shareMem.Init(ThisID + "HaoieLeft", 65536) != 0) { MessageBox.Show("初始化HaoieLeft"); }
+            shareMem.WriteDa((GetSkinCheekSize() + frameBorder + resizeBorder).ToString());
 
 
-            if (por != null)
+            if (webProcess != null)
             {
-                Type Type = Controls.GetType(Controls.GetName().Name + ".Controls.Register");
-                string webID = Type.GetField("WebId").GetValue(null).ToString();
+                Type register = Controls.GetType(Controls.GetName().Name + ".Controls.Register");
+                string webID = register.GetField("WebId").GetValue(null).ToString();
 
                 if (!TagClassList.tagList.ContainsKey(webID)) { return; }
 
                 if (TagClassList.tagList[webID].WebProcess != null)
                 {
-                    if (MemDB.Init(TagClassList.tagList[webID].WebProcess.Id.ToString(), 65536) != 0) { MessageBox.Show("共享内存初始化失败"); }
+                    if (shareMem.Init(TagClassList.tagList[webID].WebProcess.Id.ToString(), 65536) != 0) { MessageBox.Show("共享内存初始化失败"); }
                     if (GetShareMem() != "")
                     {
                         IntPtr hHaoieWeb = (IntPtr)Convert.ToInt32(GetShareMem());
@@ -198,51 +198,51 @@ namespace CyreZa
         /// <summary>
         /// 新建标签页
         /// </summary>
-        /// <param name="TsgUrl">参数</param>
-        public void TagAdd(string TsgUrl)
+        /// <param name="url">参数</param>
+        public void TagAdd(string url)
         {
-            if (TsgUrl.Replace(" ", "").ToUpper() == "ABOUT:TABS" || TsgUrl.Replace(" ", "").ToUpper() == "ABOUT:BLANK") 
+            if (url.Replace(" ", "").ToUpper() == "ABOUT:TABS" || url.Replace(" ", "").ToUpper() == "ABOUT:BLANK") 
             {
                 return;
             }
             
             
             
-            por = Process.Start("WebHaoie.exe", ThisID + " " + QuoteArgument(UrlStr(TsgUrl).Replace(" ", "")));
+            webProcess = Process.Start("WebHaoie.exe", ThisID + " " + QuoteArgument(UrlStr(url).Replace(" ", "")));
 
-            TagClass tagClas = new TagClass();
-            tagClas.WebID = por.Id.ToString();
-            tagClas.WebProcess = por;
-            tagClas.WebTitle = "正在加载...";
-            TagClassList.tagList.Add(por.Id.ToString(), tagClas);
+            TagClass tag = new TagClass();
+            tag.WebID = webProcess.Id.ToString();
+            tag.WebProcess = webProcess;
+            tag.WebTitle = "正在加载...";
+            TagClassList.tagList.Add(webProcess.Id.ToString(), tag);
 
-            Type Type = Controls.GetType(Controls.GetName().Name + ".Controls.Register");
-            MethodInfo method = Type.GetMethod("RegAddTag");
-            method.Invoke(method, new object[] { por.Id.ToString(), "正在加载...", new Image() });
+            Type register = Controls.GetType(Controls.GetName().Name + ".Controls.Register");
+            MethodInfo method = register.GetMethod("RegAddTag");
+            method.Invoke(method, new object[] { webProcess.Id.ToString(), "正在加载...", new Image() });
     
         }
 
 
 
-        public void TagAdd(string TsgUrl, int index)
+        public void TagAdd(string url, int index)
         {
-            if (TsgUrl.Replace(" ", "").ToUpper() == "ABOUT:TABS" || TsgUrl.Replace(" ", "").ToUpper() == "ABOUT:BLANK") 
+            if (url.Replace(" ", "").ToUpper() == "ABOUT:TABS" || url.Replace(" ", "").ToUpper() == "ABOUT:BLANK") 
             {
                 return;
             }
 
             
-            por = Process.Start("WebHaoie.exe", ThisID + " " + QuoteArgument(UrlStr(TsgUrl).Replace(" ", "")));
+            webProcess = Process.Start("WebHaoie.exe", ThisID + " " + QuoteArgument(UrlStr(url).Replace(" ", "")));
 
-            TagClass tagClas = new TagClass();
-            tagClas.WebID = por.Id.ToString();
-            tagClas.WebProcess = por;
-            tagClas.WebTitle = "正在加载...";
-            TagClassList.tagList.Add(por.Id.ToString(), tagClas);
+            TagClass tag = new TagClass();
+            tag.WebID = webProcess.Id.ToString();
+            tag.WebProcess = webProcess;
+            tag.WebTitle = "正在加载...";
+            TagClassList.tagList.Add(webProcess.Id.ToString(), tag);
 
-            Type Type = Controls.GetType(Controls.GetName().Name + ".Controls.Register");
-            MethodInfo method = Type.GetMethod("RegAddTagJgg");
-            method.Invoke(method, new object[] { por.Id.ToString(), "正在加载...", new Image(), index });
+            Type register = Controls.GetType(Controls.GetName().Name + ".Controls.Register");
+            MethodInfo method = register.GetMethod("RegAddTagJgg");
+            method.Invoke(method, new object[] { webProcess.Id.ToString(), "正在加载...", new Image(), index });
         }
 
         private static string QuoteArgument(string arg)
@@ -275,7 +275,7 @@ namespace CyreZa
         {
             if (TagClassList.tagList[webId].WebProcess != null)
             {
-                if (MemDB.Init(TagClassList.tagList[webId].WebProcess.Id.ToString() + "webUrl", 65536) != 0) { MessageBox.Show("初始化webUrl失败"); }
+                if (shareMem.Init(TagClassList.tagList[webId].WebProcess.Id.ToString() + "webUrl", 65536) != 0) { MessageBox.Show("初始化webUrl失败"); }
                 IntPtr hHaoieWeb;
                 if (GetShareMem() != "")
                 {
@@ -304,8 +304,8 @@ namespace CyreZa
 
             if (TagClassList.tagList[webId].WebProcess != null)
             {
-                if (MemDB.Init(TagClassList.tagList[webId].WebProcess.Id.ToString(), 65536) != 0) { MessageBox.Show("初始化HaoieWeb句柄"); }
-                IntPtr hHaoieWeb = (IntPtr)Convert.ToInt32(0);
+                if (shareMem.Init(TagClassList.tagList[webId].WebProcess.Id.ToString(), 65536) != 0) { MessageBox.Show("初始化HaoieWeb句柄"); }
+                IntPtr hHaoieWeb = IntPtr.Zero;
                 if (GetShareMem() == "") { return; }
 
                 hHaoieWeb = (IntPtr)Convert.ToInt32(GetShareMem());
@@ -315,8 +315,8 @@ namespace CyreZa
                 SetForegroundWindow(hHaoieWeb);
                 ShowWindow(hHaoieWeb, 9);
 
-                if (MemDB.Init(ThisID + "webID", 65536) != 0) { MessageBox.Show("初始化webID"); }
-                MemDB.WriteDa(webId);
+                if (shareMem.Init(ThisID + "webID", 65536) != 0) { MessageBox.Show("初始化webID"); }
+                shareMem.WriteDa(webId);
             }
         }
 
@@ -327,56 +327,56 @@ namespace CyreZa
         public void TagClose(string webId)
         {
 
-            TagClass tagClas = new TagClass();
+            TagClass tag = new TagClass();
 
             if (!TagClassList.tagList.ContainsKey(webId)) { return; }
 
-            if (MemDB.Init(webId + "TagWebText", 65536) != 0) { MessageBox.Show("初始化WebText"); }
-            tagClas.WebTitle =HttpUtility.UrlDecode( GetShareMem(),UTF8Encoding.GetEncoding("UTF-8"));
+            if (shareMem.Init(webId + "TagWebText", 65536) != 0) { MessageBox.Show("初始化WebText"); }
+            tag.WebTitle =HttpUtility.UrlDecode( GetShareMem(),UTF8Encoding.GetEncoding("UTF-8"));
 
-            if (MemDB.Init(webId + "TagWebUrl", 65536) != 0) { MessageBox.Show("初始化WebUrl"); }
-            tagClas.WebUrl = GetShareMem();
+            if (shareMem.Init(webId + "TagWebUrl", 65536) != 0) { MessageBox.Show("初始化WebUrl"); }
+            tag.WebUrl = GetShareMem();
 
             if (TagClassList.tagList[webId].WebProcess != null)
             {
                 TagClassList.tagList[webId].WebProcess.Kill();
             }
             
-            tagClas.WebLogo = TagClassList.tagList[webId].WebLogo;
+            tag.WebLogo = TagClassList.tagList[webId].WebLogo;
             TagClassList.tagList.Remove(webId);
 
 
 
 
-            if (tagClas.WebTitle == "") { tagClas.WebTitle = tagClas.WebUrl; }
-            if (tagClas.WebUrl != "") { historyList.Add(tagClas); }
+            if (tag.WebTitle == "") { tag.WebTitle = tag.WebUrl; }
+            if (tag.WebUrl != "") { historyList.Add(tag); }
 
-            if (MemDB.Init(webId, 65536) != 0) { MessageBox.Show("初始化Haoie宽失败"); }
-            MemDB.Close();
-            if (MemDB.Init(webId, 65536) != 0) { MessageBox.Show("共享内存初始化失败"); }
-            MemDB.Close();
+            if (shareMem.Init(webId, 65536) != 0) { MessageBox.Show("初始化Haoie宽失败"); }
+            shareMem.Close();
+            if (shareMem.Init(webId, 65536) != 0) { MessageBox.Show("共享内存初始化失败"); }
+            shareMem.Close();
 
-            if (MemDB.Init(webId + "webUrl", 65536) != 0) { MessageBox.Show("共享内存初始化失败"); }
-            MemDB.Close();
-            if (MemDB.Init(webId + "WebLogo", 65536) != 0) { MessageBox.Show("初始化WebUrl"); }
-            MemDB.Close();
-            if (MemDB.Init(webId + "TagWebUrl", 65536) != 0) { MessageBox.Show("初始化WebUrl"); }
-            MemDB.Close();
-            if (MemDB.Init(webId + "TagWebText", 65536) != 0) { MessageBox.Show("初始化WebText"); }
-            MemDB.Close();
+            if (shareMem.Init(webId + "webUrl", 65536) != 0) { MessageBox.Show("共享内存初始化失败"); }
+            shareMem.Close();
+            if (shareMem.Init(webId + "WebLogo", 65536) != 0) { MessageBox.Show("初始化WebUrl"); }
+            shareMem.Close();
+            if (shareMem.Init(webId + "TagWebUrl", 65536) != 0) { MessageBox.Show("初始化WebUrl"); }
+            shareMem.Close();
+            if (shareMem.Init(webId + "TagWebText", 65536) != 0) { MessageBox.Show("初始化WebText"); }
+            shareMem.Close();
         }
         #endregion
 
         #endregion
 
 
-        #region Hazile
+        #region 启动与退出
 
         public void EscHaoie()
         {
-            if (MemDB.Init("HaoieHandle", 65536) != 0) { MessageBox.Show("初始化Haoie窗口句柄"); }
-            MemDB.WriteDa("");
-            MemDB.Close();
+            if (shareMem.Init("HaoieHandle", 65536) != 0) { MessageBox.Show("初始化Haoie窗口句柄"); }
+            shareMem.WriteDa("");
+            shareMem.Close();
             Close();
             this.Hide();
         }
@@ -395,29 +395,29 @@ namespace CyreZa
 
         public void SkinLoaded()
         {
-            if (MemDB.Init(ThisID + "HaoieWihe", 65536) != 0) { MessageBox.Show("初始化Haoie宽失败"); }
-            MemDB.WriteDa((g.ActualWidth - winmar * 2 - winbj * 2).ToString());
+            if (shareMem.Init(ThisID + "HaoieWihe", 65536) != 0) { MessageBox.Show("初始化Haoie宽失败"); }
+            shareMem.WriteDa((g.ActualWidth - resizeBorder * 2 - frameBorder * 2).ToString());
 
-            if (MemDB.Init(ThisID + "HaoieHeigth", 65536) != 0) { MessageBox.Show("初始化Haoie高失败"); }
-            MemDB.WriteDa((g.ActualHeight - (uc.FindName("grid") as Grid).ActualHeight - winmar * 2).ToString());
+            if (shareMem.Init(ThisID + "HaoieHeigth", 65536) != 0) { MessageBox.Show("初始化Haoie高失败"); }
+            shareMem.WriteDa((g.ActualHeight - (uc.FindName("grid") as Grid).ActualHeight - resizeBorder * 2).ToString());
 
-            if (MemDB.Init(ThisID + "HaoieTop", 65536) != 0) { MessageBox.Show("初始化HaoieTop"); }
-            MemDB.WriteDa(((uc.FindName("grid") as Grid).ActualHeight + GetSkinCheekSize() + winmar).ToString());
+            if (shareMem.Init(ThisID + "HaoieTop", 65536) != 0) { MessageBox.Show("初始化HaoieTop"); }
+            shareMem.WriteDa(((uc.FindName("grid") as Grid).ActualHeight + GetSkinCheekSize() + resizeBorder).ToString());
 
-            if (MemDB.Init(ThisID + "HaoieLeft", 65536) != 0) { MessageBox.Show("初始化HaoieLeft"); }
-            MemDB.WriteDa((GetSkinCheekSize() + winbj + winmar).ToString());
+            if (shareMem.Init(ThisID + "HaoieLeft", 65536) != 0) { MessageBox.Show("初始化HaoieLeft"); }
+            shareMem.WriteDa((GetSkinCheekSize() + frameBorder + resizeBorder).ToString());
 
-            if (MemDB.Init(ThisID + "HaoieHandle", 65536) != 0) { MessageBox.Show("初始化Haoie主窗口句柄失败"); }
-            MemDB.WriteDa(new WindowInteropHelper(this).Handle.ToString());
+            if (shareMem.Init(ThisID + "HaoieHandle", 65536) != 0) { MessageBox.Show("初始化Haoie主窗口句柄失败"); }
+            shareMem.WriteDa(new WindowInteropHelper(this).Handle.ToString());
 
-            if (MemDB.Init("HaoieHandle", 65536) != 0) { MessageBox.Show("初始化Haoie窗口句柄"); }
-            MemDB.WriteDa(new WindowInteropHelper(this).Handle.ToString());
+            if (shareMem.Init("HaoieHandle", 65536) != 0) { MessageBox.Show("初始化Haoie窗口句柄"); }
+            shareMem.WriteDa(new WindowInteropHelper(this).Handle.ToString());
 
 
             if (initialStart)
             {
-                string[] tsg = Environment.GetCommandLineArgs();//获得启动参数
-                if (tsg.Length > 1) { TagAdd(tsg[1]); }
+                string[] args = Environment.GetCommandLineArgs();//获得启动参数
+                if (args.Length > 1) { TagAdd(args[1]); }
                 else { TagAdd(con.Home); }
 
                 if (Environment.OSVersion.Version.Major == 5)//如果是XP
@@ -425,9 +425,9 @@ namespace CyreZa
                     RegistryKey key = Registry.ClassesRoot.CreateSubKey("http\\shell\\open\\command", RegistryKeyPermissionCheck.Default);
                     if (key.GetValue("").ToString() != string.Format("\"{0}\" \"%1\"", System.Windows.Forms.Application.StartupPath + "\\Syvonia.exe") && con.HaoieStartupIE)
                     {
-                        Type Type1 = Controls.GetType(Controls.GetName().Name + ".Controls.Register");
-                        MethodInfo method1 = Type1.GetMethod("OpenDefaultIe");
-                        method1.Invoke(method1, new object[] { });
+                        Type register = Controls.GetType(Controls.GetName().Name + ".Controls.Register");
+                        MethodInfo method = register.GetMethod("OpenDefaultIe");
+                        method.Invoke(method, new object[] { });
                     }
                     key.Close();
                 }
@@ -437,9 +437,9 @@ namespace CyreZa
                     //没有选过默认浏览器时Progid不存在，按不是本程序处理
                     if (Convert.ToString(key.GetValue("Progid")) != "HaoIe.URL" && con.HaoieStartupIE)
                     {
-                        Type Type1 = Controls.GetType(Controls.GetName().Name + ".Controls.Register");
-                        MethodInfo method1 = Type1.GetMethod("OpenDefaultIe");
-                        method1.Invoke(method1, new object[] { });
+                        Type register = Controls.GetType(Controls.GetName().Name + ".Controls.Register");
+                        MethodInfo method = register.GetMethod("OpenDefaultIe");
+                        method.Invoke(method, new object[] { });
                     }
                     key.Close();
                 }
@@ -470,8 +470,8 @@ namespace CyreZa
 
         private void BaseWindow_LocationChanged(object sender, EventArgs e)
         {
-            Type Type = Controls.GetType(Controls.GetName().Name + ".DraviRix.History");
-            System.Windows.Window histry = Type.GetField("histry").GetValue(null) as System.Windows.Window;
+            Type history = Controls.GetType(Controls.GetName().Name + ".DraviRix.History");
+            System.Windows.Window histry = history.GetField("histry").GetValue(null) as System.Windows.Window;
 
             if ((histry != null) && (histry.Visibility == Visibility.Visible))
             {
@@ -484,12 +484,12 @@ namespace CyreZa
 
         private string GetShareMem()
         {
-            Byte[] a = new byte[65535];
-            int retu = MemDB.Read(ref a, 0, 65534);
-            if (retu == 0)
+            Byte[] buffer = new byte[65535];
+            int result = shareMem.Read(ref buffer, 0, 65534);
+            if (result == 0)
             {
-                int lengs = Convert.ToInt32(a[0]) + Convert.ToInt32(a[1]) * 256 + Convert.ToInt32(a[2]) * 256 + Convert.ToInt32(a[3]) * 256;
-                return Encoding.ASCII.GetString(a, 4, lengs);
+                int length = Convert.ToInt32(buffer[0]) + Convert.ToInt32(buffer[1]) * 256 + Convert.ToInt32(buffer[2]) * 256 + Convert.ToInt32(buffer[3]) * 256;
+                return Encoding.ASCII.GetString(buffer, 4, length);
             }
             else
             {
@@ -507,11 +507,11 @@ namespace CyreZa
 
             if (TagClassList.tagList[webId].WebProcess != null)
             {
-                if (MemDB.Init(TagClassList.tagList[webId].WebProcess.Id.ToString(), 65536) != 0) { MessageBox.Show("初始共享内存"); }
+                if (shareMem.Init(TagClassList.tagList[webId].WebProcess.Id.ToString(), 65536) != 0) { MessageBox.Show("初始共享内存"); }
                 if (GetShareMem() == "") { return; }
 
                 ShowWindow((IntPtr)Convert.ToInt32(GetShareMem()), 0);
-                SetParent((IntPtr)Convert.ToInt32(GetShareMem()), (IntPtr)Convert.ToInt32(0));
+                SetParent((IntPtr)Convert.ToInt32(GetShareMem()), IntPtr.Zero);
             }
             
         }
@@ -519,24 +519,24 @@ namespace CyreZa
         /// <summary>
         /// 改变标签页高度
         /// </summary>
-        /// <param name="heigth">高度</param>
-        public void SetTagHeigth(int heigth)
+        /// <param name="height">高度</param>
+        public void SetTagHeight(int height)
         {
-            foreach (TagClass tagClas in TagClassList.tagList.Values)
+            foreach (TagClass tag in TagClassList.tagList.Values)
             {
-                if (tagClas.WebProcess != null)
+                if (tag.WebProcess != null)
                 {
-                    if (MemDB.Init(tagClas.WebProcess.Id.ToString(), 65536) != 0) { MessageBox.Show("初始化Haoie标签窗口"); }
+                    if (shareMem.Init(tag.WebProcess.Id.ToString(), 65536) != 0) { MessageBox.Show("初始化Haoie标签窗口"); }
                     //标签进程还没写入窗口句柄时跳过
                     string hWeb = GetShareMem();
                     if (hWeb != "")
                     {
-                        SetMoveWindow((IntPtr)Convert.ToInt32(hWeb), heigth);
+                        SetMoveWindow((IntPtr)Convert.ToInt32(hWeb), height);
                     }
                 }
             }
-            if (MemDB.Init(ThisID + "HaoieGrid", 65536) != 0) { MessageBox.Show("初始化Haoie皮肤高"); }
-            MemDB.WriteDa(heigth.ToString());
+            if (shareMem.Init(ThisID + "HaoieGrid", 65536) != 0) { MessageBox.Show("初始化Haoie皮肤高"); }
+            shareMem.WriteDa(height.ToString());
         }
 
         #endregion
@@ -544,11 +544,11 @@ namespace CyreZa
         
 
         //接收WEB进程下载网站logo的内容
-        private void logoDownloadThread(object fileUrl)
+        private void DownloadLogo(object fileUrl)
         {
-            string urlService = fileUrl.ToString();
+            string message = fileUrl.ToString();
             //截取第一个字符串为标签Id和网页标题
-            string tagWeb = urlService.Substring(0, urlService.IndexOf("【HAOZHILING】"));
+            string tagWeb = message.Substring(0, message.IndexOf("【HAOZHILING】"));
             string[] tags = tagWeb.Split(new char[] { ',' });
             string webUrl = "";
 
@@ -563,7 +563,7 @@ namespace CyreZa
             else { webUrl = tags[1]; }
 
             //截取第二个字符串为下载时访问的地址，用于保存记录
-            string url = urlService.Substring(urlService.IndexOf("【HAOZHILING】") + 12);
+            string url = message.Substring(message.IndexOf("【HAOZHILING】") + 12);
             string logoUrl = "http://" + new Uri(url).Host.ToString() + "/favicon.ico";
 
             if (webUrl == "") { webUrl = url; }
@@ -571,18 +571,18 @@ namespace CyreZa
             if (CheckUri(logoUrl))
             {
                 byte[] file = Download.DownloadFile(logoUrl);
-                TagLogoDelegate Logoddelegate = new TagLogoDelegate(TagLogodelegate);
-                this.Dispatcher.BeginInvoke(Logoddelegate, new object[] { tags[0], webUrl, url, file });
+                TagLogoDelegate setLogo = new TagLogoDelegate(SetTagLogo);
+                this.Dispatcher.BeginInvoke(setLogo, new object[] { tags[0], webUrl, url, file });
             }
             else
             {
-                TagLogoDelegate Logoddelegate = new TagLogoDelegate(TagLogodelegate);
-                this.Dispatcher.BeginInvoke(Logoddelegate, new object[] { tags[0], webUrl, url, null });
+                TagLogoDelegate setLogo = new TagLogoDelegate(SetTagLogo);
+                this.Dispatcher.BeginInvoke(setLogo, new object[] { tags[0], webUrl, url, null });
             }
         }
         ///主线程执行
         private delegate void TagLogoDelegate(string webId, string title, string url, byte[] file);
-        private void TagLogodelegate(string webId, string title, string url, byte[] file)
+        private void SetTagLogo(string webId, string title, string url, byte[] file)
         {
             Image logo = uc.FindName("WebLogo" + webId) as Image;
             if (logo == null) { return; }
@@ -627,8 +627,7 @@ namespace CyreZa
                 cd.dwData = IntPtr.Zero;
                 cd.lpData = strMsg;
                 cd.cbData = Encoding.Default.GetBytes(strMsg).Length + 1;
-                int result = 0;
-                SendMessage(hwnd, WM_COPYDATA, result, ref cd);
+                SendMessage(hwnd, WM_COPYDATA, 0, ref cd);
             }
         }
 
@@ -636,7 +635,7 @@ namespace CyreZa
             //主窗口指令
         public void HaoieOrder(string key, string value)
         {
-            string[] Str;
+            string[] parts;
             switch (key)
             {
                 case "JZWC":
@@ -650,8 +649,8 @@ namespace CyreZa
                     }
                     else { tagText = TagInfo[1]; }
 
-                    Type Type = Controls.GetType(Controls.GetName().Name + ".Controls.Register");
-                    string webId = Type.GetField("WebId").GetValue(null).ToString();
+                    Type register = Controls.GetType(Controls.GetName().Name + ".Controls.Register");
+                    string webId = register.GetField("WebId").GetValue(null).ToString();
 
                     if (TagInfo[0] == webId) {(uc.FindName("URL_Text") as TextBox).Text = TagInfo[TagInfo.Length - 1];}
 
@@ -666,9 +665,9 @@ namespace CyreZa
                 //显示网页LOGO
                 case "SYWDJZWC":
 
-                    logoDownloadT = new Thread(new System.Threading.ParameterizedThreadStart(logoDownloadThread));
-                    logoDownloadT.IsBackground = true;
-                    logoDownloadT.Start(value);
+                    logoThread = new Thread(new System.Threading.ParameterizedThreadStart(DownloadLogo));
+                    logoThread.IsBackground = true;
+                    logoThread.Start(value);
 
                     return;
 
@@ -683,22 +682,22 @@ namespace CyreZa
                     }
                     else { tagText1 = TagInfo1[1]; }
 
-                    TextBlock tbs = uc.FindName("Tag_Text" + TagInfo1[0]) as TextBlock;
-                    if (tagText1 != "") { tbs.Text = tagText1; }
-                    else { tbs.Text = TagInfo1[TagInfo1.Length - 1]; }
+                    TextBlock titleBlock = uc.FindName("Tag_Text" + TagInfo1[0]) as TextBlock;
+                    if (tagText1 != "") { titleBlock.Text = tagText1; }
+                    else { titleBlock.Text = TagInfo1[TagInfo1.Length - 1]; }
 
-                    TagClassList.tagList[TagInfo1[0]].WebTitle = tbs.Text;
+                    TagClassList.tagList[TagInfo1[0]].WebTitle = titleBlock.Text;
 
                     Image logo = uc.FindName("WebLogo" + TagInfo1[0]) as Image;
-                    Border tb = uc.FindName("TagOuter_Bor" + TagInfo1[0]) as Border; 
+                    Border tagBorder = uc.FindName("TagOuter_Bor" + TagInfo1[0]) as Border; 
                     
-                    tb.ToolTip = tagText1;
-                    tbs.Uid = TagInfo1[TagInfo1.Length - 1];
+                    tagBorder.ToolTip = tagText1;
+                    titleBlock.Uid = TagInfo1[TagInfo1.Length - 1];
 
                     TagClassList.tagList[TagInfo1[0]].WebUrl = TagInfo1[TagInfo1.Length - 1];
 
-                    Type = Controls.GetType(Controls.GetName().Name + ".Controls.Register");
-                    webId = Type.GetField("WebId").GetValue(null).ToString();
+                    register = Controls.GetType(Controls.GetName().Name + ".Controls.Register");
+                    webId = register.GetField("WebId").GetValue(null).ToString();
 
                     if (TagInfo1[0] == webId)
                     {
@@ -713,55 +712,55 @@ namespace CyreZa
                     return;
 
                 case "BCWY":
-                    if (MemDB.Init(TagClassList.tagList[value].WebProcess.Id.ToString() + "webUrl", 65536) != 0) { MessageBox.Show("初始化webUrl失败"); }
+                    if (shareMem.Init(TagClassList.tagList[value].WebProcess.Id.ToString() + "webUrl", 65536) != 0) { MessageBox.Show("初始化webUrl失败"); }
                     IntPtr hHaoieWeb = (IntPtr)Convert.ToInt32(GetShareMem());
                     SendMessage(hHaoieWeb, MainWindow.WM_SETTEXT, IntPtr.Zero, key);
                     return;
                 case "DYSZ":
-                    if (MemDB.Init(TagClassList.tagList[value].WebProcess.Id.ToString() + "webUrl", 65536) != 0) { MessageBox.Show("初始化webUrl失败"); }
+                    if (shareMem.Init(TagClassList.tagList[value].WebProcess.Id.ToString() + "webUrl", 65536) != 0) { MessageBox.Show("初始化webUrl失败"); }
                     hHaoieWeb = (IntPtr)Convert.ToInt32(GetShareMem());
                     SendMessage(hHaoieWeb, MainWindow.WM_SETTEXT, IntPtr.Zero, key);
                     return;
                 case "DYYL":
-                    if (MemDB.Init(TagClassList.tagList[value].WebProcess.Id.ToString() + "webUrl", 65536) != 0) { MessageBox.Show("初始化webUrl失败"); }
+                    if (shareMem.Init(TagClassList.tagList[value].WebProcess.Id.ToString() + "webUrl", 65536) != 0) { MessageBox.Show("初始化webUrl失败"); }
                     hHaoieWeb = (IntPtr)Convert.ToInt32(GetShareMem());
                     SendMessage(hHaoieWeb, MainWindow.WM_SETTEXT, IntPtr.Zero, key);
                     return;
                 case "DYWY":
-                    if (MemDB.Init(TagClassList.tagList[value].WebProcess.Id.ToString() + "webUrl", 65536) != 0) { MessageBox.Show("初始化webUrl失败"); }
+                    if (shareMem.Init(TagClassList.tagList[value].WebProcess.Id.ToString() + "webUrl", 65536) != 0) { MessageBox.Show("初始化webUrl失败"); }
                     hHaoieWeb = (IntPtr)Convert.ToInt32(GetShareMem());
                     SendMessage(hHaoieWeb, MainWindow.WM_SETTEXT, IntPtr.Zero, key);
                     return;
                 case "WYSX":
-                    if (MemDB.Init(TagClassList.tagList[value].WebProcess.Id.ToString() + "webUrl", 65536) != 0) { MessageBox.Show("初始化webUrl失败"); }
+                    if (shareMem.Init(TagClassList.tagList[value].WebProcess.Id.ToString() + "webUrl", 65536) != 0) { MessageBox.Show("初始化webUrl失败"); }
                     hHaoieWeb = (IntPtr)Convert.ToInt32(GetShareMem());
                     SendMessage(hHaoieWeb, MainWindow.WM_SETTEXT, IntPtr.Zero, key);
                     return;
                 case "JHZCK": this.Activate(); return;
 
                 case "WEBHT":
-                    if (MemDB.Init(TagClassList.tagList[value].WebProcess.Id.ToString() + "webUrl", 65536) != 0) { MessageBox.Show("初始化webUrl失败"); }
+                    if (shareMem.Init(TagClassList.tagList[value].WebProcess.Id.ToString() + "webUrl", 65536) != 0) { MessageBox.Show("初始化webUrl失败"); }
                     hHaoieWeb = (IntPtr)Convert.ToInt32(GetShareMem());
                     SendMessage(hHaoieWeb, MainWindow.WM_SETTEXT, IntPtr.Zero, key);
                     return;
                 case "WEBQJ":
-                    if (MemDB.Init(TagClassList.tagList[value].WebProcess.Id.ToString() + "webUrl", 65536) != 0) { MessageBox.Show("初始化webUrl失败"); }
+                    if (shareMem.Init(TagClassList.tagList[value].WebProcess.Id.ToString() + "webUrl", 65536) != 0) { MessageBox.Show("初始化webUrl失败"); }
                     hHaoieWeb = (IntPtr)Convert.ToInt32(GetShareMem());
                     SendMessage(hHaoieWeb, MainWindow.WM_SETTEXT, IntPtr.Zero, key);
                     return;
                 case "WEBFW":
-                    Str = value.Split(new char[] { ',' }, 2);
-                    if (MemDB.Init(TagClassList.tagList[Str[0]].WebProcess.Id.ToString() + "webUrl", 65536) != 0) { MessageBox.Show("初始化webUrl失败"); }
+                    parts = value.Split(new char[] { ',' }, 2);
+                    if (shareMem.Init(TagClassList.tagList[parts[0]].WebProcess.Id.ToString() + "webUrl", 65536) != 0) { MessageBox.Show("初始化webUrl失败"); }
                     hHaoieWeb = (IntPtr)Convert.ToInt32(GetShareMem());
-                    SendMessage(hHaoieWeb, MainWindow.WM_SETTEXT, IntPtr.Zero, Str[1]);
+                    SendMessage(hHaoieWeb, MainWindow.WM_SETTEXT, IntPtr.Zero, parts[1]);
                     return;
                 case "WEBSX":
-                    if (MemDB.Init(TagClassList.tagList[value].WebProcess.Id.ToString() + "webUrl", 65536) != 0) { MessageBox.Show("初始化webUrl失败"); }
+                    if (shareMem.Init(TagClassList.tagList[value].WebProcess.Id.ToString() + "webUrl", 65536) != 0) { MessageBox.Show("初始化webUrl失败"); }
                     hHaoieWeb = (IntPtr)Convert.ToInt32(GetShareMem());
                     SendMessage(hHaoieWeb, MainWindow.WM_SETTEXT, IntPtr.Zero, key);
                     return;
                 case "WEBZY":
-                    if (MemDB.Init(TagClassList.tagList[value].WebProcess.Id.ToString() + "webUrl", 65536) != 0) { MessageBox.Show("初始化webUrl失败"); }
+                    if (shareMem.Init(TagClassList.tagList[value].WebProcess.Id.ToString() + "webUrl", 65536) != 0) { MessageBox.Show("初始化webUrl失败"); }
                     hHaoieWeb = (IntPtr)Convert.ToInt32(GetShareMem());
                     SendMessage(hHaoieWeb, MainWindow.WM_SETTEXT, IntPtr.Zero, con.Home);
                     return;
@@ -773,9 +772,9 @@ namespace CyreZa
                     return;
 
                 case "TagJDT":
-                    string[] strs = value.Split(new char[] { ',' });
-                    (uc.FindName("WebTagProgressBar") as System.Windows.Controls.ProgressBar).Maximum = Convert.ToDouble(strs[0]);
-                    (uc.FindName("WebTagProgressBar") as System.Windows.Controls.ProgressBar).Value = Convert.ToDouble(strs[1]);
+                    string[] progress = value.Split(new char[] { ',' });
+                    (uc.FindName("WebTagProgressBar") as System.Windows.Controls.ProgressBar).Maximum = Convert.ToDouble(progress[0]);
+                    (uc.FindName("WebTagProgressBar") as System.Windows.Controls.ProgressBar).Value = Convert.ToDouble(progress[1]);
                     return;
 
                 case "YCLSCD":
@@ -795,8 +794,8 @@ namespace CyreZa
         /// <param name="webId"></param>
         public void ResetTabBar(string webId)
         {
-            Type Type = Controls.GetType(Controls.GetName().Name + ".Controls.Register");
-            MethodInfo method = Type.GetMethod("ResetTabBar");
+            Type register = Controls.GetType(Controls.GetName().Name + ".Controls.Register");
+            MethodInfo method = register.GetMethod("ResetTabBar");
             method.Invoke(method, new object[] { TagClassList.tagList, webId });
 
         }
@@ -864,8 +863,8 @@ namespace CyreZa
         /// </summary>
         private void Window_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            Type Type = Controls.GetType(Controls.GetName().Name + ".DraviRix.History");
-            System.Windows.Window histry = Type.GetField("histry").GetValue(null) as System.Windows.Window;
+            Type history = Controls.GetType(Controls.GetName().Name + ".DraviRix.History");
+            System.Windows.Window histry = history.GetField("histry").GetValue(null) as System.Windows.Window;
 
             if ((histry != null) && (histry.Visibility == Visibility.Visible))
             {
@@ -881,8 +880,8 @@ namespace CyreZa
         #region 底层方法和事件
         private void Window_Deactivated(object sender, EventArgs e)
         {
-            if (MemDB.Init("HaoieHandle", 65536) != 0) { MessageBox.Show("初始化Haoie窗口句柄"); }
-            MemDB.WriteDa(new WindowInteropHelper(this).Handle.ToString());
+            if (shareMem.Init("HaoieHandle", 65536) != 0) { MessageBox.Show("初始化Haoie窗口句柄"); }
+            shareMem.WriteDa(new WindowInteropHelper(this).Handle.ToString());
         }
 
         private void Window_Closing(object sender, CancelEventArgs e)
@@ -894,11 +893,11 @@ namespace CyreZa
             IniFile.IniWriteValue("Configure", "WindowWidth", con.WindowWidth.ToString(), "Conf\\Configure.ini");
             IniFile.IniWriteValue("Configure", "WindowHeight", con.WindowHeight.ToString(), "Conf\\Configure.ini");
 
-            foreach (TagClass tagClas in TagClassList.tagList.Values)
+            foreach (TagClass tag in TagClassList.tagList.Values)
             {
-                if (tagClas.WebProcess != null)
+                if (tag.WebProcess != null)
                 {
-                    tagClas.WebProcess.Kill();
+                    tag.WebProcess.Kill();
                 }
             }
 
@@ -915,14 +914,14 @@ namespace CyreZa
                 {
                     con.WindowState = false;
                     uc.Margin = new Thickness(0);
-                    winmar = 0;
-                    winbj = 0;
+                    resizeBorder = 0;
+                    frameBorder = 0;
                 }
                 else
                 {
                     con.WindowState = true;
-                    winmar = 3;
-                    winbj = 1;
+                    resizeBorder = 3;
+                    frameBorder = 1;
                     uc.Margin = new Thickness(3, 3, 3,0);
                 }
             }
@@ -934,15 +933,15 @@ namespace CyreZa
                 {
                     con.WindowState = false;
                     uc.Margin = new Thickness(0);
-                    winmar = 0;
-                    winbj = 0;
+                    resizeBorder = 0;
+                    frameBorder = 0;
                 }
                 else
                 {
                     con.WindowState = true;
                     uc.Margin = new Thickness(6, 6, 6,0);
-                    winmar = 6;
-                    winbj = 1;
+                    resizeBorder = 6;
+                    frameBorder = 1;
                 }
             }
             #endregion
@@ -952,8 +951,8 @@ namespace CyreZa
 
         private int GetSkinCheekSize()
         {
-            Type Type = Controls.GetType(Controls.GetName().Name + ".Controls.Register");
-            return Convert.ToInt32(Type.GetField("SkinCheekSize").GetValue(null));
+            Type register = Controls.GetType(Controls.GetName().Name + ".Controls.Register");
+            return Convert.ToInt32(register.GetField("SkinCheekSize").GetValue(null));
         }
 
         #region 窗体调整XP FIX
@@ -961,16 +960,16 @@ namespace CyreZa
         /// <summary>
         /// 移动位置
         /// </summary>
-        /// <param name="ip">窗体句柄</param>
-        private void SetMoveWindow(IntPtr ip)
+        /// <param name="hwnd">窗体句柄</param>
+        private void SetMoveWindow(IntPtr hwnd)
         {
-            MoveWindow(ip, GetSkinCheekSize() + winbj + winmar, (int)(uc.FindName("grid") as Grid).ActualHeight + GetSkinCheekSize() + winmar, (int)g.ActualWidth - winmar * 2 - winbj * 2, (int)(g.ActualHeight - (uc.FindName("grid") as Grid).ActualHeight) - winmar * 2, true);
+            MoveWindow(hwnd, GetSkinCheekSize() + frameBorder + resizeBorder, (int)(uc.FindName("grid") as Grid).ActualHeight + GetSkinCheekSize() + resizeBorder, (int)g.ActualWidth - resizeBorder * 2 - frameBorder * 2, (int)(g.ActualHeight - (uc.FindName("grid") as Grid).ActualHeight) - resizeBorder * 2, true);
 
         }
 
-        private void SetMoveWindow(IntPtr ip, int heigth)
+        private void SetMoveWindow(IntPtr hwnd, int height)
         {
-            MoveWindow(ip, GetSkinCheekSize() + winbj + winmar, heigth + GetSkinCheekSize() + winmar, (int)g.ActualWidth - winmar * 2 - winbj * 2, (int)(g.ActualHeight - heigth - winmar * 2), true);
+            MoveWindow(hwnd, GetSkinCheekSize() + frameBorder + resizeBorder, height + GetSkinCheekSize() + resizeBorder, (int)g.ActualWidth - resizeBorder * 2 - frameBorder * 2, (int)(g.ActualHeight - height - resizeBorder * 2), true);
         }
 
         #endregion
@@ -983,12 +982,12 @@ namespace CyreZa
         /// <param name="logo">LOGO</param>
         public void SetTag(string tagText, string webID, Image logo)
         {
-            TagClass tagClas = new TagClass();
-            tagClas.WebID = webID;
-            tagClas.WebLogo.Source = logo.Source;
-            tagClas.WebTitle = tagText;
+            TagClass tag = new TagClass();
+            tag.WebID = webID;
+            tag.WebLogo.Source = logo.Source;
+            tag.WebTitle = tagText;
 
-            TagClassList.tagList.Add(webID, tagClas);
+            TagClassList.tagList.Add(webID, tag);
         }
 
 

@@ -173,7 +173,7 @@ namespace SkinBlueGreen
                     }
                     // The tab height is pushed after either branch, so it always follows the new
                     // grid height.
-                    Controls.Register._window.SetTagHeigth((int)grid.Height);
+                    Controls.Register._window.SetTagHeight((int)grid.Height);
                     break;
                 case "SearchBar_Men":
                     if (SearchBar_Bor.Visibility == Visibility.Visible)

@@ -198,7 +198,7 @@ namespace SkinDefault
                         Register.IniWriteValue("Configure", "CollectionColumnState", "true", @"Conf\Configure.ini");
                     }
                     // Runs after either branch so the tab height follows the new grid height.
-                    Register._window.SetTagHeigth((int)grid.Height);
+                    Register._window.SetTagHeight((int)grid.Height);
                     break;
                 case "SearchBar_Men":
                     if (SearchBar_Bor.Visibility == Visibility.Visible)
