@@ -110,7 +110,7 @@ namespace SkinDefault {
         /// Static and shared across calls, keyed by the item index as a string. It only holds items
         /// placed on the bar itself, not the overflow ones.
         /// </summary>
-        private static Dictionary<string, UrlLogocs> urlLogo = new Dictionary<string, UrlLogocs>();
+        private static Dictionary<string, UrlLogo> urlLogo = new Dictionary<string, UrlLogo>();
 
         /// <summary>
         /// 文件夹加载
@@ -423,7 +423,7 @@ namespace SkinDefault {
                         // them later. Overflow items are not registered.
                         wp.RegisterName(img.Name, img);
 
-                        urlLogo.Add(FavoritesIndex.ToString(), new UrlLogocs(dr["Title"].ToString(), dr["Url"].ToString(), null));
+                        urlLogo.Add(FavoritesIndex.ToString(), new UrlLogo(dr["Title"].ToString(), dr["Url"].ToString(), null));
                     }
                 }
 
@@ -562,7 +562,7 @@ namespace SkinDefault {
                             wp.RegisterName(img.Name, img);
 
                             // The stored title keeps the file extension, unlike the label text.
-                            urlLogo.Add(FavoritesIndex.ToString(), new UrlLogocs(item.FullName.Substring(item.FullName.LastIndexOf(@"\") + 1), url, null));
+                            urlLogo.Add(FavoritesIndex.ToString(), new UrlLogo(item.FullName.Substring(item.FullName.LastIndexOf(@"\") + 1), url, null));
                         }
                     }
                 }

@@ -6,7 +6,7 @@ namespace SkinDefault.Controls
     /// <summary>
     /// 点击网址 对象
     /// </summary>
-    public class UrlLogocs
+    public class UrlLogo
     {
         /// <summary>
         /// 显示名称
@@ -29,7 +29,7 @@ namespace SkinDefault.Controls
         /// <param name="name">显示名称</param>
         /// <param name="url">网址</param>
         /// <param name="logo">按钮图片</param>
-        public UrlLogocs(string name, string url, Byte[] logo)
+        public UrlLogo(string name, string url, Byte[] logo)
         {
             this.Name = name;
             this.Url = url;
