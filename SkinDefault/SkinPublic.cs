@@ -28,17 +28,17 @@ namespace SkinDefault {
         /// 展开收藏栏放不下的项目
         /// </summary>
         public static void ShowOverflow(WrapPanel wp, int FavoritesIndex, string FavoritePath, List<WrapPanel> listwp) {
-            Window Aboutbu = Window.GetWindow(wp);
-            UserControl pClient = Aboutbu.FindName("uc") as UserControl;
-            Grid gridCollection = pClient.FindName("grid") as Grid;
-            if (Aboutbu.WindowState != WindowState.Maximized) {
+            Window window = Window.GetWindow(wp);
+            UserControl skinControl = window.FindName("uc") as UserControl;
+            Grid gridCollection = skinControl.FindName("grid") as Grid;
+            if (window.WindowState != WindowState.Maximized) {
                 // The menu opens just below the grid, at the window's right
                 // edge. When maximized it uses the window width less 10 px.
-                DraviRix.FavoritesImg.FavoritesImgShow((int)(Aboutbu.Top + gridCollection.Height), (int)(Aboutbu.Left + Aboutbu.ActualWidth), FavoritesIndex, FavoritePath, listwp);
+                DraviRix.FavoritesImg.FavoritesImgShow((int)(window.Top + gridCollection.Height), (int)(window.Left + window.ActualWidth), FavoritesIndex, FavoritePath, listwp);
             }
             else {
 
-                DraviRix.FavoritesImg.FavoritesImgShow((int)(gridCollection.Height), (int)(Aboutbu.ActualWidth - 10), FavoritesIndex, FavoritePath, listwp);
+                DraviRix.FavoritesImg.FavoritesImgShow((int)(gridCollection.Height), (int)(window.ActualWidth - 10), FavoritesIndex, FavoritePath, listwp);
             }
         }
 
@@ -127,7 +127,7 @@ namespace SkinDefault {
 
 
                 //是否添加更多的图片
-                bool ISM = true;
+                bool overflowArrowPending = true;
 
                 double wpWidth = 0;
 
@@ -217,9 +217,9 @@ namespace SkinDefault {
                         // alone, with the window taken as sitting at the screen origin.
                         System.Windows.Point p = wrap.TransformToAncestor(Window.GetWindow(wrap)).Transform(new System.Windows.Point(0, 0));
 
-                        Window Aboutbu = Window.GetWindow(wrap);
-                        if (Aboutbu.WindowState == WindowState.Normal) {
-                            DraviRix.FavoritesImg.FavorShow((int)(Aboutbu.Top + Register.skin.grid.Height), (int)(Aboutbu.Left + p.X), wrap.Uid);
+                        Window window = Window.GetWindow(wrap);
+                        if (window.WindowState == WindowState.Normal) {
+                            DraviRix.FavoritesImg.FavorShow((int)(window.Top + Register.skin.grid.Height), (int)(window.Left + p.X), wrap.Uid);
                         }
                         else {
 
@@ -233,7 +233,7 @@ namespace SkinDefault {
                     // the overflow arrow goes, and every item past it goes to listwp for the
                     // overflow menu.
                     if (wpWidth + 100 >= wp.ActualWidth) {
-                        if (ISM) {
+                        if (overflowArrowPending) {
                             //添加一个图片按钮
                             System.Windows.Controls.Image FavoritesDown_Img = new System.Windows.Controls.Image();
 
@@ -249,7 +249,7 @@ namespace SkinDefault {
 
                             FavoritesDown_Img.Margin = new Thickness(5, 0, 0, 0);
 
-                            // ISM is shared by all three loops, so only one arrow is ever added
+                            // overflowArrowPending is shared by all three loops, so only one arrow is ever added
                             // per build. The lambda captures FavoritesIndex and listwp by
                             // reference, so a click reads the final count after every loop has
                             // run, not the count at this point.
@@ -266,7 +266,7 @@ namespace SkinDefault {
                             wp.Children.Add(FavoritesDown_Img);
 
                             // Stops later overflowing items from adding another arrow.
-                            ISM = false;
+                            overflowArrowPending = false;
                         }
                         // The item that brought the arrow goes to the list as well.
                         //超出宽度改为省略号
@@ -365,10 +365,10 @@ namespace SkinDefault {
 
                     // History and file items share one click handler, which reads the URL from
                     // Uid.
-                    wrap.MouseLeftButtonUp += FavoritesBorFileMouseEnter;
+                    wrap.MouseLeftButtonUp += FavoritesBorFileMouseLeftButtonUp;
 
                     if (wpWidth + 100 >= wp.ActualWidth) {
-                        if (ISM) {
+                        if (overflowArrowPending) {
                             //添加一个图片按钮
                             System.Windows.Controls.Image FavoritesDown_Img = new System.Windows.Controls.Image();
 
@@ -396,7 +396,7 @@ namespace SkinDefault {
 
                             wp.Children.Add(FavoritesDown_Img);
 
-                            ISM = false;
+                            overflowArrowPending = false;
                         }
                         // The item that brought the arrow goes to the list as well.
                         //超出宽度改为省略号
@@ -504,10 +504,10 @@ namespace SkinDefault {
 
                         wrap.Uid = url;
 
-                        wrap.MouseLeftButtonUp += FavoritesBorFileMouseEnter;
+                        wrap.MouseLeftButtonUp += FavoritesBorFileMouseLeftButtonUp;
 
                         if (wpWidth + 100 >= wp.ActualWidth) {
-                            if (ISM) {
+                            if (overflowArrowPending) {
                                 //添加一个图片按钮
                                 System.Windows.Controls.Image FavoritesDown_Img = new System.Windows.Controls.Image();
 
@@ -535,7 +535,7 @@ namespace SkinDefault {
 
                                 wp.Children.Add(FavoritesDown_Img);
 
-                                ISM = false;
+                                overflowArrowPending = false;
                             }
                             // The item that brought the arrow goes to the list as well.
                             //超出宽度改为省略号
@@ -648,7 +648,7 @@ namespace SkinDefault {
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        public static void FavoritesBorFileMouseEnter(object sender, MouseButtonEventArgs e) {
+        public static void FavoritesBorFileMouseLeftButtonUp(object sender, MouseButtonEventArgs e) {
             ///这里可以处理跳转
             WrapPanel wp = sender as WrapPanel;
 

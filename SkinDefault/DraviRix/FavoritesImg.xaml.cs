@@ -175,7 +175,7 @@ namespace SkinDefault.DraviRix
                 }
                 else
                 {
-                    wp.MouseLeftButtonUp += (FavoritesBorFileMouseEnter);
+                    wp.MouseLeftButtonUp += (FavoritesBorFileMouseLeftButtonUp);
                 }
 
                 favoritesImg.Height += 25;
@@ -335,7 +335,7 @@ namespace SkinDefault.DraviRix
 
                 wpa.Uid = BookmarkRow["Url"].ToString(); 
 
-                wpa.MouseLeftButtonUp += (FavoritesBorFileMouseEnter);
+                wpa.MouseLeftButtonUp += (FavoritesBorFileMouseLeftButtonUp);
 
                 favoritesImg.Height += 25;
                 favoritesImg.Favorites_ListBox.Items.Add(wpa);
@@ -379,7 +379,7 @@ namespace SkinDefault.DraviRix
                     wp.Children.Add(ClickName);
                     wp.Uid = GetLinkFileUrl(file.FullName);
 
-                    wp.MouseLeftButtonUp += (FavoritesBorFileMouseEnter);
+                    wp.MouseLeftButtonUp += (FavoritesBorFileMouseLeftButtonUp);
 
                     favoritesImg.Height += 25;
                     favoritesImg.Favorites_ListBox.Items.Add(wp);
@@ -472,7 +472,7 @@ namespace SkinDefault.DraviRix
                     wp.Children.Add(fType);
 
                     wp.Uid = GetLinkFileUrl(file.FullName);
-                    wp.MouseLeftButtonUp += (FavoritesBorFileMouseEnter);
+                    wp.MouseLeftButtonUp += (FavoritesBorFileMouseLeftButtonUp);
 
                     fav.Favorites_ListBox.Items.Add(wp);
                     wp.UpdateLayout();
@@ -565,7 +565,7 @@ namespace SkinDefault.DraviRix
         }
 
         #region  收藏收藏夹 文件夹
-        public static void FavoritesBorFileMouseEnter(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        public static void FavoritesBorFileMouseLeftButtonUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             // Sender must be a row WrapPanel whose Uid holds the address to open.
             WrapPanel wp =sender as WrapPanel;
