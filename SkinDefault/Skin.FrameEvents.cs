@@ -291,7 +291,7 @@ namespace SkinDefault
                 if (selectBor.Uid == Register.WebId)
                 {
                     // Called before removal so the index still points at the closing tab.
-                    TagShif(TagSet_Grid.Children.IndexOf(selectBor));
+                    TagShift(TagSet_Grid.Children.IndexOf(selectBor));
                 }
                 TagSet_Grid.Children.Remove(selectBor);
                 TagZoom();

@@ -239,7 +239,7 @@ namespace SkinDefault
                 // it.
                 if (tagHeader.Uid == Register.WebId)
                 {
-                    TagShif(TagSet_Grid.Children.IndexOf(tagHeader));
+                    TagShift(TagSet_Grid.Children.IndexOf(tagHeader));
                 }
                 TagSet_Grid.Children.Remove(tagHeader);
                 TagZoom();

@@ -52,14 +52,14 @@ namespace SkinDefault
                                 break;
                             case 2:
                                 var webLogo = new Image { Source = new BitmapImage(new Uri("Images/WebLogo.png", UriKind.Relative)) };
-                                // The "_jiugongge_" prefix lets TagShif route this tag back to the
+                                // The "_jiugongge_" prefix lets TagShift route this tag back to the
                                 // start page when it is cycled to.
-                                String WebId = "_jiugongge_" + DateTime.Now.Ticks;
-                                Register.RegAddTag(WebId, "新建标签", webLogo);
+                                string tagId = "_jiugongge_" + DateTime.Now.Ticks;
+                                Register.RegAddTag(tagId, "新建标签", webLogo);
                                 Register._window.CollapsedTag(Register.WebId);
                                 Multifunctional_Frame.Visibility = Visibility.Visible;
                                 Multifunctional_Frame.Source = new Uri("/SkinDefault;component/Pages/RecommendedCard.xaml", UriKind.Relative);
-                                Register._window.SetTag("新建标签", WebId, webLogo);
+                                Register._window.SetTag("新建标签", tagId, webLogo);
                                 break;
                         }
                         break;
@@ -84,7 +84,7 @@ namespace SkinDefault
             }
         }
 
-        public void TagShif(int index)
+        public void TagShift(int index)
         {
             // Returns when the grid holds three children or fewer, so nothing is cycled.
             if (TagSet_Grid.Children.Count <= 3) return;
