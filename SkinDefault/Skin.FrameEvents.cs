@@ -62,16 +62,16 @@ namespace SkinDefault
                                 Register._window.TagAdd(Register._window.con.Home);
                                 break;
                             case 2:
-                                Image imagenew = new Image();
-                                imagenew.Source = new BitmapImage(new Uri("Images/WebLogo.png", UriKind.Relative));
+                                Image webLogo = new Image();
+                                webLogo.Source = new BitmapImage(new Uri("Images/WebLogo.png", UriKind.Relative));
                                 // Tab id is "_jiugongge_" plus the current time in ticks, so no two
                                 // tabs share it.
-                                var jiugonggenew = "_jiugongge_" + DateTime.Now.Ticks;
-                                Register.RegAddTag(jiugonggenew, "新建标签", imagenew);
+                                var tagId = "_jiugongge_" + DateTime.Now.Ticks;
+                                Register.RegAddTag(tagId, "新建标签", webLogo);
                                 Register._window.CollapsedTag(Register.WebId);
                                 Multifunctional_Frame.Visibility = Visibility.Visible;
                                 Multifunctional_Frame.Source = new Uri("/SkinDefault;component/Pages/RecommendedCard.xaml", UriKind.Relative);
-                                Register._window.SetTag("新建标签", jiugonggenew, imagenew);
+                                Register._window.SetTag("新建标签", tagId, webLogo);
                                 break;
                         }
                         break;
@@ -173,13 +173,13 @@ namespace SkinDefault
                         // Hide and show change grid height by 25 and the frame's top margin by 23,
                         // so toggling twice restores both.
                         grid.Height -= 25;
-                        var mgff = Multifunctional_Frame.Margin;
-                        mgff.Top -= 23;
-                        Multifunctional_Frame.Margin = mgff;
+                        var frameMargin = Multifunctional_Frame.Margin;
+                        frameMargin.Top -= 23;
+                        Multifunctional_Frame.Margin = frameMargin;
                         mi.Header = "显示收藏栏";
-                        Image imagenew = new Image();
-                        imagenew.Source = new BitmapImage(new Uri("Images/显示收藏栏.png", UriKind.Relative));
-                        mi.Icon = imagenew;
+                        Image icon = new Image();
+                        icon.Source = new BitmapImage(new Uri("Images/显示收藏栏.png", UriKind.Relative));
+                        mi.Icon = icon;
                         // Saved as "true"/"false" under Configure/CollectionColumnState in
                         // Conf\Configure.ini.
                         Register.IniWriteValue("Configure", "CollectionColumnState", "false", @"Conf\Configure.ini");
@@ -188,13 +188,13 @@ namespace SkinDefault
                     {
                         Favorites_Bor.Visibility = Visibility.Visible;
                         grid.Height += 25;
-                        var mgff = Multifunctional_Frame.Margin;
-                        mgff.Top += 23;
-                        Multifunctional_Frame.Margin = mgff;
+                        var frameMargin = Multifunctional_Frame.Margin;
+                        frameMargin.Top += 23;
+                        Multifunctional_Frame.Margin = frameMargin;
                         mi.Header = "隐藏收藏栏";
-                        Image imagenew = new Image();
-                        imagenew.Source = new BitmapImage(new Uri("Images/隐藏收藏栏.png", UriKind.Relative));
-                        mi.Icon = imagenew;
+                        Image icon = new Image();
+                        icon.Source = new BitmapImage(new Uri("Images/隐藏收藏栏.png", UriKind.Relative));
+                        mi.Icon = icon;
                         Register.IniWriteValue("Configure", "CollectionColumnState", "true", @"Conf\Configure.ini");
                     }
                     // Runs after either branch so the tab height follows the new grid height.
@@ -204,31 +204,31 @@ namespace SkinDefault
                     if (SearchBar_Bor.Visibility == Visibility.Visible)
                     {
                         SearchBar_Bor.Visibility = Visibility.Hidden;
-                        var WebUrl_BorMgff1 = WebUrl_Bor.Margin;
-                        var SearchBar_BorMgff1 = SearchBar_Bor.Margin;
+                        var urlBarMargin = WebUrl_Bor.Margin;
+                        var searchBarMargin = SearchBar_Bor.Margin;
                         // The address bar takes the search bar's right margin and widens into the
                         // freed space.
-                        WebUrl_BorMgff1.Right = SearchBar_BorMgff1.Right;
-                        WebUrl_Bor.Margin = WebUrl_BorMgff1;
+                        urlBarMargin.Right = searchBarMargin.Right;
+                        WebUrl_Bor.Margin = urlBarMargin;
                         mi.Header = "显示搜索栏";
-                        Image imagenew = new Image();
-                        imagenew.Source = new BitmapImage(new Uri("Images/显示搜索栏.png", UriKind.Relative));
-                        mi.Icon = imagenew;
+                        Image icon = new Image();
+                        icon.Source = new BitmapImage(new Uri("Images/显示搜索栏.png", UriKind.Relative));
+                        mi.Icon = icon;
                         Register.IniWriteValue("Configure", "SearchBarState", "false", @"Conf\Configure.ini");
                     }
                     else
                     {
                         SearchBar_Bor.Visibility = Visibility.Visible;
-                        var WebUrl_BorMgff1 = WebUrl_Bor.Margin;
+                        var urlBarMargin = WebUrl_Bor.Margin;
                         // Right margin 10 and width 200 give 10 + 200 + 5 = 215. Hidden (not
                         // Collapsed) keeps the bar in layout, so ActualWidth still holds its
                         // width.
-                        WebUrl_BorMgff1.Right = SearchBar_Bor.Margin.Right + SearchBar_Bor.ActualWidth + 5;
-                        WebUrl_Bor.Margin = WebUrl_BorMgff1;
+                        urlBarMargin.Right = SearchBar_Bor.Margin.Right + SearchBar_Bor.ActualWidth + 5;
+                        WebUrl_Bor.Margin = urlBarMargin;
                         mi.Header = "隐藏搜索栏";
-                        Image imagenew = new Image();
-                        imagenew.Source = new BitmapImage(new Uri("Images/隐藏搜索栏.png", UriKind.Relative));
-                        mi.Icon = imagenew;
+                        Image icon = new Image();
+                        icon.Source = new BitmapImage(new Uri("Images/隐藏搜索栏.png", UriKind.Relative));
+                        mi.Icon = icon;
                         Register.IniWriteValue("Configure", "SearchBarState", "true", @"Conf\Configure.ini");
                     }
                     break;
