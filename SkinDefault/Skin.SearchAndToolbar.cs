@@ -22,8 +22,8 @@ namespace SkinDefault
         private void SearchContent_Text_KeyUp(object sender, KeyEventArgs e)
         {
             TextBox MyTextBox = sender as TextBox;
-            string heardStr;
-            string[] heardAry;
+            string advertisementStr;
+            string[] advertisementArray;
             switch (e.Key)
             {
                 case Key.Return:
@@ -31,22 +31,22 @@ namespace SkinDefault
                         // The engine is read from the logo image's file name: ".../Baidu_Logo.png"
                         // gives "Baidu_Logo". With no "/", LastIndexOf returns -1, so the whole
                         // string is kept.
-                        heardStr = EngineClassification_Img.Source.ToString();
-                        heardStr = heardStr.Substring(heardStr.LastIndexOf("/") + 1);
-                        heardAry = heardStr.Split('.');
-                        switch (heardAry[0])
+                        advertisementStr = EngineClassification_Img.Source.ToString();
+                        advertisementStr = advertisementStr.Substring(advertisementStr.LastIndexOf("/") + 1);
+                        advertisementArray = advertisementStr.Split('.');
+                        switch (advertisementArray[0])
                         {
                             case "Baidu_Logo":
-                                    heardStr = "&tn=YOUR_BAIDU_TN";
+                                    advertisementStr = "&tn=YOUR_BAIDU_TN";
                                 break;
                             case "SouGou_Logo":
-                                    heardStr = "&pid=YOUR_SOGOU_PID";
+                                    advertisementStr = "&pid=YOUR_SOGOU_PID";
                                 break;
                             case "TaoBao_Logo":
-                                    heardStr = "&pid=YOUR_TAOBAO_PID";
+                                    advertisementStr = "&pid=YOUR_TAOBAO_PID";
                                 break;
                             default:
-                                    heardStr = "";
+                                    advertisementStr = "";
                                 break;
 
                         }
@@ -56,7 +56,7 @@ namespace SkinDefault
                         // The image's Uid holds the query template, with {0} taking the encoded
                         // text. The engine-specific suffix goes after it, or nothing for an
                         // unknown logo.
-                        str = string.Format(EngineClassification_Img.Uid, str)+ heardStr; ;
+                        str = string.Format(EngineClassification_Img.Uid, str)+ advertisementStr;
                         Register._window.TagAdd(str);
                     }
                     break;
