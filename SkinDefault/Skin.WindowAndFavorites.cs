@@ -58,11 +58,11 @@ namespace SkinDefault
             {
                 if (Register._window.WindowState == WindowState.Normal)
                 {
-                    Register._window.WindowState = WindowState.Maximized; ;
+                    Register._window.WindowState = WindowState.Maximized;
                 }
                 else
                 {
-                    Register._window.WindowState = WindowState.Normal; ;
+                    Register._window.WindowState = WindowState.Normal;
                 }
             }
             else
