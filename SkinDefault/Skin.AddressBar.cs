@@ -22,7 +22,7 @@ namespace SkinDefault
         /// <summary>
         /// Set by each edit of the address, so that suggestions open once per edit.
         /// </summary>
-        private bool URLTextBool;
+        private bool urlTextChanged;
 
         //地址框输入内容
         private void URL_Text_KeyUp(object sender, KeyEventArgs e)
@@ -69,24 +69,24 @@ namespace SkinDefault
                     break;
                 //监听向下键
                 case Key.Down:
-                    var histryKey = History.HistryKey(e.Key);
+                    var downUrl = History.HistoryKey(e.Key);
                     // An empty result leaves the typed text unchanged.
-                    if (histryKey != "")
+                    if (downUrl != "")
                     {
-                        URL_Text.Text = histryKey;
+                        URL_Text.Text = downUrl;
                     }
                     break;
                 //监听向上键
                 case Key.Up:
-                    var histryKey1 = History.HistryKey(e.Key);
-                    if (histryKey1 != "")
+                    var upUrl = History.HistoryKey(e.Key);
+                    if (upUrl != "")
                     {
-                        URL_Text.Text = histryKey1;
+                        URL_Text.Text = upUrl;
                     }
                     break;
                 //监听删除键
                 case Key.Back:
-                    if (URLTextBool)
+                    if (urlTextChanged)
                     {
                         //判断窗口是缩小还是放大
                         if (Window.GetWindow(WebUrl_Bor).WindowState == WindowState.Maximized)
@@ -100,7 +100,7 @@ namespace SkinDefault
                             History.HistoryShow(Window.GetWindow(WebUrl_Bor).Top + WebUrl_Bor.ActualHeight + System.Windows.Forms.SystemInformation.HorizontalResizeBorderThickness - 1, Window.GetWindow(WebUrl_Bor).Left + System.Windows.Forms.SystemInformation.HorizontalResizeBorderThickness - 1, WebUrl_Bor.ActualWidth, WebUrl_Bor.TransformToAncestor(Window.GetWindow(WebUrl_Bor)).Transform(new Point(0, 0)), URL_Text.Text);
                         }
                         URL_Text.Focus();
-                        URLTextBool = false;
+                        urlTextChanged = false;
                     }
                     break;
                 //监听右键
@@ -108,7 +108,7 @@ namespace SkinDefault
                 // Right falls through, so it also completes the text when the text has changed.
                 default:
                     //只有允许地址栏可编程的时候才允许快进
-                    if (URLTextBool)
+                    if (urlTextChanged)
                     {
                         string after = "";
                         //判断窗口是缩小还是放大
@@ -122,7 +122,7 @@ namespace SkinDefault
                         }
                         URL_Text.Focus();
                         // Clearing the flag means suggestions and completion run once per edit.
-                        URLTextBool = false;
+                        urlTextChanged = false;
                         if (after != "" && after.Length > after.IndexOf(URL_Text.Text) + URL_Text.Text.Length)
                         {
                             after = after.Substring(after.IndexOf(URL_Text.Text) + URL_Text.Text.Length);
@@ -141,7 +141,7 @@ namespace SkinDefault
         {
             // Any real edit re-arms the flag. Keys that leave the text unchanged therefore do not
             // reopen the suggestions or complete the text again.
-            URLTextBool = true;
+            urlTextChanged = true;
         }
     }
 }

@@ -99,11 +99,11 @@ namespace SkinDefault.DraviRix
                     {
                         // Replaces the current tab in place. Its index is read before its border
                         // is removed, and the new tab is added at that same index.
-                        int Wi = Register.skin.TagSet_Grid.Children.IndexOf(Register.skin.TagSet_Grid.FindName("TagOuter_Bor" + Register.WebId) as Border);
+                        int tagIndex = Register.skin.TagSet_Grid.Children.IndexOf(Register.skin.TagSet_Grid.FindName("TagOuter_Bor" + Register.WebId) as Border);
                         Register.skin.TagSet_Grid.Children.Remove(Register.skin.TagSet_Grid.FindName("TagOuter_Bor" + Register.WebId) as Border);
                         // Without unregistering, FindName would still return the removed border.
                         Register.skin.TagSet_Grid.UnregisterName("TagOuter_Bor" + Register.WebId);
-                        Register._window.TagAdd(clientGrid.Uid, Wi);
+                        Register._window.TagAdd(clientGrid.Uid, tagIndex);
                         HistoryHide();
                     };
                     // ToColor turns "#00000000" into alpha 0. The row is transparent but still
@@ -154,7 +154,7 @@ namespace SkinDefault.DraviRix
             {
                 // When nothing matches, the fixed search sites are shown instead. The method then
                 // returns "" and leaves no row selected.
-                SetHistry();
+                SetHistory();
             }
             return "";
         }
@@ -163,7 +163,7 @@ namespace SkinDefault.DraviRix
         /// Fills the list from fixed "url,title" pairs. A URL must not contain a comma, since
         /// items[0] is taken as the URL and items[1] as the title.
         /// </summary>
-        private static void SetHistry()
+        private static void SetHistory()
         {
             string[] his=new string[3];
             his[0] = "http://www.baidu.com,百度知道";
@@ -183,10 +183,10 @@ namespace SkinDefault.DraviRix
                 // replacing the current tab at its index.
                 clientGrid.MouseLeftButtonUp += (a, c) =>
                 {
-                    int Wi = Register.skin.TagSet_Grid.Children.IndexOf(Register.skin.TagSet_Grid.FindName("TagOuter_Bor" + Register.WebId) as Border);
+                    int tagIndex = Register.skin.TagSet_Grid.Children.IndexOf(Register.skin.TagSet_Grid.FindName("TagOuter_Bor" + Register.WebId) as Border);
                     Register.skin.TagSet_Grid.Children.Remove(Register.skin.TagSet_Grid.FindName("TagOuter_Bor" + Register.WebId) as Border);
                     Register.skin.TagSet_Grid.UnregisterName("TagOuter_Bor" + Register.WebId);
-                    Register._window.TagAdd(Register.skin.URL_Text.Text, Wi);
+                    Register._window.TagAdd(Register.skin.URL_Text.Text, tagIndex);
                     HistoryHide();
                 };
                 clientGrid.Background = new SolidColorBrush(ToColor("#00000000"));
@@ -244,7 +244,7 @@ namespace SkinDefault.DraviRix
         /// -1 goes to the last row. Returns the selected row's URL. Expects HistoryShow to have
         /// filled the list, since SelectedItems[0] is read.
         /// </summary>
-        public static string HistryKey(Key k)
+        public static string HistoryKey(Key k)
         {
             switch (k)
             {
