@@ -24,7 +24,7 @@ namespace SkinDefault
         /// Width the favourites take on the bar, and the favourites moved off it into the overflow list.
         /// </summary>
         private double FavoriteWidth;
-        private List<WrapPanel> wplist = new List<WrapPanel>();
+        private List<WrapPanel> overflowFavorites = new List<WrapPanel>();
 
         #region 界面的拖动
         private void Thumb_DragDelta(object sender, DragDeltaEventArgs e)
@@ -112,7 +112,7 @@ namespace SkinDefault
             EngineClassification_Img.Source = new BitmapImage(new Uri(string.Format("Images/{0}.ico", Register.conf.EngineSource), UriKind.Relative));
             EngineClassification_Img.Uid = Register.conf.EngineDddress;
 
-            FavoriteWidth = SkinPublic.GetFolders(Favorites_Wp, null, wplist);
+            FavoriteWidth = SkinPublic.GetFolders(Favorites_Wp, null, overflowFavorites);
 
             Register._window.SkinLoaded();
         }
@@ -130,14 +130,14 @@ namespace SkinDefault
             // from bouncing between the bar and the overflow list.
             if (d >= 100)
             {
-                if (wplist.Count==0)
+                if (overflowFavorites.Count==0)
                 {
                     return;
                 }
-                WrapPanel wp = wplist[0];
-                wplist.Remove(wp);
+                WrapPanel wp = overflowFavorites[0];
+                overflowFavorites.Remove(wp);
                 // Inserting at Count - 1 relies on the arrow image being last, which holds
-                // whenever wplist is non-empty.
+                // whenever overflowFavorites is non-empty.
                 Favorites_Wp.Children.Insert(Favorites_Wp.Children.Count - 1, wp);
                 Favorites_Wp.UpdateLayout();
                 TextBlock text = (wp.Children[1]) as TextBlock;
@@ -155,7 +155,7 @@ namespace SkinDefault
                 // FavoriteWidth in step with what is shown.
                 FavoriteWidth += wp.ActualWidth + 10;
 
-                if (wplist.Count==0)
+                if (overflowFavorites.Count==0)
                 {
                  Image img = (Favorites_Wp.Children[Favorites_Wp.Children.Count - 1]) as Image;
                    if (img!=null)
@@ -175,12 +175,12 @@ namespace SkinDefault
                 text.TextTrimming = TextTrimming.CharacterEllipsis;
                 // Items in the overflow list are trimmed with an ellipsis at 250.
                 text.Width = 250;
-                wplist.Insert(0, wp);
+                overflowFavorites.Insert(0, wp);
 
                 FavoriteWidth -= wp.ActualWidth + 10;
             }
 
-            if (wplist.Count > 0)
+            if (overflowFavorites.Count > 0)
             {
              // The arrow is added only once, and always as the last child.
              if (!(this.Favorites_Wp.Children[Favorites_Wp.Children.Count - 1] is Image))
@@ -194,7 +194,7 @@ namespace SkinDefault
                 FavoritesDown_Img.Margin = new Thickness(5, 0, 0, 0);
                 FavoritesDown_Img.MouseLeftButtonUp += delegate
                 {
-                    SkinPublic.ShowOverflow(Favorites_Wp, wplist.Count, Environment.GetFolderPath(Environment.SpecialFolder.Favorites), wplist);
+                    SkinPublic.ShowOverflow(Favorites_Wp, overflowFavorites.Count, Environment.GetFolderPath(Environment.SpecialFolder.Favorites), overflowFavorites);
                 };
                 FavoritesDown_Img.MouseEnter += delegate
                 {

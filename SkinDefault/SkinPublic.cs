@@ -27,18 +27,18 @@ namespace SkinDefault {
         /// <summary>
         /// 展开收藏栏放不下的项目
         /// </summary>
-        public static void ShowOverflow(WrapPanel wp, int FavoritesIndex, string FavoritePath, List<WrapPanel> listwp) {
+        public static void ShowOverflow(WrapPanel wp, int FavoritesIndex, string FavoritePath, List<WrapPanel> overflowFavorites) {
             Window window = Window.GetWindow(wp);
             UserControl skinControl = window.FindName("uc") as UserControl;
             Grid gridCollection = skinControl.FindName("grid") as Grid;
             if (window.WindowState != WindowState.Maximized) {
                 // The menu opens just below the grid, at the window's right
                 // edge. When maximized it uses the window width less 10 px.
-                DraviRix.FavoritesImg.FavoritesImgShow((int)(window.Top + gridCollection.Height), (int)(window.Left + window.ActualWidth), FavoritesIndex, FavoritePath, listwp);
+                DraviRix.FavoritesImg.FavoritesImgShow((int)(window.Top + gridCollection.Height), (int)(window.Left + window.ActualWidth), FavoritesIndex, FavoritePath, overflowFavorites);
             }
             else {
 
-                DraviRix.FavoritesImg.FavoritesImgShow((int)(gridCollection.Height), (int)(window.ActualWidth - 10), FavoritesIndex, FavoritePath, listwp);
+                DraviRix.FavoritesImg.FavoritesImgShow((int)(gridCollection.Height), (int)(window.ActualWidth - 10), FavoritesIndex, FavoritePath, overflowFavorites);
             }
         }
 
@@ -117,8 +117,8 @@ namespace SkinDefault {
         /// </summary>
         /// <param name="wp">当前父窗体</param>
         /// <param name="HTD">数据表</param>
-        /// <param name="listwp">容器菜单</param>
-        public static double GetFolders(WrapPanel wp, System.Data.DataTable HTD, List<WrapPanel> listwp) {
+        /// <param name="overflowFavorites">容器菜单</param>
+        public static double GetFolders(WrapPanel wp, System.Data.DataTable HTD, List<WrapPanel> overflowFavorites) {
 
             try {
                 MouseButtonEventHandler mb = null;
@@ -230,7 +230,7 @@ namespace SkinDefault {
                     };
 
                     // Reserves 100 px at the right end. The first item past this point is where
-                    // the overflow arrow goes, and every item past it goes to listwp for the
+                    // the overflow arrow goes, and every item past it goes to overflowFavorites for the
                     // overflow menu.
                     if (wpWidth + 100 >= wp.ActualWidth) {
                         if (overflowArrowPending) {
@@ -250,10 +250,10 @@ namespace SkinDefault {
                             FavoritesDown_Img.Margin = new Thickness(5, 0, 0, 0);
 
                             // overflowArrowPending is shared by all three loops, so only one arrow is ever added
-                            // per build. The lambda captures FavoritesIndex and listwp by
+                            // per build. The lambda captures FavoritesIndex and overflowFavorites by
                             // reference, so a click reads the final count after every loop has
                             // run, not the count at this point.
-                            FavoritesDown_Img.MouseLeftButtonUp += mb ?? (mb = (sender, e) => ShowOverflow(wp, FavoritesIndex, FavoritePath, listwp));
+                            FavoritesDown_Img.MouseLeftButtonUp += mb ?? (mb = (sender, e) => ShowOverflow(wp, FavoritesIndex, FavoritePath, overflowFavorites));
 
                             FavoritesDown_Img.MouseEnter += (sender, e) => {
                                 FavoritesDown_Img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/收藏夹箭头2.png", UriKind.Relative));
@@ -273,7 +273,7 @@ namespace SkinDefault {
                         text.Width = 250;
                         text.TextTrimming = TextTrimming.CharacterEllipsis;
 
-                        listwp.Add(wrap);
+                        overflowFavorites.Add(wrap);
 
                     }
                     else {
@@ -384,7 +384,7 @@ namespace SkinDefault {
 
                             FavoritesDown_Img.Margin = new Thickness(5, 0, 0, 0);
 
-                            FavoritesDown_Img.MouseLeftButtonUp += mb1 ?? (mb1 = (sender, e) => ShowOverflow(wp, FavoritesIndex, FavoritePath, listwp));
+                            FavoritesDown_Img.MouseLeftButtonUp += mb1 ?? (mb1 = (sender, e) => ShowOverflow(wp, FavoritesIndex, FavoritePath, overflowFavorites));
 
                             FavoritesDown_Img.MouseEnter += (sender, e) => {
                                 FavoritesDown_Img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/收藏夹箭头2.png", UriKind.Relative));
@@ -403,7 +403,7 @@ namespace SkinDefault {
                         text.Width = 250;
                         text.TextTrimming = TextTrimming.CharacterEllipsis;
 
-                        listwp.Add(wrap);
+                        overflowFavorites.Add(wrap);
 
                     }
                     else {
@@ -523,7 +523,7 @@ namespace SkinDefault {
 
                                 FavoritesDown_Img.Margin = new Thickness(5, 0, 0, 0);
 
-                                FavoritesDown_Img.MouseLeftButtonUp += mb2 ?? (mb2 = (sender, e) => ShowOverflow(wp, FavoritesIndex, FavoritePath, listwp));
+                                FavoritesDown_Img.MouseLeftButtonUp += mb2 ?? (mb2 = (sender, e) => ShowOverflow(wp, FavoritesIndex, FavoritePath, overflowFavorites));
 
                                 FavoritesDown_Img.MouseEnter += (sender, e) => {
                                     FavoritesDown_Img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/收藏夹箭头2.png", UriKind.Relative));
@@ -542,7 +542,7 @@ namespace SkinDefault {
                             text.Width = 250;
                             text.TextTrimming = TextTrimming.CharacterEllipsis;
 
-                            listwp.Add(wrap);
+                            overflowFavorites.Add(wrap);
 
                         }
                         else {

@@ -39,10 +39,10 @@ namespace SkinDefault.DraviRix
         }
 
         /// <summary>
-        /// Builds a list from existing rows in listwp. Each row must hold at least two children,
+        /// Builds a list from existing rows in overflowFavorites. Each row must hold at least two children,
         /// and child 1 must be a TextBlock with the entry's name, or the casts below fail.
         /// </summary>
-        public static void FavoritesImgShow(int top, int left,int FavoritesIndex,string FavoritePath,List<WrapPanel> listwp)
+        public static void FavoritesImgShow(int top, int left,int FavoritesIndex,string FavoritePath,List<WrapPanel> overflowFavorites)
         {
             if (favoritesImg == null)
                 favoritesImg = new FavoritesImg();
@@ -73,7 +73,7 @@ namespace SkinDefault.DraviRix
             string FavoriteFilePath;
             System.Windows.Controls.Image Favoritesbimg;
             TextBlock fType;
-            foreach (WrapPanel wpa in listwp)
+            foreach (WrapPanel wpa in overflowFavorites)
             {
                 System.Windows.Input.MouseEventHandler FavoritesClick = null;
 
