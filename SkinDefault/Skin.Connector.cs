@@ -29,11 +29,11 @@ namespace SkinDefault
         internal System.Windows.Controls.Grid G;
         internal System.Windows.Controls.Frame Multifunctional_Frame;
         internal System.Windows.Controls.Grid grid;
-        internal System.Windows.Controls.Image SkinChina;
+        internal System.Windows.Controls.Image SkinCentre;
         internal System.Windows.Controls.Image SkinLeft;
         internal System.Windows.Controls.Image SkinRight;
         internal System.Windows.Controls.Border WindowsMobile_Bor;
-        internal System.Windows.Controls.MenuItem ThatBar_Men;
+        internal System.Windows.Controls.MenuItem FavoritesBar_Men;
         internal System.Windows.Controls.MenuItem SearchBar_Men;
         internal System.Windows.Controls.Border WebUrl_Bor;
         internal System.Windows.Media.SolidColorBrush UrlOpacity;
@@ -50,7 +50,7 @@ namespace SkinDefault
         internal System.Windows.Controls.Border SearchBar_Bor;
         internal System.Windows.Controls.Border EngineClassification_Bor;
         internal System.Windows.Controls.Image EngineClassification_Img;
-        internal System.Windows.Controls.TextBlock SearchContentjx_Text;
+        internal System.Windows.Controls.TextBlock SearchContentHint_Text;
         internal System.Windows.Controls.TextBox SearchContent_Text;
         internal System.Windows.Controls.WrapPanel WebSearch_Img;
         internal System.Windows.Controls.Image Search_Img;
@@ -80,7 +80,7 @@ namespace SkinDefault
         internal System.Windows.Controls.Image Expand_Img;
         internal System.Windows.Controls.Canvas FenestellaPosition_Can;
         internal System.Windows.Controls.Border IeSetUp_Bor;
-        internal System.Windows.Controls.ListBox cdlist;
+        internal System.Windows.Controls.ListBox MenuList;
         internal System.Windows.Controls.Border SaveWeb_Bor;
         internal System.Windows.Controls.Border PrintSettings_Bor;
         internal System.Windows.Controls.Border PrintPreview_Bor;
@@ -121,8 +121,8 @@ namespace SkinDefault
         internal System.Windows.Controls.WrapPanel AttachmentWP;
         internal System.Windows.Controls.TextBox AttachmentName;
         internal System.Windows.Controls.TextBox AttachmentType;
-        internal System.Windows.Controls.TextBox AttachmentFath;
-        internal System.Windows.Controls.Border FathBrowse;
+        internal System.Windows.Controls.TextBox AttachmentPath;
+        internal System.Windows.Controls.Border PathBrowse;
         internal System.Windows.Controls.TextBlock AttachmentUrl;
         internal System.Windows.Controls.TextBlock AttachmentSize;
         internal System.Windows.Controls.Border AttachmentClipboard;
@@ -180,7 +180,7 @@ namespace SkinDefault
                     this.grid = ((System.Windows.Controls.Grid)(target));
                     return;
                 case 5:
-                    this.SkinChina = ((System.Windows.Controls.Image)(target));
+                    this.SkinCentre = ((System.Windows.Controls.Image)(target));
                     return;
                 case 6:
                     this.SkinLeft = ((System.Windows.Controls.Image)(target));
@@ -195,10 +195,10 @@ namespace SkinDefault
                     this.WindowsMobile_Bor.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(this.WindowsMobile_Bor_MouseLeftButtonDown);
                     return;
                 case 9:
-                    this.ThatBar_Men = ((System.Windows.Controls.MenuItem)(target));
+                    this.FavoritesBar_Men = ((System.Windows.Controls.MenuItem)(target));
                     // Both menu items go to Men_Click, so the handler must tell them apart by
                     // sender. A further item wired to it needs its own branch there.
-                    this.ThatBar_Men.Click += new System.Windows.RoutedEventHandler(this.Men_Click);
+                    this.FavoritesBar_Men.Click += new System.Windows.RoutedEventHandler(this.Men_Click);
                     return;
                 case 10:
                     this.SearchBar_Men = ((System.Windows.Controls.MenuItem)(target));
@@ -281,7 +281,7 @@ namespace SkinDefault
                     this.EngineClassification_Img = ((System.Windows.Controls.Image)(target));
                     return;
                 case 26:
-                    this.SearchContentjx_Text = ((System.Windows.Controls.TextBlock)(target));
+                    this.SearchContentHint_Text = ((System.Windows.Controls.TextBlock)(target));
                     return;
                 case 27:
                     this.SearchContent_Text = ((System.Windows.Controls.TextBox)(target));
@@ -441,7 +441,7 @@ namespace SkinDefault
                     this.IeSetUp_Bor = ((System.Windows.Controls.Border)(target));
                     return;
                 case 56:
-                    this.cdlist = ((System.Windows.Controls.ListBox)(target));
+                    this.MenuList = ((System.Windows.Controls.ListBox)(target));
                     return;
                 case 57:
                     this.SaveWeb_Bor = ((System.Windows.Controls.Border)(target));
@@ -604,10 +604,10 @@ namespace SkinDefault
                     this.AttachmentType = ((System.Windows.Controls.TextBox)(target));
                     return;
                 case 100:
-                    this.AttachmentFath = ((System.Windows.Controls.TextBox)(target));
+                    this.AttachmentPath = ((System.Windows.Controls.TextBox)(target));
                     return;
                 case 101:
-                    this.FathBrowse = ((System.Windows.Controls.Border)(target));
+                    this.PathBrowse = ((System.Windows.Controls.Border)(target));
                     return;
                 case 102:
                     this.AttachmentUrl = ((System.Windows.Controls.TextBlock)(target));

@@ -166,7 +166,7 @@ namespace SkinDefault
             MenuItem mi = sender as MenuItem;
             switch (mi.Name)
             {
-                case "ThatBar_Men":
+                case "FavoritesBar_Men":
                     if (Favorites_Bor.Visibility == Visibility.Visible)
                     {
                         Favorites_Bor.Visibility = Visibility.Hidden;

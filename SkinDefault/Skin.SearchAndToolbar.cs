@@ -65,11 +65,11 @@ namespace SkinDefault
             // box is empty.
             if (SearchContent_Text.Text != "")
             {
-                SearchContentjx_Text.Text = "";
+                SearchContentHint_Text.Text = "";
             }
             else
             {
-                SearchContentjx_Text.Text = "选择搜索引擎搜索";
+                SearchContentHint_Text.Text = "选择搜索引擎搜索";
             }
 
         }
