@@ -197,40 +197,40 @@ namespace SkinDefault
             try
             {
                 //计算最大宽度
-                double ActualWidth = (TagSet_Grid.ActualWidth - 17) / (TagSet_Grid.Children.Count - 2);
+                double tabShare = (TagSet_Grid.ActualWidth - 17) / (TagSet_Grid.Children.Count - 2);
                 // Per-tab width is the grid width less 17, shared by Children.Count - 2 slots,
                 // capped at 160. Example: width 817 with 10 children gives 800 / 8 = 100.
-                double maxWith = 160;
+                double tabWidth = 160;
                 //不足160时按实际宽度计算
-                if (ActualWidth < 160)
+                if (tabShare < 160)
                 {
                     // Below the cap the width is rounded to a whole number, so 99.6 becomes 100;
                     // -Infinity (width below 17 with two children) stays as it is.
-                    maxWith = Math.Round(ActualWidth);
+                    tabWidth = Math.Round(tabShare);
                 }
              
                 // A narrow grid, or fewer than two children, gives zero or a negative width;
                 // layout is then left unchanged.
-                if (maxWith <= 0)
+                if (tabWidth <= 0)
                 {
                     return;
                 }
 
-                // The last child is never moved. Each Border sits at maxWith * i and each Image 5
+                // The last child is never moved. Each Border sits at tabWidth * i and each Image 5
                 // further right. With width 100, index 3 gives 300 and 305.
                 for (int i = 0; i < TagSet_Grid.Children.Count - 1; i++)
                 {
                     //大小缩放Border框框
                     if (TagSet_Grid.Children[i] is Border)
                     {
-                        (TagSet_Grid.Children[i] as Border).Margin = new Thickness(maxWith * i, 0, 0, 0);
-                        (TagSet_Grid.Children[i] as Border).Width = maxWith;
+                        (TagSet_Grid.Children[i] as Border).Margin = new Thickness(tabWidth * i, 0, 0, 0);
+                        (TagSet_Grid.Children[i] as Border).Width = tabWidth;
 
                     }
                     //大小缩放Image框框
                     else if (TagSet_Grid.Children[i] is Image)
                     {
-                        (TagSet_Grid.Children[i] as Image).Margin = new Thickness(maxWith * i + 5, 0, 0, 0);
+                        (TagSet_Grid.Children[i] as Image).Margin = new Thickness(tabWidth * i + 5, 0, 0, 0);
                     }
                 }
 
