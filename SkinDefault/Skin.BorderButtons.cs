@@ -46,15 +46,15 @@ namespace SkinDefault
                         // Looks for an existing skin tab. If there is none, it registers and adds
                         // a new tab. Otherwise it switches to the existing one, so no duplicate is
                         // made.
-                        Border bord = TagSet_Grid.FindName("TagOuter_Bor_PifuSheZzhi") as Border;
-                        if (bord == null)
+                        Border tagBorder = TagSet_Grid.FindName("TagOuter_Bor_PifuSheZzhi") as Border;
+                        if (tagBorder == null)
                         {
-                            Image ima = new Image();
-                            ima.Source = new BitmapImage(new Uri(@"Images/皮肤中心2.png", UriKind.Relative));
-                            Controls.Register.RegAddTag("_PifuSheZzhi", "皮肤设置", ima);
+                            Image logo = new Image();
+                            logo.Source = new BitmapImage(new Uri(@"Images/皮肤中心2.png", UriKind.Relative));
+                            Controls.Register.RegAddTag("_PifuSheZzhi", "皮肤设置", logo);
                             Multifunctional_Frame.Visibility = System.Windows.Visibility.Visible;
                             Multifunctional_Frame.Source = new Uri("/SkinDefault;component/Pages/SkinSet.xaml", UriKind.Relative);
-                           Register._window.SetTag ("皮肤设置", "_PifuSheZzhi", ima);
+                           Register._window.SetTag ("皮肤设置", "_PifuSheZzhi", logo);
                             break; 
                         }
                         // SetUpTag must get the old WebId before WebId is reassigned. Swapping
@@ -110,15 +110,15 @@ namespace SkinDefault
                      }
                 case "SyvoniaOptions_Bor":
                     {
-                        Border bord = TagSet_Grid.FindName("TagOuter_Bor_SyvoniaSheZhi") as Border;
-                        if (bord == null)
+                        Border tagBorder = TagSet_Grid.FindName("TagOuter_Bor_SyvoniaSheZhi") as Border;
+                        if (tagBorder == null)
                         {
-                            Image ima = new Image();
-                            ima.Source = new BitmapImage(new Uri(@"Images/设置中心2.png", UriKind.Relative));
-                            Controls.Register.RegAddTag("_SyvoniaSheZhi", "Haoie设置", ima);
+                            Image logo = new Image();
+                            logo.Source = new BitmapImage(new Uri(@"Images/设置中心2.png", UriKind.Relative));
+                            Controls.Register.RegAddTag("_SyvoniaSheZhi", "Haoie设置", logo);
                             Multifunctional_Frame.Visibility = System.Windows.Visibility.Visible;
                             Multifunctional_Frame.Source = new Uri("/SkinDefault;component/Pages/SetUp.xaml", UriKind.Relative);
-                              Register._window.SetTag ("Haoie设置", "_SyvoniaSheZhi", ima);
+                              Register._window.SetTag ("Haoie设置", "_SyvoniaSheZhi", logo);
                             break;
                         }
                         SetUpTag(Register.WebId, "_SyvoniaSheZhi");

@@ -125,11 +125,11 @@ namespace SkinDefault
                     // maximized, the window's Top and Left are added to turn it into screen
                     // coordinates, and the int cast truncates.
                     GeneralTransform SourceGeneralTransform = Favorite_Img.TransformToAncestor(Window.GetWindow(Favorite_Img));
-                    System.Windows.Point ByThePoint = SourceGeneralTransform.Transform(new System.Windows.Point(0, 0));
+                    System.Windows.Point imagePoint = SourceGeneralTransform.Transform(new System.Windows.Point(0, 0));
                     if (Register._window.WindowState != WindowState.Maximized)
-                        FavoritesImg.FavoritesImgShow((int)(Register._window.Top + ByThePoint.Y + Favorite_Img.Height), (int)(Register._window.Left + ByThePoint.X + 10));
+                        FavoritesImg.FavoritesImgShow((int)(Register._window.Top + imagePoint.Y + Favorite_Img.Height), (int)(Register._window.Left + imagePoint.X + 10));
                     else
-                        FavoritesImg.FavoritesImgShow((int)(ByThePoint.Y + Favorite_Img.Height), (int)(ByThePoint.X + 10));
+                        FavoritesImg.FavoritesImgShow((int)(imagePoint.Y + Favorite_Img.Height), (int)(imagePoint.X + 10));
                     break;
             }
 
