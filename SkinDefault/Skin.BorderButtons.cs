@@ -171,13 +171,13 @@ namespace SkinDefault
                         Window main = Window.GetWindow(EngineClassification_Bor);
                         if (main.WindowState != WindowState.Maximized)
                         {
-                            EngineClassification.eCFShow((int)(point.Y + main.Top + SearchBar_Bor.Height), (int)(point.X + main.Left), EngineClassification_Img);
+                            EngineClassification.EngineClassificationShow((int)(point.Y + main.Top + SearchBar_Bor.Height), (int)(point.X + main.Left), EngineClassification_Img);
 
                         }
                         else { 
                             // When maximised, Top and Left still hold the restore bounds, so they
                             // are left out.
-                            EngineClassification.eCFShow((int)(point.Y + SearchBar_Bor.Height), (int)(point.X), EngineClassification_Img); }
+                            EngineClassification.EngineClassificationShow((int)(point.Y + SearchBar_Bor.Height), (int)(point.X), EngineClassification_Img); }
                         break;
                     }
                 

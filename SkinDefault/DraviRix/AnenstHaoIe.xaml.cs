@@ -23,19 +23,19 @@ namespace SkinDefault.DraviRix
             HaoIeVersion.Text = Register.conf.Version;
 
             // Opened read-only, which a non-administrator may do; null when the key is missing.
-            RegistryKey myKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Internet Explorer\MAIN\FeatureControl\FEATURE_BROWSER_EMULATION");
+            RegistryKey emulationKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Internet Explorer\MAIN\FeatureControl\FEATURE_BROWSER_EMULATION");
 
             // Falls back to "6000" when the key or the exe's value is missing. That matches no
             // case, so the default branch reports a mode based on the installed IE version.
-            string a = "6000";
-            string vv;
-            if (myKey != null && myKey.GetValue("WebHaoie.exe") != null)
+            string emulationMode = "6000";
+            string ieMajorVersion;
+            if (emulationKey != null && emulationKey.GetValue("WebHaoie.exe") != null)
             {
-                a = myKey.GetValue("WebHaoie.exe").ToString();
+                emulationMode = emulationKey.GetValue("WebHaoie.exe").ToString();
             }
-            if (myKey != null)
-                myKey.Close();
-            switch (a)
+            if (emulationKey != null)
+                emulationKey.Close();
+            switch (emulationMode)
             {
                 case "7000":
                     HaoIeofficeVersion.Text = "IE 7内核模式";
@@ -59,8 +59,8 @@ namespace SkinDefault.DraviRix
                 default:
                     // Only the major part counts, e.g. "8.0.6001.18702" gives "8". Any major other
                     // than 6 is shown as IE 7 mode.
-                    vv = IeVersion.Text.Split('.')[0];
-                    if (vv == "6")
+                    ieMajorVersion = IeVersion.Text.Split('.')[0];
+                    if (ieMajorVersion == "6")
                     {
                         HaoIeofficeVersion.Text = "IE 6内核模式";
                     }

@@ -23,7 +23,7 @@ namespace SkinDefault.DraviRix
             new[] { "SouGou_Logo", "搜狗", "http://www.sogou.com/web?query={0}&ie=utf8" },
             new[] { "TaoBao_Logo", "淘宝", "http://s.taobao.com/search?q={0}&ie=utf8" },
         };
-        private static EngineClassification eCF;
+        private static EngineClassification engineWindow;
         private static Image engineImg;
 
         public EngineClassification()
@@ -53,15 +53,15 @@ namespace SkinDefault.DraviRix
         /// Shows the picker at a screen position. The engine picked goes into image: its logo as the
         /// source, its address template as the Uid.
         /// </summary>
-        public static void eCFShow(int top, int left, Image image)
+        public static void EngineClassificationShow(int top, int left, Image image)
         {
-            if (eCF == null)
-                eCF = new EngineClassification();
+            if (engineWindow == null)
+                engineWindow = new EngineClassification();
             engineImg = image;
-            eCF.Top = top;
-            eCF.Left = left;
-            eCF.Show();
-            eCF.Activate();
+            engineWindow.Top = top;
+            engineWindow.Left = left;
+            engineWindow.Show();
+            engineWindow.Activate();
         }
 
         /// <summary>
