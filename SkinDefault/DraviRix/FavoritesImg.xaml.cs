@@ -23,7 +23,7 @@ namespace SkinDefault.DraviRix
         /// entering the sub pop-up or another folder row stops it. This lets the pointer cross the
         /// gap between the two windows.
         /// </summary>
-        public static Timer favt=new Timer(500);
+        public static Timer favTimer=new Timer(500);
         /// <summary>
         /// Main drop-down window, created on first use and reused on every later call.
         /// </summary>
@@ -71,8 +71,8 @@ namespace SkinDefault.DraviRix
 
 
             string FavoriteFilePath;
-            System.Windows.Controls.Image Favoritesbimg;
-            TextBlock fType;
+            System.Windows.Controls.Image favoriteIcon;
+            TextBlock favoriteName;
             foreach (WrapPanel wpa in overflowFavorites)
             {
                 System.Windows.Input.MouseEventHandler FavoritesClick = null;
@@ -95,31 +95,31 @@ namespace SkinDefault.DraviRix
                 wp.ItemHeight = 25;
                 wp.Margin = new Thickness(5, 0, 0, 0);
 
-                Favoritesbimg = new System.Windows.Controls.Image();
+                favoriteIcon = new System.Windows.Controls.Image();
                 if (System.IO.Directory.Exists(FavoritePath + "\\" + (wpa.Children[1] as TextBlock).Text))
                 {
-                    Favoritesbimg.Source = new BitmapImage(new Uri("../Images/收藏夹文件夹.png", UriKind.Relative));            
+                    favoriteIcon.Source = new BitmapImage(new Uri("../Images/收藏夹文件夹.png", UriKind.Relative));            
                 }
                 else
                 {
-                    Favoritesbimg.Source = SkinPublic.GetFileIcon(FavoriteFilePath);
+                    favoriteIcon.Source = SkinPublic.GetFileIcon(FavoriteFilePath);
                 }
-                Favoritesbimg.Width = 16;
-                Favoritesbimg.Height = 16;
-                Favoritesbimg.Margin = new Thickness(0, 0, 5, 0);
-                Favoritesbimg.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                Favoritesbimg.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                wp.Children.Add(Favoritesbimg);
+                favoriteIcon.Width = 16;
+                favoriteIcon.Height = 16;
+                favoriteIcon.Margin = new Thickness(0, 0, 5, 0);
+                favoriteIcon.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                favoriteIcon.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                wp.Children.Add(favoriteIcon);
 
-                fType = new TextBlock();
-                fType.Text = (wpa.Children[1] as TextBlock).Text;
-                fType.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                fType.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                fType.Margin = new Thickness(2, 0, 0, 0);
-                fType.Width = 280;
-                fType.TextTrimming = TextTrimming.CharacterEllipsis;
-                wp.ToolTip = fType.Text;
-                wp.Children.Add(fType);
+                favoriteName = new TextBlock();
+                favoriteName.Text = (wpa.Children[1] as TextBlock).Text;
+                favoriteName.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                favoriteName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                favoriteName.Margin = new Thickness(2, 0, 0, 0);
+                favoriteName.Width = 280;
+                favoriteName.TextTrimming = TextTrimming.CharacterEllipsis;
+                wp.ToolTip = favoriteName.Text;
+                wp.Children.Add(favoriteName);
 
                 if (System.IO.Directory.Exists(FavoritePath + "\\" + (wpa.Children[1] as TextBlock).Text))
                 {
@@ -139,7 +139,7 @@ namespace SkinDefault.DraviRix
                     // own handler bound to its own wp.
                     wp.MouseEnter += FavoritesClick ?? (FavoritesClick = (param0, param1) =>
                     {
-                        favt.Stop();
+                        favTimer.Stop();
                         // Row position inside the window plus the window's Top, so the sub pop-up
                         // lines up with the row, e.g. row Y 50 and Top 200 give 250.
                         int top1 = (int)(wp.TransformToAncestor(Window.GetWindow(wp)).Transform(new Point(0, 0)).Y + favoritesImg.Top);
@@ -165,12 +165,12 @@ namespace SkinDefault.DraviRix
                             return;
                         // One-shot timer, so the sub pop-up is hidden once, 500 ms after the
                         // pointer leaves the row.
-                        favt.AutoReset = false;
-                        favt.Interval = 500;
-                        favt.Start();
+                        favTimer.AutoReset = false;
+                        favTimer.Interval = 500;
+                        favTimer.Start();
 
-                        favt.Elapsed -= Favt_Elapsed;
-                        favt.Elapsed += Favt_Elapsed;
+                        favTimer.Elapsed -= FavTimer_Elapsed;
+                        favTimer.Elapsed += FavTimer_Elapsed;
                     };
                 }
                 else
@@ -225,12 +225,12 @@ namespace SkinDefault.DraviRix
 
             favoritesImg.Deactivated -= FavoritesImg_Deactivated;
             favoritesImg.Deactivated += FavoritesImg_Deactivated;
-            string fildpath = System.Environment.GetFolderPath(Environment.SpecialFolder.Favorites);
-            DirectoryInfo dytempmfolder = new DirectoryInfo(fildpath);
+            string favoritesPath = System.Environment.GetFolderPath(Environment.SpecialFolder.Favorites);
+            DirectoryInfo favoritesFolder = new DirectoryInfo(favoritesPath);
 
-            System.Windows.Controls.Image bimg;
-            TextBlock ClickName;
-            foreach (var file in dytempmfolder.GetDirectories())
+            System.Windows.Controls.Image fileIcon;
+            TextBlock fileName;
+            foreach (var file in favoritesFolder.GetDirectories())
             {
                 WrapPanel wp = new WrapPanel();
                 wp.Name = "Favorites" + FavoritesIndex;
@@ -240,32 +240,32 @@ namespace SkinDefault.DraviRix
                 wp.ItemHeight = 25;
                 wp.Margin = new Thickness(5, 0, 0, 0);
 
-                bimg = new System.Windows.Controls.Image();
-                bimg.Source = new BitmapImage(new Uri("../Images/收藏夹文件夹.png", UriKind.Relative));
-                bimg.Width = 16;
-                bimg.Height = 16;
-                bimg.Margin = new Thickness(0, 0, 5, 0);
-                bimg.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                bimg.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                wp.Children.Add(bimg);
+                fileIcon = new System.Windows.Controls.Image();
+                fileIcon.Source = new BitmapImage(new Uri("../Images/收藏夹文件夹.png", UriKind.Relative));
+                fileIcon.Width = 16;
+                fileIcon.Height = 16;
+                fileIcon.Margin = new Thickness(0, 0, 5, 0);
+                fileIcon.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                fileIcon.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                wp.Children.Add(fileIcon);
 
-                ClickName = new TextBlock();
+                fileName = new TextBlock();
                 // Shows only the last path segment, which is the folder's own name.
-                ClickName.Text = file.FullName.Substring(file.FullName.LastIndexOf("\\") + 1);
-                ClickName.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                ClickName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                ClickName.Margin = new Thickness(2, 0, 0, 0);
-                ClickName.Width = 280;
-                ClickName.TextTrimming = TextTrimming.CharacterEllipsis;
-                wp.ToolTip = ClickName.Text;
-                wp.Children.Add(ClickName);
+                fileName.Text = file.FullName.Substring(file.FullName.LastIndexOf("\\") + 1);
+                fileName.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                fileName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                fileName.Margin = new Thickness(2, 0, 0, 0);
+                fileName.Width = 280;
+                fileName.TextTrimming = TextTrimming.CharacterEllipsis;
+                wp.ToolTip = fileName.Text;
+                wp.Children.Add(fileName);
 
                 // The full directory path is what FavorShow lists when the row is hovered.
                 wp.Uid = file.FullName;
 
                 wp.MouseEnter += (param0, param1) =>
                 {
-                    favt.Stop();
+                    favTimer.Stop();
                     int top1 = (int)(wp.TransformToAncestor(Window.GetWindow(wp)).Transform(new Point(0, 0)).Y + favoritesImg.Top);
 
                     if (favoritesImg.Left + favoritesImg.Width * 2 >= System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width)
@@ -282,12 +282,12 @@ namespace SkinDefault.DraviRix
                 {
                     if (fav == null)
                         return;
-                    favt.AutoReset = false;
-                    favt.Interval = 500;
-                    favt.Start();
+                    favTimer.AutoReset = false;
+                    favTimer.Interval = 500;
+                    favTimer.Start();
 
-                    favt.Elapsed -= Favt_Elapsed;
-                    favt.Elapsed += Favt_Elapsed;
+                    favTimer.Elapsed -= FavTimer_Elapsed;
+                    favTimer.Elapsed += FavTimer_Elapsed;
                 };
                 favoritesImg.Height += 25;
                 favoritesImg.Favorites_ListBox.Items.Add(wp);
@@ -297,11 +297,11 @@ namespace SkinDefault.DraviRix
 
             // Rows with Type 2 are listed as bookmarks. Their Logo, Title and Url columns are read
             // below.
-            DataTable BookmarkspTableclass = CyreZa.Controls.SyvoniaData.hData.GetTable("SELECT   History.* FROM      History WHERE   (Type = 2)");
-            System.Windows.Controls.Image taskImageClass;
-            TextBlock taskEditClass;
+            DataTable bookmarkTable = CyreZa.Controls.SyvoniaData.hData.GetTable("SELECT   History.* FROM      History WHERE   (Type = 2)");
+            System.Windows.Controls.Image bookmarkIcon;
+            TextBlock bookmarkName;
 
-            foreach (DataRow BookmarkRow in BookmarkspTableclass.Rows)
+            foreach (DataRow BookmarkRow in bookmarkTable.Rows)
             {
                 WrapPanel wpa = new WrapPanel();
                 wpa.Name = "Favorites" + FavoritesIndex;
@@ -312,26 +312,26 @@ namespace SkinDefault.DraviRix
                 wpa.Margin = new Thickness(5, 0, 0, 0);
 
 
-                taskImageClass = new System.Windows.Controls.Image();
+                bookmarkIcon = new System.Windows.Controls.Image();
                 // A null or undecodable Logo yields a null source, so the row shows no icon.
-                taskImageClass.Source = ByteArrayToBitmapImage(BookmarkRow["Logo"] as byte[]);
-                taskImageClass.Width = 16;
-                taskImageClass.Height = 16;
-                taskImageClass.Margin = new Thickness(0, 0, 5, 0);
-                taskImageClass.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                taskImageClass.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                wpa.Children.Add(taskImageClass);
+                bookmarkIcon.Source = ByteArrayToBitmapImage(BookmarkRow["Logo"] as byte[]);
+                bookmarkIcon.Width = 16;
+                bookmarkIcon.Height = 16;
+                bookmarkIcon.Margin = new Thickness(0, 0, 5, 0);
+                bookmarkIcon.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                bookmarkIcon.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                wpa.Children.Add(bookmarkIcon);
 
-                taskEditClass = new TextBlock();
-                taskEditClass.Text = BookmarkRow["Title"].ToString();
-                taskEditClass.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                taskEditClass.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                taskEditClass.Margin = new Thickness(2, 0, 0, 0);
-                taskEditClass.Width = 280;
-                taskEditClass.TextTrimming = TextTrimming.CharacterEllipsis;
+                bookmarkName = new TextBlock();
+                bookmarkName.Text = BookmarkRow["Title"].ToString();
+                bookmarkName.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                bookmarkName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                bookmarkName.Margin = new Thickness(2, 0, 0, 0);
+                bookmarkName.Width = 280;
+                bookmarkName.TextTrimming = TextTrimming.CharacterEllipsis;
 
-                wpa.ToolTip = taskEditClass.Text;
-                wpa.Children.Add(taskEditClass);
+                wpa.ToolTip = bookmarkName.Text;
+                wpa.Children.Add(bookmarkName);
 
                 wpa.Uid = BookmarkRow["Url"].ToString(); 
 
@@ -344,7 +344,7 @@ namespace SkinDefault.DraviRix
             }
 
 
-            DirectoryInfo dyfolder = new DirectoryInfo(fildpath);
+            DirectoryInfo dyfolder = new DirectoryInfo(favoritesPath);
             foreach (FileInfo file in dyfolder.GetFiles())
             {
                 // Only the exact extensions ".url" and ".URL" are listed, and other files are
@@ -359,24 +359,24 @@ namespace SkinDefault.DraviRix
                     wp.ItemHeight = 25;
                     wp.Margin = new Thickness(5, 0, 0, 0);
 
-                    bimg = new System.Windows.Controls.Image();
-                    bimg.Source = SkinPublic.GetFileIcon(file.FullName);
-                    bimg.Width = 16;
-                    bimg.Height = 16;
-                    bimg.Margin = new Thickness(0, 0, 5, 0);
-                    bimg.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                    bimg.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    wp.Children.Add(bimg);
+                    fileIcon = new System.Windows.Controls.Image();
+                    fileIcon.Source = SkinPublic.GetFileIcon(file.FullName);
+                    fileIcon.Width = 16;
+                    fileIcon.Height = 16;
+                    fileIcon.Margin = new Thickness(0, 0, 5, 0);
+                    fileIcon.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                    fileIcon.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                    wp.Children.Add(fileIcon);
 
-                    ClickName = new TextBlock();
-                    ClickName.Text = Path.GetFileNameWithoutExtension(file.FullName);
-                    ClickName.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    ClickName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                    ClickName.Margin = new Thickness(2, 0, 0, 0);
-                    ClickName.Width = 280;
-                    ClickName.TextTrimming = TextTrimming.CharacterEllipsis;
-                    wp.ToolTip = ClickName.Text;
-                    wp.Children.Add(ClickName);
+                    fileName = new TextBlock();
+                    fileName.Text = Path.GetFileNameWithoutExtension(file.FullName);
+                    fileName.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                    fileName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                    fileName.Margin = new Thickness(2, 0, 0, 0);
+                    fileName.Width = 280;
+                    fileName.TextTrimming = TextTrimming.CharacterEllipsis;
+                    wp.ToolTip = fileName.Text;
+                    wp.Children.Add(fileName);
                     wp.Uid = GetLinkFileUrl(file.FullName);
 
                     wp.MouseLeftButtonUp += (FavoritesBorFileMouseLeftButtonUp);
@@ -436,14 +436,14 @@ namespace SkinDefault.DraviRix
             fav.MouseEnter += Fav_MouseEnter;
             fav.MouseLeave -= Fav_MouseLeave;
             fav.MouseLeave += Fav_MouseLeave;
-            int Fi=0;
-            System.Windows.Controls.Image Favoritesbimg;
-            TextBlock fType;
+            int fileCount=0;
+            System.Windows.Controls.Image favoriteIcon;
+            TextBlock favoriteName;
             foreach (FileInfo file in new DirectoryInfo(path).GetFiles())
             {
                 if (Path.GetExtension(file.FullName) == ".url" || Path.GetExtension(file.FullName) == ".URL")
                 {
-                    Fi++;
+                    fileCount++;
                     WrapPanel wp = new WrapPanel();
                     wp.Name = "Favorites" + FavoritesIndex;
                     wp.Background = new System.Windows.Media.SolidColorBrush(Register.ToColor("#00FFFFFF"));
@@ -452,24 +452,24 @@ namespace SkinDefault.DraviRix
                     wp.ItemHeight = 25;
                     wp.Margin = new Thickness(5, 0, 0, 0);
 
-                    Favoritesbimg = new System.Windows.Controls.Image();
-                    Favoritesbimg.Source = SkinPublic.GetFileIcon(file.FullName);
-                    Favoritesbimg.Width = 16;
-                    Favoritesbimg.Height = 16;
-                    Favoritesbimg.Margin = new Thickness(0, 0, 5, 0);
-                    Favoritesbimg.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                    Favoritesbimg.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    wp.Children.Add(Favoritesbimg);
+                    favoriteIcon = new System.Windows.Controls.Image();
+                    favoriteIcon.Source = SkinPublic.GetFileIcon(file.FullName);
+                    favoriteIcon.Width = 16;
+                    favoriteIcon.Height = 16;
+                    favoriteIcon.Margin = new Thickness(0, 0, 5, 0);
+                    favoriteIcon.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                    favoriteIcon.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                    wp.Children.Add(favoriteIcon);
 
-                    fType = new TextBlock();
-                    fType.Text = Path.GetFileNameWithoutExtension(file.FullName);
-                    fType.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    fType.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                    fType.Margin = new Thickness(2, 0, 0, 0);
-                    fType.Width = 280;
-                    fType.TextTrimming = TextTrimming.CharacterEllipsis;
-                    wp.ToolTip = fType.Text;
-                    wp.Children.Add(fType);
+                    favoriteName = new TextBlock();
+                    favoriteName.Text = Path.GetFileNameWithoutExtension(file.FullName);
+                    favoriteName.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                    favoriteName.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                    favoriteName.Margin = new Thickness(2, 0, 0, 0);
+                    favoriteName.Width = 280;
+                    favoriteName.TextTrimming = TextTrimming.CharacterEllipsis;
+                    wp.ToolTip = favoriteName.Text;
+                    wp.Children.Add(favoriteName);
 
                     wp.Uid = GetLinkFileUrl(file.FullName);
                     wp.MouseLeftButtonUp += (FavoritesBorFileMouseLeftButtonUp);
@@ -479,7 +479,7 @@ namespace SkinDefault.DraviRix
                 }
             }
             // Height counts only listed shortcuts, e.g. 3 files give 3 * 25 + 10 = 85.
-            fav.Height = Fi * 25;
+            fav.Height = fileCount * 25;
             fav.Height += 10;
             fav.Focus();
             fav.Favorites_ListBox.Focus();
@@ -517,7 +517,7 @@ namespace SkinDefault.DraviRix
             return url;
         }
 
-        public static void FavHied()
+        public static void FavHide()
         {
             fav.Hide();
         }
@@ -536,14 +536,14 @@ namespace SkinDefault.DraviRix
 
         private static void Fav_Deactivated(object sender, EventArgs e)
         {
-            FavHied();
+            FavHide();
         }
 
         /// <summary>
         /// System.Timers.Timer raises Elapsed on a thread-pool thread, so Hide must be marshalled
         /// to the window's dispatcher.
         /// </summary>
-        private static void Favt_Elapsed(object sender, ElapsedEventArgs e)
+        private static void FavTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
             fav.Dispatcher.BeginInvoke(new Action(() =>
             {
@@ -554,14 +554,14 @@ namespace SkinDefault.DraviRix
         // While the pointer is inside the sub pop-up, the pending hide is cancelled.
         private static void Fav_MouseEnter(object sender, System.Windows.Input.MouseEventArgs e)
         {
-            favt.Stop();
+            favTimer.Stop();
         }
 
         // Leaving the sub pop-up restarts the timer, so it hides after the interval set by the
         // row's MouseLeave.
         private static void Fav_MouseLeave(object sender, System.Windows.Input.MouseEventArgs e)
         {
-            favt.Start();
+            favTimer.Start();
         }
 
         #region  收藏收藏夹 文件夹
