@@ -113,7 +113,7 @@ namespace SkinDefault.DraviRix
         {
             Register.SetEffect(sender as Border);
         }
-        private void Bor_MouserLeave(object sender, System.Windows.Input.MouseEventArgs e)
+        private void Bor_MouseLeave(object sender, System.Windows.Input.MouseEventArgs e)
         {
             (sender as Border).Effect = null;
         }

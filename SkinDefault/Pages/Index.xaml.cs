@@ -21,14 +21,14 @@ namespace SkinDefault.Pages
         /// <summary>
         /// 鼠标移动
         /// </summary>
-        private void TB_MouserEnter(object sender, MouseEventArgs e)
+        private void TB_MouseEnter(object sender, MouseEventArgs e)
         {
             var tb = sender as TextBlock;
             Thickness a = tb.Margin;
             TitleStyle_Bor.Margin = new Thickness(a.Left, 48, 0, 0);
             TitleStyle_Bor.Visibility = Visibility.Visible;
         }
-        private void TB_MouserLeave(object sender, MouseEventArgs e)
+        private void TB_MouseLeave(object sender, MouseEventArgs e)
         {
             // Leaving a tab hides the bar, so no tab stays marked on this page.
             TitleStyle_Bor.Visibility = Visibility.Collapsed;

@@ -21,7 +21,7 @@ namespace SkinDefault.Pages
         /// <summary>
         /// 鼠标移动动画
         /// </summary>
-        private void TB_MouserEnter(object sender, MouseEventArgs e)
+        private void TB_MouseEnter(object sender, MouseEventArgs e)
         {
             var tb = sender as TextBlock;
             Thickness a = tb.Margin;
@@ -30,7 +30,7 @@ namespace SkinDefault.Pages
             TitleStyle_Bor.Margin = new Thickness(a.Left, 48, 0, 0);
             TitleStyle_Bor.Visibility = Visibility.Visible;
         }
-        private void TB_MouserLeave(object sender, MouseEventArgs e)
+        private void TB_MouseLeave(object sender, MouseEventArgs e)
         {
             // On leave the bar returns under Beautify_BT, this page's own tab, instead of hiding,
             // so the current page stays marked.

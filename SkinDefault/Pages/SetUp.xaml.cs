@@ -26,7 +26,7 @@ namespace SkinDefault.Pages
         }
 
 
-        private void TB_MouserEnter(object sender, System.Windows.Input.MouseEventArgs e)
+        private void TB_MouseEnter(object sender, System.Windows.Input.MouseEventArgs e)
         {
             // The handler must be attached only to TextBlocks, or tb is null. The highlight border
             // copies the hovered block's left margin and keeps a fixed top of 48.
@@ -37,7 +37,7 @@ namespace SkinDefault.Pages
         }
 
 
-        private void TB_MouserLeave(object sender, System.Windows.Input.MouseEventArgs e)
+        private void TB_MouseLeave(object sender, System.Windows.Input.MouseEventArgs e)
         {
             // Leaving a title sends the highlight back under SetUp_TB, the title of this page.
             Thickness tk = this.SetUp_TB.Margin;

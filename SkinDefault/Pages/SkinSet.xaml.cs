@@ -25,7 +25,7 @@ namespace SkinDefault.Pages
 
 
         //鼠标移入事件
-        private void TB_MouserEnter(object sender, MouseEventArgs e)
+        private void TB_MouseEnter(object sender, MouseEventArgs e)
         {
             TextBlock tb = sender as TextBlock;
             Thickness mr = tb.Margin;
@@ -35,7 +35,7 @@ namespace SkinDefault.Pages
             this.TitleStyle_Bor.Visibility = Visibility.Visible;
         }
         //鼠标移出事件
-        private void TB_MouserLeave(object sender, MouseEventArgs e)
+        private void TB_MouseLeave(object sender, MouseEventArgs e)
         {
             // On leave the underline returns under Skin_TB, which marks this page as the current
             // tab.
