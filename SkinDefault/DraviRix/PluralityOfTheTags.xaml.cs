@@ -12,7 +12,7 @@ namespace SkinDefault.DraviRix
     /// </summary>
     public partial class PluralityOfTheTags : Window
     {
-        private static PluralityOfTheTags pftt;
+        private static PluralityOfTheTags pluralityOfTheTags;
         public PluralityOfTheTags()
         {
             InitializeComponent();
@@ -23,12 +23,12 @@ namespace SkinDefault.DraviRix
         /// </summary>
         public static void PluralityOfTheTagsShow()
         {
-            if (pftt == null)
+            if (pluralityOfTheTags == null)
             {
-                pftt = new PluralityOfTheTags();
+                pluralityOfTheTags = new PluralityOfTheTags();
             }
-            pftt.Topmost = true;
-            pftt.Show();
+            pluralityOfTheTags.Topmost = true;
+            pluralityOfTheTags.Show();
         }
 
         private void Window_Deactivated(object sender, EventArgs e)
@@ -41,16 +41,16 @@ namespace SkinDefault.DraviRix
             switch (border.Name)
             {
                 // YES hides the prompt and exits through EscSyvonia. NO closes the window and
-                // clears pftt, because a closed Window cannot be shown again, so the next show
+                // clears pluralityOfTheTags, because a closed Window cannot be shown again, so the next show
                 // builds a new one.
                 case "PluralityOfTheTags_YES":
-                    pftt.Hide();
+                    pluralityOfTheTags.Hide();
                     Register._window.EscHaoie();
                     break;
                 case "PluralityOfTheTags_NO":
-                    pftt.Hide();
-                    pftt.Close();
-                    pftt = null;
+                    pluralityOfTheTags.Hide();
+                    pluralityOfTheTags.Close();
+                    pluralityOfTheTags = null;
                     break;
             }
         }
