@@ -91,7 +91,7 @@ namespace SkinDefault.DraviRix
             webundo.Webundo_ListBox.Focus();
             // Each row is 25 high, plus 40 for the clear bar; three entries give 3 * 25 + 40 =
             // 115.
-            webundo.Height = webundo.Height = webundolist.Count * 25 + 40;
+            webundo.Height = webundolist.Count * 25 + 40;
             webundo.Show();
             webundo.UpdateLayout();
             // Kept so the clear button empties the list passed to the last WebundoShow call, not
