@@ -147,7 +147,7 @@ namespace SkinDefault.Pages
             FileInfo[] _fileinfo = _dicinfo.GetFiles();
 
             //用来调用方法的变量
-            Assembly ass;
+            Assembly skinAssembly;
 
             //设置皮肤的坐标
             int height = 177;
@@ -162,18 +162,18 @@ namespace SkinDefault.Pages
                     // named in conf.SkinUrl is left out of the list.
                     if (files.Name != Register.conf.SkinUrl + ".dll" && files.Name != Register.conf.SkinUrl + ".DLL")
                     {
-                        ass = Assembly.LoadFrom("Skin\\" + files.Name);
+                        skinAssembly = Assembly.LoadFrom("Skin\\" + files.Name);
                         //获取皮肤配置的CS类
                         new System.Resources.ResourceManager(Controls.Register._window.Controls.GetName().Name + ".Properties.Images", Controls.Register._window.Controls);
                         // The type name is built from the file name by dropping its last three
                         // characters ("dll"), keeping the dot. For "Blue.dll" that gives "Blue." +
                         // "Controls.Register" = "Blue.Controls.Register". So a skin's namespace
                         // must match its file name.
-                        Type skinset = ass.GetType(files.Name.Substring(0, files.Name.Length - 3) + "Controls.Register");
+                        Type skinRegister = skinAssembly.GetType(files.Name.Substring(0, files.Name.Length - 3) + "Controls.Register");
 
                         //获取皮肤的缩略图
-                        string skname = ass.GetName().Name;
-                        System.Drawing.Bitmap skinimgs = new System.Drawing.Bitmap(ass.GetManifestResourceStream(skname + ".Images.皮肤缩略图.png"));
+                        string skname = skinAssembly.GetName().Name;
+                        System.Drawing.Bitmap skinimgs = new System.Drawing.Bitmap(skinAssembly.GetManifestResourceStream(skname + ".Images.皮肤缩略图.png"));
                         Image skimg = new Image();
                         IntPtr hSkinimgs = skinimgs.GetHbitmap();
                         skimg.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hSkinimgs, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
@@ -181,11 +181,11 @@ namespace SkinDefault.Pages
                         skinimgs.Dispose();
 
                         //获取各项参数
-                        string skinname = skinset.GetField("SkinName").GetValue(null).ToString();
-                        string skinsup = skinset.GetField("SupportedVersion").GetValue(null).ToString();
-                        string skinwindoweffects = skinset.GetField("WindowEffects").GetValue(null).ToString();
-                        string skinbuttoneffects = skinset.GetField("ButtonEffects").GetValue(null).ToString();
-                        string skinexplanation = skinset.GetField("Explanation").GetValue(null).ToString();
+                        string skinname = skinRegister.GetField("SkinName").GetValue(null).ToString();
+                        string skinsup = skinRegister.GetField("SupportedVersion").GetValue(null).ToString();
+                        string skinwindoweffects = skinRegister.GetField("WindowEffects").GetValue(null).ToString();
+                        string skinbuttoneffects = skinRegister.GetField("ButtonEffects").GetValue(null).ToString();
+                        string skinexplanation = skinRegister.GetField("Explanation").GetValue(null).ToString();
 
                         //清单分割线边框设置
                         Border bor = new Border();
@@ -338,10 +338,10 @@ namespace SkinDefault.Pages
                             //改变WINDOW注册类以及配置类
                             Controls.Register._window.Controls = Assembly.LoadFrom("Skin\\" + skname + ".dll");
                             //获取指定命名空间里的注册类
-                            Type b = Controls.Register._window.Controls.GetType(skname + ".Controls.Register");
+                            Type newRegister = Controls.Register._window.Controls.GetType(skname + ".Controls.Register");
 
                             //调用注册类里的注册窗体方法，并传入窗体消息
-                            MethodInfo info = b.GetMethod("RegWindow");
+                            MethodInfo info = newRegister.GetMethod("RegWindow");
                             object[] parameters = new object[1];
                             parameters[0] = Controls.Register._window;
                             // RegWindow and RegConfigure are invoked as static methods; the target
@@ -350,7 +350,7 @@ namespace SkinDefault.Pages
                             info.Invoke(info, parameters);
 
                             //调用注册类里的配置类方法，并传入配置信息类
-                            info = b.GetMethod("RegConfigure");
+                            info = newRegister.GetMethod("RegConfigure");
                             parameters = new object[1];
                             parameters[0] = Controls.Register.conf;
                             info.Invoke(info, parameters);
@@ -362,27 +362,27 @@ namespace SkinDefault.Pages
                             // names the new skin.
                             Controls.Register.IniWriteValue("Skin", "SName", skname, "Conf\\Configure.ini");
                             //改变当前窗口界面
-                            UserControl _Uc = (UserControl)Controls.Register._window.Controls.CreateInstance(skname + ".Skin", true);
-                            _Uc.Name = "uc_" + skname;
+                            UserControl newSkin = (UserControl)Controls.Register._window.Controls.CreateInstance(skname + ".Skin", true);
+                            newSkin.Name = "uc_" + skname;
                             // NaN is WPF's Auto size, so the control stretches to fill grid "t"
                             // instead of keeping a fixed size.
-                            _Uc.Width = double.NaN;
-                            _Uc.Height = double.NaN;
+                            newSkin.Width = double.NaN;
+                            newSkin.Height = double.NaN;
 
                             //渲染加载皮肤
-                            Grid _t = Controls.Register._window.FindName("t") as Grid;
+                            Grid hostGrid = Controls.Register._window.FindName("t") as Grid;
                             // The active skin is assumed to be the first child of grid "t".
-                            UserControl _oUc = _t.Children[0] as UserControl;
-                            _t.Children.Remove(_oUc);
+                            UserControl oldSkin = hostGrid.Children[0] as UserControl;
+                            hostGrid.Children.Remove(oldSkin);
                             // The name "uc" must be unregistered before it is registered again,
                             // because RegisterName throws on a name already in the scope.
                             // UnregisterName throws if "uc" was never registered.
-                            _t.UnregisterName("uc");
-                            _t.RegisterName("uc", _Uc);
-                            _t.Children.Add(_Uc);
-                            Controls.Register._window.uc = _Uc;
+                            hostGrid.UnregisterName("uc");
+                            hostGrid.RegisterName("uc", newSkin);
+                            hostGrid.Children.Add(newSkin);
+                            Controls.Register._window.uc = newSkin;
                             //UserControl加载完成事件
-                            _Uc.Loaded += delegate
+                            newSkin.Loaded += delegate
                             {
                                 Controls.Register._window.TagActive(Controls.Register.WebId);//激活页面按钮事件
                             };
