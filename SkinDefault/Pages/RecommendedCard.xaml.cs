@@ -183,9 +183,9 @@ namespace SkinDefault.Pages
         private void RecommendedCard_Page_Loaded(object sender, RoutedEventArgs e)
         {
             #region 设置左侧列表背景在Bor控件中
-            ImageBrush ibl = new ImageBrush();
-            ibl.ImageSource = new BitmapImage(new Uri(Environment.CurrentDirectory + "/Conf/R_1_1.jpg", UriKind.Absolute));
-            R_1_Bor.Background = ibl;
+            ImageBrush ib1 = new ImageBrush();
+            ib1.ImageSource = new BitmapImage(new Uri(Environment.CurrentDirectory + "/Conf/R_1_1.jpg", UriKind.Absolute));
+            R_1_Bor.Background = ib1;
 
             ImageBrush ib2 = new ImageBrush();
             ib2.ImageSource = new BitmapImage(new Uri(Environment.CurrentDirectory + "/Conf/R_2_1.jpg", UriKind.Absolute));
@@ -359,22 +359,22 @@ namespace SkinDefault.Pages
         //底层背景透明度控件与其他窗口按钮控件的透明度Slider
         private void Slider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            Slider Silder = sender as Slider;
-            switch (Silder.Name)
+            Slider slider = sender as Slider;
+            switch (slider.Name)
             {
                 case "RecommendedCard_Slider":
                     this.Background.Opacity = (sender as Slider).Value;
-                    Register.conf.Opacity = Silder.Value;
-                    Register.IniWriteValue(@"RConfigure", @"Opacity", Silder.Value.ToString(), @"Conf\Recommended.ini");
+                    Register.conf.Opacity = slider.Value;
+                    Register.IniWriteValue(@"RConfigure", @"Opacity", slider.Value.ToString(), @"Conf\Recommended.ini");
                     break;
                 case "RecommendedCardCard_Slider":
                     foreach (Border bor in RecommendedMap_Wp.Children)
                     {
-                        bor.Opacity = Silder.Value;
+                        bor.Opacity = slider.Value;
                     }
 
-                    Register.conf.RecommendedCardCardOpacity = Silder.Value;
-                    Register.IniWriteValue(@"RConfigure", @"RecommendedCardCardOpacity", Silder.Value.ToString(), @"Conf\Recommended.ini");
+                    Register.conf.RecommendedCardCardOpacity = slider.Value;
+                    Register.IniWriteValue(@"RConfigure", @"RecommendedCardCardOpacity", slider.Value.ToString(), @"Conf\Recommended.ini");
                     break;
             }
         }
@@ -488,14 +488,14 @@ namespace SkinDefault.Pages
 
                     Bor.Effect = Effect2;
                     // A hovered card is fully opaque; leaving restores the slider value (see
-                    // Bor_MovuseLave).
+                    // Bor_MouseLeave).
                     Bor.Opacity = 1;
                     break;
             }
         }
 
         //组件边框鼠标事件
-        private void Bor_MovuseLave(object sender, MouseEventArgs e)
+        private void Bor_MouseLeave(object sender, MouseEventArgs e)
         {
             Border Bor = sender as Border;
             string name = Bor.Name;
