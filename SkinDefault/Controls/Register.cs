@@ -410,7 +410,7 @@ namespace SkinDefault.Controls
             // Values longer than 254 characters are cut off. A missing section or key returns an
             // empty string.
             StringBuilder temp = new StringBuilder(255);
-            int i = GetPrivateProfileString(Section, Key, "", temp, 255, filepath);
+            GetPrivateProfileString(Section, Key, "", temp, 255, filepath);
             return temp.ToString();
         }
 
