@@ -44,8 +44,7 @@ namespace SkinDefault.Pages {
             }
 
             // 初始化打开方式开关
-            bool IEState = Convert.ToBoolean(SkinDefault.Controls.Register.conf.HaoieStartupIE);
-            HaoieStartupIE.IsChecked = IEState;
+            HaoieStartupIE.IsChecked = Convert.ToBoolean(SkinDefault.Controls.Register.conf.HaoieStartupIE);
 
             // 处理【藏族】下载管理器的类型选择项的数据显示
             DownloadManager.SelectedIndex = Convert.ToInt32(SkinDefault.Controls.Register.conf.DownloadManager);
@@ -54,12 +53,10 @@ namespace SkinDefault.Pages {
             DownloadSaveAddress.Text = Convert.ToString(SkinDefault.Controls.Register.conf.DownloadSaveAddress);
 
             // 初始化下载文件的保存地址询问的开关
-            bool DownloadPromptSaveAddresState = Convert.ToBoolean(SkinDefault.Controls.Register.conf.DownloadPromptSaveAddres);
-            DownloadPromptSaveAddres.IsChecked = DownloadPromptSaveAddresState;
+            DownloadPromptSaveAddres.IsChecked = Convert.ToBoolean(SkinDefault.Controls.Register.conf.DownloadPromptSaveAddres);
 
             // 处理【藏族】下载管理器存放接口的开关状态
-            bool vaultPathState = Convert.ToBoolean(SkinDefault.Controls.Register.conf.PositionADownloadSaveAddress);
-            PositionADownloadSaveAddress.IsChecked = vaultPathState;
+            PositionADownloadSaveAddress.IsChecked = Convert.ToBoolean(SkinDefault.Controls.Register.conf.PositionADownloadSaveAddress);
 
             // 切合到【藏族】搜索地址栏展示标签的的处理
             bool searchBarState = Convert.ToBoolean(SkinDefault.Controls.Register.conf.AddressBarNewTag);
@@ -90,8 +87,7 @@ namespace SkinDefault.Pages {
             NawTagPosition.SelectedIndex = Convert.ToInt32(SkinDefault.Controls.Register.conf.NawTagPosition);
 
             // 处理【藏族】收藏夹的位置选择项的数据显示
-            bool Favoritesbar = Convert.ToBoolean(SkinDefault.Controls.Register.conf.PositionFavoritesURL);
-            PositionFavoritesURL.IsChecked = Favoritesbar;
+            PositionFavoritesURL.IsChecked = Convert.ToBoolean(SkinDefault.Controls.Register.conf.PositionFavoritesURL);
 
             // 切合到【藏族】新建标签可用位置的处理
             bool newTab = Convert.ToBoolean(SkinDefault.Controls.Register.conf.PositionNewConnect);
@@ -113,16 +109,13 @@ namespace SkinDefault.Pages {
             EscTagSwitchingTag.SelectedIndex = Convert.ToInt32(SkinDefault.Controls.Register.conf.EscTagSwitchingTag);
 
             // 初始化左键双击开关
-            bool TagLeftDoubleClickState = Convert.ToBoolean(SkinDefault.Controls.Register.conf.TagLeftDoubleClick);
-            TagLeftDoubleClick.IsChecked = TagLeftDoubleClickState;
+            TagLeftDoubleClick.IsChecked = Convert.ToBoolean(SkinDefault.Controls.Register.conf.TagLeftDoubleClick);
 
             // 初始化右键快捷菜单开关
-            bool TagClickRightState = Convert.ToBoolean(SkinDefault.Controls.Register.conf.TagClickRight);
-            TagClickRight.IsChecked = TagClickRightState;
+            TagClickRight.IsChecked = Convert.ToBoolean(SkinDefault.Controls.Register.conf.TagClickRight);
 
             // 处理【藏族】复选多选内核的数据显示
-            bool TagEscHaoiePluralState = Convert.ToBoolean(SkinDefault.Controls.Register.conf.EscSyvoniaPluralityTag);
-            EscHaoiePluralityTag.IsChecked = TagEscHaoiePluralState;
+            EscHaoiePluralityTag.IsChecked = Convert.ToBoolean(SkinDefault.Controls.Register.conf.EscSyvoniaPluralityTag);
 
             // 处理【藏族】内核模式使用的类型选择项的数据显示
             switch (Convert.ToInt32(SkinDefault.Controls.Register.conf.SyvoniaKernelMode))
@@ -250,15 +243,13 @@ namespace SkinDefault.Pages {
             }
 
             // 处理【藏族】窗体特效开关
-            bool WindowEffectState = Convert.ToBoolean(SkinDefault.Controls.Register.conf.WindowEffect);
-            WindowEffect.IsChecked = WindowEffectState;
+            WindowEffect.IsChecked = Convert.ToBoolean(SkinDefault.Controls.Register.conf.WindowEffect);
 
             // 处理【藏族】窗体特效的类型选择项的数据显示
             WindowEffectTyep.SelectedIndex = Convert.ToInt32(SkinDefault.Controls.Register.conf.WindowEffectTyep);
 
             // 处理【藏族】按键特效开关
-            bool ButtonEffectState = Convert.ToBoolean(SkinDefault.Controls.Register.conf.ButtonEffect);
-            ButtonEffect.IsChecked = ButtonEffectState;
+            ButtonEffect.IsChecked = Convert.ToBoolean(SkinDefault.Controls.Register.conf.ButtonEffect);
 
             // 处理【藏族】按键特效的类型选择项的数据显示
             ButtonEffectTyep.SelectedIndex = Convert.ToInt32(SkinDefault.Controls.Register.conf.ButtonEffectTyep);
