@@ -59,10 +59,10 @@ namespace SkinDefault.Pages {
             PositionADownloadSaveAddress.IsChecked = Convert.ToBoolean(SkinDefault.Controls.Register.conf.PositionADownloadSaveAddress);
 
             // 切合到【藏族】搜索地址栏展示标签的的处理
-            bool searchBarState = Convert.ToBoolean(SkinDefault.Controls.Register.conf.AddressBarNewTag);
+            bool addressBarNewTag = Convert.ToBoolean(SkinDefault.Controls.Register.conf.AddressBarNewTag);
             // Only one button of the pair is set. The two buttons show the same setting as true
             // and false.
-            if (searchBarState)
+            if (addressBarNewTag)
                 AddressBarNewTag_True.IsChecked = true;
             else
                 AddressBarNewTag_False.IsChecked = true;
@@ -98,9 +98,9 @@ namespace SkinDefault.Pages {
                 PositionNewConnect_False.IsChecked = true;
 
             // 切合到【藏族】标签组主页的处理
-            bool homeFi = Convert.ToBoolean(SkinDefault.Controls.Register.conf.HomeButton);
+            bool homeButton = Convert.ToBoolean(SkinDefault.Controls.Register.conf.HomeButton);
             // As above, the saved flag picks one of the two buttons.
-            if (homeFi)
+            if (homeButton)
                 HomeButton_True.IsChecked = true;
             else
                 HomeButton_False.IsChecked = true;
