@@ -27,18 +27,18 @@ namespace SkinDefault {
         /// <summary>
         /// 展开收藏栏放不下的项目
         /// </summary>
-        public static void ShowOverflow(WrapPanel wp, int FavoritesIndex, string FavoritePath, List<WrapPanel> listwp) {
-            Window Aboutbu = Window.GetWindow(wp);
-            UserControl pClient = Aboutbu.FindName("uc") as UserControl;
-            Grid gridCollection = pClient.FindName("grid") as Grid;
-            if (Aboutbu.WindowState != WindowState.Maximized) {
+        public static void ShowOverflow(WrapPanel wp, int FavoritesIndex, string FavoritePath, List<WrapPanel> overflowFavorites) {
+            Window window = Window.GetWindow(wp);
+            UserControl skinControl = window.FindName("uc") as UserControl;
+            Grid gridCollection = skinControl.FindName("grid") as Grid;
+            if (window.WindowState != WindowState.Maximized) {
                 // The menu opens just below the grid, at the window's right
                 // edge. When maximized it uses the window width less 10 px.
-                DraviRix.FavoritesImg.FavoritesImgShow((int)(Aboutbu.Top + gridCollection.Height), (int)(Aboutbu.Left + Aboutbu.ActualWidth), FavoritesIndex, FavoritePath, listwp);
+                DraviRix.FavoritesImg.FavoritesImgShow((int)(window.Top + gridCollection.Height), (int)(window.Left + window.ActualWidth), FavoritesIndex, FavoritePath, overflowFavorites);
             }
             else {
 
-                DraviRix.FavoritesImg.FavoritesImgShow((int)(gridCollection.Height), (int)(Aboutbu.ActualWidth - 10), FavoritesIndex, FavoritePath, listwp);
+                DraviRix.FavoritesImg.FavoritesImgShow((int)(gridCollection.Height), (int)(window.ActualWidth - 10), FavoritesIndex, FavoritePath, overflowFavorites);
             }
         }
 
@@ -110,15 +110,15 @@ namespace SkinDefault {
         /// Static and shared across calls, keyed by the item index as a string. It only holds items
         /// placed on the bar itself, not the overflow ones.
         /// </summary>
-        private static Dictionary<string, UrlLogocs> urlLogo = new Dictionary<string, UrlLogocs>();
+        private static Dictionary<string, UrlLogo> urlLogo = new Dictionary<string, UrlLogo>();
 
         /// <summary>
         /// 文件夹加载
         /// </summary>
         /// <param name="wp">当前父窗体</param>
         /// <param name="HTD">数据表</param>
-        /// <param name="listwp">容器菜单</param>
-        public static double GetFolders(WrapPanel wp, System.Data.DataTable HTD, List<WrapPanel> listwp) {
+        /// <param name="overflowFavorites">容器菜单</param>
+        public static double GetFolders(WrapPanel wp, System.Data.DataTable HTD, List<WrapPanel> overflowFavorites) {
 
             try {
                 MouseButtonEventHandler mb = null;
@@ -127,7 +127,7 @@ namespace SkinDefault {
 
 
                 //是否添加更多的图片
-                bool ISM = true;
+                bool overflowArrowPending = true;
 
                 double wpWidth = 0;
 
@@ -217,9 +217,9 @@ namespace SkinDefault {
                         // alone, with the window taken as sitting at the screen origin.
                         System.Windows.Point p = wrap.TransformToAncestor(Window.GetWindow(wrap)).Transform(new System.Windows.Point(0, 0));
 
-                        Window Aboutbu = Window.GetWindow(wrap);
-                        if (Aboutbu.WindowState == WindowState.Normal) {
-                            DraviRix.FavoritesImg.FavorShow((int)(Aboutbu.Top + Register.skin.grid.Height), (int)(Aboutbu.Left + p.X), wrap.Uid);
+                        Window window = Window.GetWindow(wrap);
+                        if (window.WindowState == WindowState.Normal) {
+                            DraviRix.FavoritesImg.FavorShow((int)(window.Top + Register.skin.grid.Height), (int)(window.Left + p.X), wrap.Uid);
                         }
                         else {
 
@@ -230,10 +230,10 @@ namespace SkinDefault {
                     };
 
                     // Reserves 100 px at the right end. The first item past this point is where
-                    // the overflow arrow goes, and every item past it goes to listwp for the
+                    // the overflow arrow goes, and every item past it goes to overflowFavorites for the
                     // overflow menu.
                     if (wpWidth + 100 >= wp.ActualWidth) {
-                        if (ISM) {
+                        if (overflowArrowPending) {
                             //添加一个图片按钮
                             System.Windows.Controls.Image FavoritesDown_Img = new System.Windows.Controls.Image();
 
@@ -249,11 +249,11 @@ namespace SkinDefault {
 
                             FavoritesDown_Img.Margin = new Thickness(5, 0, 0, 0);
 
-                            // ISM is shared by all three loops, so only one arrow is ever added
-                            // per build. The lambda captures FavoritesIndex and listwp by
+                            // overflowArrowPending is shared by all three loops, so only one arrow is ever added
+                            // per build. The lambda captures FavoritesIndex and overflowFavorites by
                             // reference, so a click reads the final count after every loop has
                             // run, not the count at this point.
-                            FavoritesDown_Img.MouseLeftButtonUp += mb ?? (mb = (sender, e) => ShowOverflow(wp, FavoritesIndex, FavoritePath, listwp));
+                            FavoritesDown_Img.MouseLeftButtonUp += mb ?? (mb = (sender, e) => ShowOverflow(wp, FavoritesIndex, FavoritePath, overflowFavorites));
 
                             FavoritesDown_Img.MouseEnter += (sender, e) => {
                                 FavoritesDown_Img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/收藏夹箭头2.png", UriKind.Relative));
@@ -266,14 +266,14 @@ namespace SkinDefault {
                             wp.Children.Add(FavoritesDown_Img);
 
                             // Stops later overflowing items from adding another arrow.
-                            ISM = false;
+                            overflowArrowPending = false;
                         }
                         // The item that brought the arrow goes to the list as well.
                         //超出宽度改为省略号
                         text.Width = 250;
                         text.TextTrimming = TextTrimming.CharacterEllipsis;
 
-                        listwp.Add(wrap);
+                        overflowFavorites.Add(wrap);
 
                     }
                     else {
@@ -365,10 +365,10 @@ namespace SkinDefault {
 
                     // History and file items share one click handler, which reads the URL from
                     // Uid.
-                    wrap.MouseLeftButtonUp += FavoritesBorFileMouseEnter;
+                    wrap.MouseLeftButtonUp += FavoritesBorFileMouseLeftButtonUp;
 
                     if (wpWidth + 100 >= wp.ActualWidth) {
-                        if (ISM) {
+                        if (overflowArrowPending) {
                             //添加一个图片按钮
                             System.Windows.Controls.Image FavoritesDown_Img = new System.Windows.Controls.Image();
 
@@ -384,7 +384,7 @@ namespace SkinDefault {
 
                             FavoritesDown_Img.Margin = new Thickness(5, 0, 0, 0);
 
-                            FavoritesDown_Img.MouseLeftButtonUp += mb1 ?? (mb1 = (sender, e) => ShowOverflow(wp, FavoritesIndex, FavoritePath, listwp));
+                            FavoritesDown_Img.MouseLeftButtonUp += mb1 ?? (mb1 = (sender, e) => ShowOverflow(wp, FavoritesIndex, FavoritePath, overflowFavorites));
 
                             FavoritesDown_Img.MouseEnter += (sender, e) => {
                                 FavoritesDown_Img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/收藏夹箭头2.png", UriKind.Relative));
@@ -396,14 +396,14 @@ namespace SkinDefault {
 
                             wp.Children.Add(FavoritesDown_Img);
 
-                            ISM = false;
+                            overflowArrowPending = false;
                         }
                         // The item that brought the arrow goes to the list as well.
                         //超出宽度改为省略号
                         text.Width = 250;
                         text.TextTrimming = TextTrimming.CharacterEllipsis;
 
-                        listwp.Add(wrap);
+                        overflowFavorites.Add(wrap);
 
                     }
                     else {
@@ -423,7 +423,7 @@ namespace SkinDefault {
                         // them later. Overflow items are not registered.
                         wp.RegisterName(img.Name, img);
 
-                        urlLogo.Add(FavoritesIndex.ToString(), new UrlLogocs(dr["Title"].ToString(), dr["Url"].ToString(), null));
+                        urlLogo.Add(FavoritesIndex.ToString(), new UrlLogo(dr["Title"].ToString(), dr["Url"].ToString(), null));
                     }
                 }
 
@@ -504,10 +504,10 @@ namespace SkinDefault {
 
                         wrap.Uid = url;
 
-                        wrap.MouseLeftButtonUp += FavoritesBorFileMouseEnter;
+                        wrap.MouseLeftButtonUp += FavoritesBorFileMouseLeftButtonUp;
 
                         if (wpWidth + 100 >= wp.ActualWidth) {
-                            if (ISM) {
+                            if (overflowArrowPending) {
                                 //添加一个图片按钮
                                 System.Windows.Controls.Image FavoritesDown_Img = new System.Windows.Controls.Image();
 
@@ -523,7 +523,7 @@ namespace SkinDefault {
 
                                 FavoritesDown_Img.Margin = new Thickness(5, 0, 0, 0);
 
-                                FavoritesDown_Img.MouseLeftButtonUp += mb2 ?? (mb2 = (sender, e) => ShowOverflow(wp, FavoritesIndex, FavoritePath, listwp));
+                                FavoritesDown_Img.MouseLeftButtonUp += mb2 ?? (mb2 = (sender, e) => ShowOverflow(wp, FavoritesIndex, FavoritePath, overflowFavorites));
 
                                 FavoritesDown_Img.MouseEnter += (sender, e) => {
                                     FavoritesDown_Img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/收藏夹箭头2.png", UriKind.Relative));
@@ -535,14 +535,14 @@ namespace SkinDefault {
 
                                 wp.Children.Add(FavoritesDown_Img);
 
-                                ISM = false;
+                                overflowArrowPending = false;
                             }
                             // The item that brought the arrow goes to the list as well.
                             //超出宽度改为省略号
                             text.Width = 250;
                             text.TextTrimming = TextTrimming.CharacterEllipsis;
 
-                            listwp.Add(wrap);
+                            overflowFavorites.Add(wrap);
 
                         }
                         else {
@@ -562,7 +562,7 @@ namespace SkinDefault {
                             wp.RegisterName(img.Name, img);
 
                             // The stored title keeps the file extension, unlike the label text.
-                            urlLogo.Add(FavoritesIndex.ToString(), new UrlLogocs(item.FullName.Substring(item.FullName.LastIndexOf(@"\") + 1), url, null));
+                            urlLogo.Add(FavoritesIndex.ToString(), new UrlLogo(item.FullName.Substring(item.FullName.LastIndexOf(@"\") + 1), url, null));
                         }
                     }
                 }
@@ -648,7 +648,7 @@ namespace SkinDefault {
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        public static void FavoritesBorFileMouseEnter(object sender, MouseButtonEventArgs e) {
+        public static void FavoritesBorFileMouseLeftButtonUp(object sender, MouseButtonEventArgs e) {
             ///这里可以处理跳转
             WrapPanel wp = sender as WrapPanel;
 
