@@ -1,121 +1,129 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
-namespace SkinBlueGreen.Pages {
+using System.Windows.Input;
+using System.Windows.Media;
+using SkinBlueGreen.Controls;
+
+namespace SkinBlueGreen.Pages
+{
     /// <summary>
-    /// SetUp.xaml 的交互逻辑
+    /// 系统设置页面逻辑 
     /// </summary>
-    public partial class SetUp : Page {
-        /// <summary>
-        /// Shared by every option button on the page. The choice is picked by the button's Name, so
-        /// a button renamed in the XAML must get a matching case label here. Otherwise its clicks
-        /// fall through to default and nothing is saved.
-        /// </summary>
-        private void RadioButton_Click(object sender, RoutedEventArgs e) {
-            RadioButton thisCliked = sender as RadioButton;
-            // Each case name is the INI key plus "_" plus the value it stores. Each case writes
-            // the same value to the INI file and to the live conf, and a new case should keep both
-            // in step.
-            switch (thisCliked.Name) {
-                //==配置向导启动方式==//
-                case "HaoieStartup_1":
-                    SkinBlueGreen.Controls.Register.conf.SyvoniaStartup = 1;
-                    // All options go to the "Configure" section of the same file. The key names
-                    // match the conf property names.
-                    SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "SyvoniaStartup", "1", @"Conf\Configure.ini");
-                    break;
-                case "HaoieStartup_2":
-                    SkinBlueGreen.Controls.Register.conf.SyvoniaStartup = 2;
-                    SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "SyvoniaStartup", "2", @"Conf\Configure.ini");
-                    break;
-                case "HaoieStartup_3":
-                    SkinBlueGreen.Controls.Register.conf.SyvoniaStartup = 3;
-                    SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "SyvoniaStartup", "3", @"Conf\Configure.ini");
-                    break;
-                case "HaoieStartup_4":
-                    SkinBlueGreen.Controls.Register.conf.SyvoniaStartup = 4;
-                    SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "SyvoniaStartup", "4", @"Conf\Configure.ini");
-                    break;
-                //==开启新标签页效果==//
-                case "AddressBarNewTag_True":
-                    // Booleans are stored as the lowercase text "true" or "false".
-                    SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "AddressBarNewTag", "true", @"Conf\Configure.ini");
-                    SkinBlueGreen.Controls.Register.conf.AddressBarNewTag = true;
-                    break;
-                case "AddressBarNewTag_False":
-                    SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "AddressBarNewTag", "false", @"Conf\Configure.ini");
-                    SkinBlueGreen.Controls.Register.conf.AddressBarNewTag = false;
-                    break;
-                //==开启新标签页效果==//
-                case "NewTag_1":
-                    SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "NewTag", "1", @"Conf\Configure.ini");
-                    SkinBlueGreen.Controls.Register.conf.NewTag = 1;
-                    break;
-                case "NewTag_2":
-                    SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "NewTag", "2", @"Conf\Configure.ini");
-                    SkinBlueGreen.Controls.Register.conf.NewTag = 2;
-                    break;
-                //==位置是否紧靠当前标签==//
-                case "PositionNewConnect_True":
-                    SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "PositionNewConnect", "true", @"Conf\Configure.ini");
-                    SkinBlueGreen.Controls.Register.conf.PositionNewConnect = true;
-                    break;
-                case "PositionNewConnect_False":
-                    SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "PositionNewConnect", "false", @"Conf\Configure.ini");
-                    SkinBlueGreen.Controls.Register.conf.PositionNewConnect = false;
-                    break;
-                //==是否显示Home按钮==//
-                case "HomeButton_True":
-                    SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "HomeButton", "true", @"Conf\Configure.ini");
-                    SkinBlueGreen.Controls.Register.conf.HomeButton = true;
-                    break;
-                case "HomeButton_False":
-                    SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "HomeButton", "false", @"Conf\Configure.ini");
-                    SkinBlueGreen.Controls.Register.conf.HomeButton = false;
-                    break;
-                //==搜索未知协议 小助手的处理模式==//
-                case "HaoieKernelMode_7":
-                    SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "SyvoniaKernelMode", "7", @"Conf\Configure.ini");
-                    SkinBlueGreen.Controls.Register.conf.SyvoniaKernelMode = 7;
-                    // The pattern is the mode number times 1000, as text: mode 7 gives "7000" and
-                    // mode 10 gives "10000". A new mode needs its own case with its own string.
-                    SkinBlueGreen.Controls.Register.conf.IEPatternSet("7000");
-                    break;
-                case "HaoieKernelMode_8":
-                    SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "SyvoniaKernelMode", "8", @"Conf\Configure.ini");
-                    SkinBlueGreen.Controls.Register.conf.SyvoniaKernelMode = 8;
-                    SkinBlueGreen.Controls.Register.conf.IEPatternSet("8000");
-                    break;
-                case "HaoieKernelMode_9":
-                    SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "SyvoniaKernelMode", "9", @"Conf\Configure.ini");
-                    SkinBlueGreen.Controls.Register.conf.SyvoniaKernelMode = 9;
-                    SkinBlueGreen.Controls.Register.conf.IEPatternSet("9000");
-                    break;
-                case "HaoieKernelMode_10":
-                    SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "SyvoniaKernelMode", "10", @"Conf\Configure.ini");
-                    SkinBlueGreen.Controls.Register.conf.SyvoniaKernelMode = 10;
-                    SkinBlueGreen.Controls.Register.conf.IEPatternSet("10000");
-                    break;
-                //==双击标题栏左侧 功能调控==//
-                case "TitlePanelLeftDoubleClick_1":
-                    SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "TitlePanelLeftDoubleClick", "1", @"Conf\Configure.ini");
-                    SkinBlueGreen.Controls.Register.conf.TitlePanelLeftDoubleClick = 1;
-                    break;
-                case "TitlePanelLeftDoubleClick_2":
-                    SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "TitlePanelLeftDoubleClick", "2", @"Conf\Configure.ini");
-                    SkinBlueGreen.Controls.Register.conf.TitlePanelLeftDoubleClick = 2;
-                    break;
-                //==双击标题栏右侧 功能调控==//
-                case "TitlePanelRightDoubleClick_1":
-                    SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "TitlePanelRightDoubleClick", "1", @"Conf\Configure.ini");
-                    SkinBlueGreen.Controls.Register.conf.TitlePanelRightDoubleClick = 1;
-                    break;
-                case "TitlePanelRightDoubleClick_2":
-                    SkinBlueGreen.Controls.Register.IniWriteValue("Configure", "TitlePanelRightDoubleClick", "2", @"Conf\Configure.ini");
-                    SkinBlueGreen.Controls.Register.conf.TitlePanelRightDoubleClick = 2;
-                    break;
-                // Buttons not named above leave both the file and the live settings unchanged.
-                default:
-                    break;
+    public partial class SetUp : Page
+    {
+        public SetUp()
+        {
+            InitializeComponent();
+        }
+        /// <summary>鼠标进入头部导航时，将导航标记移到该按钮下方</summary>
+        private void TB_MouserEnter(object sender, MouseEventArgs e)
+        {
+            var _tb = sender as TextBlock;
+            var _margin = _tb.Margin;
+            // Only the hovered tab's left margin is copied and the top stays fixed at 48. This
+            // assumes the tabs are placed by their left margins in the same container as the
+            // marker.
+            TitleStyle_Bor.Margin = new Thickness(_margin.Left, 48, 0, 0);
+            TitleStyle_Bor.Visibility = Visibility.Visible;
+        }
+        /// <summary>鼠标离开头部导航时，将导航标记移回系统设置按钮下方</summary>
+        private void TB_MouserLeave(object sender, MouseEventArgs e)
+        {
+            // The marker returns under SetUp_TB because this is the system settings page. It stays
+            // visible once shown.
+            var _margin = SetUp_TB.Margin;
+            TitleStyle_Bor.Margin = new Thickness(_margin.Left, 48, 0, 0);
+        }
+        /// <summary>设置界面头部鼠标抬起事件：皮肤设置、系统设置、帮助说明、一键美化共四个按钮</summary>
+        private void TB_ButtonUP(object sender, MouseButtonEventArgs e)
+        {
+            var _bor = sender as TextBlock;
+            // The assembly part of the pack URI comes from SName in Conf\Configure.ini, so pages
+            // load from whichever skin is configured, e.g.
+            // "/<SName>;component/Pages/SkinSet.xaml". A sender with any other name does nothing.
+            if (_bor.Name == "Skin_TB") Register.skin.Multifunctional_Frame.Source = new Uri("/" + Register.IniReadValue("Skin", "SName", "Conf\\Configure.ini") + ";component/Pages/SkinSet.xaml", UriKind.Relative);
+            else if (_bor.Name == "SetUp_TB") Register.skin.Multifunctional_Frame.Source = new Uri("/" + Register.IniReadValue("Skin", "SName", "Conf\\Configure.ini") + ";component/Pages/SetUp.xaml", UriKind.Relative);
+            else if (_bor.Name == "Beautify_BT") Register.skin.Multifunctional_Frame.Source = new Uri("/" + Register.IniReadValue("Skin", "SName", "Conf\\Configure.ini") + ";component/Pages/Landscaping.xaml", UriKind.Relative);
+            else if (_bor.Name == "Help_TB") Register.skin.Multifunctional_Frame.Source = new Uri("/" + Register.IniReadValue("Skin", "SName", "Conf\\Configure.ini") + ";component/Pages/Help.xaml", UriKind.Relative);
+        }
+        /// <summary>设置界面边框鼠标抬起事件：基本设置、标签设置、高级设置、特色功能共四个按钮，滚动到对应的设置内容</summary>
+        private void Bor_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            var _bor = sender as Border;
+            if (_bor.Name == "BasisSetUp_Bor")
+            {
+                SetUp_SV.ScrollToVerticalOffset(0);
+                // Each Border's Background must be its own unfrozen SolidColorBrush. Another brush
+                // type leaves the cast null and throws. A frozen brush rejects the Opacity change.
+                // A brush shared between tabs would be switched off by the lines that follow.
+                var _brush = BasisSetUp_Bor.Background as SolidColorBrush; _brush.Opacity = 1d;
+                _brush = TagSetUp_Bor.Background as SolidColorBrush; _brush.Opacity = 0d;
+                _brush = SeniorSetUp_Bor.Background as SolidColorBrush; _brush.Opacity = 0d;
+                _brush = SpecialEfficiency_Bor.Background as SolidColorBrush; _brush.Opacity = 0d;
+            }
+            else if (_bor.Name == "TagSetUp_Bor")
+            {
+                // The offsets 493, 988 and 1358 are the section tops. They must match the range
+                // bounds in SetUp_SV_MouseWheel, or a clicked tab and the wheel highlight will
+                // disagree.
+                SetUp_SV.ScrollToVerticalOffset(493);
+                var _brush = TagSetUp_Bor.Background as SolidColorBrush; _brush.Opacity = 1d;
+                _brush = BasisSetUp_Bor.Background as SolidColorBrush; _brush.Opacity = 0d;
+                _brush = SeniorSetUp_Bor.Background as SolidColorBrush; _brush.Opacity = 0d;
+                _brush = SpecialEfficiency_Bor.Background as SolidColorBrush; _brush.Opacity = 0d;
+            }
+            else if (_bor.Name == "SeniorSetUp_Bor")
+            {
+                SetUp_SV.ScrollToVerticalOffset(988);
+                var _brush = SeniorSetUp_Bor.Background as SolidColorBrush; _brush.Opacity = 1d;
+                _brush = BasisSetUp_Bor.Background as SolidColorBrush; _brush.Opacity = 0d;
+                _brush = TagSetUp_Bor.Background as SolidColorBrush; _brush.Opacity = 0d;
+                _brush = SpecialEfficiency_Bor.Background as SolidColorBrush; _brush.Opacity = 0d;
+            }
+            else if (_bor.Name == "SpecialEfficiency_Bor")
+            {
+                SetUp_SV.ScrollToVerticalOffset(1358);
+                var _brush = SpecialEfficiency_Bor.Background as SolidColorBrush; _brush.Opacity = 1d;
+                _brush = BasisSetUp_Bor.Background as SolidColorBrush; _brush.Opacity = 0d;
+                _brush = TagSetUp_Bor.Background as SolidColorBrush; _brush.Opacity = 0d;
+                _brush = SeniorSetUp_Bor.Background as SolidColorBrush; _brush.Opacity = 0d;
+            }
+        }
+        /// <summary>滚动设置界面内容时，按滚动位置高亮对应的边框</summary>
+        private void SetUp_SV_MouseWheel(object sender, MouseWheelEventArgs e)
+        {
+            double _area = SetUp_SV.VerticalOffset;
+            // Each range includes its lower bound and excludes its upper one, so a non-negative
+            // offset matches exactly one branch. For example, 493 highlights the tag tab and 987.9
+            // still does.
+            if (_area >= 0d && _area < 493d)
+            {
+                var _brush = BasisSetUp_Bor.Background as SolidColorBrush; _brush.Opacity = 1d;
+                _brush = TagSetUp_Bor.Background as SolidColorBrush; _brush.Opacity = 0d;
+                _brush = SeniorSetUp_Bor.Background as SolidColorBrush; _brush.Opacity = 0d;
+                _brush = SpecialEfficiency_Bor.Background as SolidColorBrush; _brush.Opacity = 0d;
+            }
+            else if (_area >= 493d && _area < 988d)
+            {
+                var _brush = TagSetUp_Bor.Background as SolidColorBrush; _brush.Opacity = 1d;
+                _brush = BasisSetUp_Bor.Background as SolidColorBrush; _brush.Opacity = 0d;
+                _brush = SeniorSetUp_Bor.Background as SolidColorBrush; _brush.Opacity = 0d;
+                _brush = SpecialEfficiency_Bor.Background as SolidColorBrush; _brush.Opacity = 0d;
+            }
+            else if (_area >= 988d && _area < 1358d)
+            {
+                var _brush = SeniorSetUp_Bor.Background as SolidColorBrush; _brush.Opacity = 1d;
+                _brush = BasisSetUp_Bor.Background as SolidColorBrush; _brush.Opacity = 0d;
+                _brush = TagSetUp_Bor.Background as SolidColorBrush; _brush.Opacity = 0d;
+                _brush = SpecialEfficiency_Bor.Background as SolidColorBrush; _brush.Opacity = 0d;
+            }
+            else if (_area >= 1358d)
+            {
+                var _brush = SpecialEfficiency_Bor.Background as SolidColorBrush; _brush.Opacity = 1d;
+                _brush = BasisSetUp_Bor.Background as SolidColorBrush; _brush.Opacity = 0d;
+                _brush = TagSetUp_Bor.Background as SolidColorBrush; _brush.Opacity = 0d;
+                _brush = SeniorSetUp_Bor.Background as SolidColorBrush; _brush.Opacity = 0d;
             }
         }
     }
