@@ -3,13 +3,13 @@ namespace SkinBlueGreen.Controls
     /// <summary>
     /// Holds a display name, a link and the raw bytes of its logo image for one entry.
     /// </summary>
-    public class UrlLogocs
+    public class UrlLogo
     {
         public string Name;
         public string Url;
         public byte[] Logo;
 
-        public UrlLogocs(string name, string url, byte[] logo)
+        public UrlLogo(string name, string url, byte[] logo)
         {
             Name = name;
             Url = url;
