@@ -96,7 +96,7 @@ namespace SkinBlueGreen.DraviRix
             Register.SetEffect(sender as Border);
         }
 
-        private void Bor_MouserLeave(object sender, System.Windows.Input.MouseEventArgs e)
+        private void Bor_MouseLeave(object sender, System.Windows.Input.MouseEventArgs e)
         {
             (sender as Border).Effect = null;
         }

@@ -15,7 +15,7 @@ namespace SkinBlueGreen.Pages
         {
             InitializeComponent();
         }
-        private void TB_MouserEnter(object sender, MouseEventArgs e)
+        private void TB_MouseEnter(object sender, MouseEventArgs e)
         {
             TextBlock c = sender as TextBlock;
             // Moves the marker under the hovered tab by copying that tab's left margin. The top
@@ -24,7 +24,7 @@ namespace SkinBlueGreen.Pages
             this.TitleStyle_Bor.Margin = new Thickness(c.Margin.Left, 48, 0, 0.0);
             TitleStyle_Bor.Visibility = Visibility.Visible;
         }
-        private void TB_MouserLeave(object sender, MouseEventArgs e)
+        private void TB_MouseLeave(object sender, MouseEventArgs e)
         {
             // On leave the marker goes back under Help_TB, so it keeps showing the current page
             // instead of disappearing.

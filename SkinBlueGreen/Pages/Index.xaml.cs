@@ -13,7 +13,7 @@ namespace SkinBlueGreen.Pages
         {
             InitializeComponent();
         }
-        private void TB_MouserEnter(object sender, MouseEventArgs e)
+        private void TB_MouseEnter(object sender, MouseEventArgs e)
         {
             TextBlock c = sender as TextBlock;
             // Moves the marker under the hovered tab, top fixed at 48, using the tab's left margin
@@ -21,7 +21,7 @@ namespace SkinBlueGreen.Pages
             this.TitleStyle_Bor.Margin = new Thickness(c.Margin.Left, 48, 0, 0.0);
             TitleStyle_Bor.Visibility = Visibility.Visible;
         }
-        private void TB_MouserLeave(object sender, MouseEventArgs e)
+        private void TB_MouseLeave(object sender, MouseEventArgs e)
         {
             // Here the marker is hidden on leave rather than parked under a current tab.
             TitleStyle_Bor.Visibility = Visibility.Hidden;

@@ -14,7 +14,7 @@ namespace SkinBlueGreen.Pages
         {
             InitializeComponent();
         }
-        private void TB_MouserEnter(object sender, MouseEventArgs e)
+        private void TB_MouseEnter(object sender, MouseEventArgs e)
         {
             TextBlock c = sender as TextBlock;
             // Moves the marker under the hovered tab. It copies the tab's left margin and keeps
@@ -22,7 +22,7 @@ namespace SkinBlueGreen.Pages
             this.TitleStyle_Bor.Margin = new Thickness(c.Margin.Left, 48, 0, 0.0);
             TitleStyle_Bor.Visibility = Visibility.Visible;
         }
-        private void TB_MouserLeave(object sender, MouseEventArgs e)
+        private void TB_MouseLeave(object sender, MouseEventArgs e)
         {
             // On leave the marker returns under Beautify_BT, keeping the current page marked
             // rather than hiding it.
@@ -47,7 +47,7 @@ namespace SkinBlueGreen.Pages
                     Register.skin.Multifunctional_Frame.Source = new Uri("/" + Register.IniReadValue("Skin", "SName", "Conf\\Configure.ini") + ";component/Pages/Help.xaml", UriKind.Relative); break;
             }
         }
-        private void Landsaping_Page_Loaded(object sender, RoutedEventArgs e)
+        private void Landscaping_Page_Loaded(object sender, RoutedEventArgs e)
         {
             // Fails if the configured value cannot be converted to a double.
             this.Background.Opacity = Convert.ToDouble(Register.conf.JunctionCenterHyaline);

@@ -407,7 +407,7 @@ namespace SkinBlueGreen.Pages
             bor.Opacity = 1;
         }
 
-        private void Bor_MovuseLave(object sender, MouseEventArgs e)
+        private void Bor_MouseLeave(object sender, MouseEventArgs e)
         {
             Border bor = sender as Border;
             if (bor.Name == "EngineOptionsText_Bor")

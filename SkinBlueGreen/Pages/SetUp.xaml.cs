@@ -17,7 +17,7 @@ namespace SkinBlueGreen.Pages
             InitializeComponent();
         }
         /// <summary>鼠标进入头部导航时，将导航标记移到该按钮下方</summary>
-        private void TB_MouserEnter(object sender, MouseEventArgs e)
+        private void TB_MouseEnter(object sender, MouseEventArgs e)
         {
             var _tb = sender as TextBlock;
             var _margin = _tb.Margin;
@@ -28,7 +28,7 @@ namespace SkinBlueGreen.Pages
             TitleStyle_Bor.Visibility = Visibility.Visible;
         }
         /// <summary>鼠标离开头部导航时，将导航标记移回系统设置按钮下方</summary>
-        private void TB_MouserLeave(object sender, MouseEventArgs e)
+        private void TB_MouseLeave(object sender, MouseEventArgs e)
         {
             // The marker returns under SetUp_TB because this is the system settings page. It stays
             // visible once shown.

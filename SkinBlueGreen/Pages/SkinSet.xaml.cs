@@ -21,12 +21,12 @@ namespace SkinBlueGreen.Pages
             this.InitializeComponent();
         }
 
-        private void TB_MouserEnter(object sender, MouseEventArgs e)
+        private void TB_MouseEnter(object sender, MouseEventArgs e)
         {
             this.TitleStyle_Bor.Margin = new Thickness((sender as TextBlock).Margin.Left, 48, 0, 0);
         }
 
-        private void TB_MouserLeave(object sender, MouseEventArgs e)
+        private void TB_MouseLeave(object sender, MouseEventArgs e)
         {
             // The marker returns under this page's tab.
             this.TitleStyle_Bor.Margin = new Thickness(this.Skin_TB.Margin.Left, 48, 0, 0);
