@@ -29,10 +29,10 @@ namespace SkinBlueGreen
                 {
                     Border TagBor = sender as Border;
                     Border TagOrbBor = TagSet_Grid.FindName("TagOuter_Bor" + TagBor.Uid) as Border;
-                    // When the closed tab is the active one, TagShif runs first, while its index
+                    // When the closed tab is the active one, TagShift runs first, while its index
                     // in TagSet_Grid is still valid.
                     if (TagOrbBor.Uid == Register.WebId)
-                        this.TagShif(TagSet_Grid.Children.IndexOf(TagOrbBor));
+                        this.TagShift(TagSet_Grid.Children.IndexOf(TagOrbBor));
                     TagSet_Grid.Children.Remove(TagOrbBor);
                     TagZoom();
                     Register._window.TagClose(TagOrbBor.Uid);

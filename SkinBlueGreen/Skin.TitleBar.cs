@@ -38,7 +38,7 @@ namespace SkinBlueGreen
                         case 2:
                             Image MyImage = new Image();
                             MyImage.Source = new BitmapImage(new Uri("Images/WebLogo.png", UriKind.Relative));
-                            // The "_jiugongge_" prefix is what TagShif matches to reopen the
+                            // The "_jiugongge_" prefix is what TagShift matches to reopen the
                             // recommended-card page.
                             string WebId = "_jiugongge_" + DateTime.Now.Ticks;
                             Controls.Register.RegAddTag(WebId, "新建标签", MyImage);
@@ -76,7 +76,7 @@ namespace SkinBlueGreen
         /// 标题栏标签左右位移
         /// </summary>
         /// <param name="index"></param>
-        public void TagShif(int index)
+        public void TagShift(int index)
         {
             // With three or fewer children there is nothing to cycle, so the tag stays unchanged.
             if (TagSet_Grid.Children.Count <= 3)

@@ -227,7 +227,7 @@ namespace SkinBlueGreen
                 // If the closing tab is the current one, switch away while it still has an index.
                 if (TargetBor.Uid == Register.WebId)
                 {
-                    TagShif(TagSet_Grid.Children.IndexOf(TargetBor));
+                    TagShift(TagSet_Grid.Children.IndexOf(TargetBor));
                 }
                 TagSet_Grid.Children.Remove(TargetBor);
                 TagZoom();

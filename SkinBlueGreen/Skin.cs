@@ -135,7 +135,7 @@ namespace SkinBlueGreen
             Border TargetBor = TagSet_Grid.FindName("TagOuter_Bor" + webId) as Border;
             // Switch away first, while the closing tab still has its index.
             if (webId == Register.WebId)
-                TagShif(TagSet_Grid.Children.IndexOf(TargetBor));
+                TagShift(TagSet_Grid.Children.IndexOf(TargetBor));
             TagSet_Grid.Children.Remove(TargetBor);
             TagZoom();
             Register._window.TagClose(webId);

@@ -80,9 +80,9 @@ namespace SkinBlueGreen
                     wrap.MouseLeftButtonUp += (sender, e) =>
                     {
                         System.Windows.Point p = wrap.TransformToAncestor(Window.GetWindow(wrap)).Transform(new System.Windows.Point(0, 0));
-                        Window Aboutbu = Window.GetWindow(wrap);
-                        if (Aboutbu.WindowState == WindowState.Normal)
-                            FavoritesImg.FavorShow((int)(Aboutbu.Top + Register.skin.grid.Height), (int)(Aboutbu.Left + p.X), wrap.Uid);
+                        Window window = Window.GetWindow(wrap);
+                        if (window.WindowState == WindowState.Normal)
+                            FavoritesImg.FavorShow((int)(window.Top + Register.skin.grid.Height), (int)(window.Left + p.X), wrap.Uid);
                         else
                             FavoritesImg.FavorShow((int)Register.skin.grid.Height, (int)p.X, wrap.Uid);
                     };
@@ -134,7 +134,7 @@ namespace SkinBlueGreen
         private static WrapPanel LinkItem(ImageSource icon, string title, string url)
         {
             WrapPanel wrap = BarItem(icon, title, url);
-            wrap.MouseLeftButtonUp += FavoritesBorFileMouseEnter;
+            wrap.MouseLeftButtonUp += FavoritesBorFileMouseLeftButtonUp;
             return wrap;
         }
 
@@ -189,13 +189,13 @@ namespace SkinBlueGreen
         /// </summary>
         public static void ShowOverflow(WrapPanel wp, List<WrapPanel> listwp)
         {
-            Window Aboutbu = Window.GetWindow(wp);
-            Grid gridCollection = (Aboutbu.FindName("uc") as UserControl).FindName("grid") as Grid;
+            Window window = Window.GetWindow(wp);
+            Grid gridCollection = (window.FindName("uc") as UserControl).FindName("grid") as Grid;
             string FavoritePath = Environment.GetFolderPath(Environment.SpecialFolder.Favorites);
-            if (Aboutbu.WindowState != WindowState.Maximized)
-                FavoritesImg.FavoritesImgShow((int)(Aboutbu.Top + gridCollection.Height), (int)(Aboutbu.Left + Aboutbu.ActualWidth), listwp.Count, FavoritePath, listwp);
+            if (window.WindowState != WindowState.Maximized)
+                FavoritesImg.FavoritesImgShow((int)(window.Top + gridCollection.Height), (int)(window.Left + window.ActualWidth), listwp.Count, FavoritePath, listwp);
             else
-                FavoritesImg.FavoritesImgShow((int)gridCollection.Height, (int)(Aboutbu.ActualWidth - 10), listwp.Count, FavoritePath, listwp);
+                FavoritesImg.FavoritesImgShow((int)gridCollection.Height, (int)(window.ActualWidth - 10), listwp.Count, FavoritePath, listwp);
         }
 
         /// <summary>
@@ -231,7 +231,7 @@ namespace SkinBlueGreen
         /// <summary>
         /// 收藏项单击：按设置在新标签打开，或在当前标签打开
         /// </summary>
-        public static void FavoritesBorFileMouseEnter(object sender, MouseButtonEventArgs e)
+        public static void FavoritesBorFileMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             WrapPanel wp = sender as WrapPanel;
             if (Register.conf.PositionFavoritesURL)

@@ -144,7 +144,7 @@ namespace SkinBlueGreen.DraviRix
         /// </summary>
         private static void AddLink(FavoritesImg list, ImageSource icon, string text, string url)
         {
-            AddRow(list, icon, text, url).MouseLeftButtonUp += SkinPublic.FavoritesBorFileMouseEnter;
+            AddRow(list, icon, text, url).MouseLeftButtonUp += SkinPublic.FavoritesBorFileMouseLeftButtonUp;
         }
 
         /// <summary>
