@@ -48,12 +48,12 @@ namespace SkinBlueGreen
                     Border tagOuter_Bor_PifuSheZzhi = TagSet_Grid.FindName("TagOuter_Bor_PifuSheZzhi") as Border;
                     if (tagOuter_Bor_PifuSheZzhi == null)
                     {
-                        Image fangshu = new Image();
-                        fangshu.Source = new BitmapImage(new Uri("Images/皮肤中心2.png", UriKind.Relative));
-                        Register.RegAddTag("_PifuSheZzhi", "皮肤设置", fangshu);
+                        Image webLogo = new Image();
+                        webLogo.Source = new BitmapImage(new Uri("Images/皮肤中心2.png", UriKind.Relative));
+                        Register.RegAddTag("_PifuSheZzhi", "皮肤设置", webLogo);
                         Multifunctional_Frame.Visibility = Visibility.Visible;
                         Multifunctional_Frame.Source = new Uri("/SkinBlueGreen;component/Pages/SkinSet.xaml", UriKind.Relative);
-                        Register._window.SetTag("皮肤设置", "_PifuSheZzhi", fangshu);
+                        Register._window.SetTag("皮肤设置", "_PifuSheZzhi", webLogo);
                     }
                     else
                     {
@@ -126,12 +126,12 @@ namespace SkinBlueGreen
                     Border tagOuter_Bor_syvoniaSheZhi = TagSet_Grid.FindName("TagOuter_Bor_SyvoniaSheZhi") as Border;
                     if (tagOuter_Bor_syvoniaSheZhi == null)
                     {
-                        Image fangshu = new Image();
-                        fangshu.Source = new BitmapImage(new Uri("Images/设置中心2.png", UriKind.Relative));
-                        Register.RegAddTag("_SyvoniaSheZhi", "Haoie设置", fangshu);
+                        Image webLogo = new Image();
+                        webLogo.Source = new BitmapImage(new Uri("Images/设置中心2.png", UriKind.Relative));
+                        Register.RegAddTag("_SyvoniaSheZhi", "Haoie设置", webLogo);
                         Multifunctional_Frame.Visibility = Visibility.Visible;
                         Multifunctional_Frame.Source = new Uri("/SkinBlueGreen;component/Pages/SetUp.xaml", UriKind.Relative);
-                        Register._window.SetTag("Haoie设置", "_SyvoniaSheZhi", fangshu);
+                        Register._window.SetTag("Haoie设置", "_SyvoniaSheZhi", webLogo);
                     }
                     else
                     {

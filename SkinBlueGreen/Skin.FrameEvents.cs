@@ -36,18 +36,18 @@ namespace SkinBlueGreen
                                 break;
                             case 2:
                                 #region 首页图标
-                                Image Lab_WebImage = new Image();
-                                Lab_WebImage.Source = new BitmapImage(new Uri("Images/WebLogo.png", UriKind.Relative));
+                                Image webLogo = new Image();
+                                webLogo.Source = new BitmapImage(new Uri("Images/WebLogo.png", UriKind.Relative));
                                 #endregion
                                 // The id ends in the current time in ticks, so no two tabs share it.
-                                string uid = "_jiugongge_" + DateTime.Now.Ticks;
-                                Controls.Register.RegAddTag(uid, "新建标签", Lab_WebImage);
+                                string tagId = "_jiugongge_" + DateTime.Now.Ticks;
+                                Controls.Register.RegAddTag(tagId, "新建标签", webLogo);
                                 // The current tab is collapsed before the recommended-card page is
                                 // shown in the shared frame.
                                 Controls.Register._window.CollapsedTag(Controls.Register.WebId);
                                 Multifunctional_Frame.Visibility = Visibility.Visible;
                                 Multifunctional_Frame.Source = new Uri("/SkinBlueGreen;component/Pages/RecommendedCard.xaml", UriKind.Relative);
-                                Controls.Register._window.SetTag("新建标签", uid, Lab_WebImage);
+                                Controls.Register._window.SetTag("新建标签", tagId, webLogo);
                                 break;
                         }
                         break;

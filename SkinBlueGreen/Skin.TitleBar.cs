@@ -36,16 +36,16 @@ namespace SkinBlueGreen
                             Controls.Register._window.TagAdd(Controls.Register._window.con.Home);
                             break;
                         case 2:
-                            Image MyImage = new Image();
-                            MyImage.Source = new BitmapImage(new Uri("Images/WebLogo.png", UriKind.Relative));
+                            Image webLogo = new Image();
+                            webLogo.Source = new BitmapImage(new Uri("Images/WebLogo.png", UriKind.Relative));
                             // The "_jiugongge_" prefix is what TagShift matches to reopen the
                             // recommended-card page.
-                            string WebId = "_jiugongge_" + DateTime.Now.Ticks;
-                            Controls.Register.RegAddTag(WebId, "新建标签", MyImage);
+                            string tagId = "_jiugongge_" + DateTime.Now.Ticks;
+                            Controls.Register.RegAddTag(tagId, "新建标签", webLogo);
                             Controls.Register._window.CollapsedTag(Controls.Register.WebId);
                             Multifunctional_Frame.Visibility = Visibility.Visible;
                             Multifunctional_Frame.Source = new Uri("/SkinBlueGreen;component/Pages/RecommendedCard.xaml", UriKind.Relative);
-                            Controls.Register._window.SetTag("新建标签", WebId, MyImage);//为新添加的蓝图设置标题及ID及Logo
+                            Controls.Register._window.SetTag("新建标签", tagId, webLogo);//为新添加的蓝图设置标题及ID及Logo
                             break;
                         default:
                             break;

@@ -138,18 +138,18 @@ namespace SkinBlueGreen
                     break;
                 case 2:
 
-                    Image LOGP = new Image();
-                    LOGP.Source = new BitmapImage(new Uri("Images/WebLogo.png", UriKind.Relative));
+                    Image webLogo = new Image();
+                    webLogo.Source = new BitmapImage(new Uri("Images/WebLogo.png", UriKind.Relative));
                     // The id suffix is the current time in ticks, read once for both calls.
-                    string _tag_id = "_jiugongge_" + DateTime.Now.Ticks;
-                    Register.RegAddTag(_tag_id, "新建标签", LOGP);
+                    string tagId = "_jiugongge_" + DateTime.Now.Ticks;
+                    Register.RegAddTag(tagId, "新建标签", webLogo);
 
             // This runs with the current Register.WebId before SetTag registers the new tab.
             Register._window.CollapsedTag(Register.WebId);
             Multifunctional_Frame.Visibility = Visibility.Visible;
             Multifunctional_Frame.Source = new Uri("/SkinBlueGreen;component/Pages/RecommendedCard.xaml", UriKind.Relative);
             //需要先让原批次标签焦点消失            
-            Register._window.SetTag("新建标签", _tag_id, LOGP);
+            Register._window.SetTag("新建标签", tagId, webLogo);
 
         
                     break;
