@@ -24,18 +24,18 @@ namespace SkinBlueGreen
     {
         private void Webundo_Img_MouseRightButtonUp(object sender, MouseButtonEventArgs e)
         {
-            Thickness mer = Webundo_Img.Margin;
+            Thickness margin = Webundo_Img.Margin;
 
             //特殊问题处理
             if (Register._window.WindowState != WindowState.Maximized)
             {
                 // When not maximized, the window's Top and Left are added to the margin. The
                 // history list opens Favorite_Img.Height below and 10 to the right of the button.
-                SkinBlueGreen.DraviRix.Webundo.WebundoShow((int)(Register._window.Top + mer.Top + Favorite_Img.Height), (int)(Register._window.Left + mer.Left + 10), Register._window.historyList);
+                SkinBlueGreen.DraviRix.Webundo.WebundoShow((int)(Register._window.Top + margin.Top + Favorite_Img.Height), (int)(Register._window.Left + margin.Left + 10), Register._window.historyList);
             }
             else
             {
-                SkinBlueGreen.DraviRix.Webundo.WebundoShow((int)(mer.Top + Favorite_Img.Height), (int)(mer.Left + 10), Register._window.historyList);
+                SkinBlueGreen.DraviRix.Webundo.WebundoShow((int)(margin.Top + Favorite_Img.Height), (int)(margin.Left + 10), Register._window.historyList);
             }
         }
 
@@ -59,33 +59,33 @@ namespace SkinBlueGreen
                     // The engine is read from the logo's file name: ".../Baidu_Logo.png" gives
                     // "Baidu_Logo". A source with no "/" keeps the whole string, since LastIndexOf
                     // returns -1.
-                    string sourse = EngineClassification_Img.Source.ToString();
-                    sourse = sourse.Substring(sourse.LastIndexOf("/") + 1);
-                    string[] Suf = sourse.Split('.');
-                    string Sufsourse;
+                    string source = EngineClassification_Img.Source.ToString();
+                    source = source.Substring(source.LastIndexOf("/") + 1);
+                    string[] engineName = source.Split('.');
+                    string url;
                     // Only the part before the first dot counts. Any other logo adds no extra
                     // parameter.
-                    switch (Suf[0])
+                    switch (engineName[0])
                     {
                         case "Baidu_Logo":
-                            sourse = "&tn=YOUR_BAIDU_TN";
+                            source = "&tn=YOUR_BAIDU_TN";
                             break;
                         case "SouGou_Logo":
-                            sourse = "&pid=YOUR_SOGOU_PID";
+                            source = "&pid=YOUR_SOGOU_PID";
                             break;
                         case "TaoBao_Logo":
-                            sourse = "&pid=YOUR_TAOBAO_PID";
+                            source = "&pid=YOUR_TAOBAO_PID";
                             break;
                         default:
-                            sourse = "";
+                            source = "";
                             break;
                     }
                     // The query is UTF-8 URL-encoded, so a space becomes "+".
-                    Sufsourse = HttpUtility.UrlEncode(s.Text, Encoding.GetEncoding("UTF-8"));
+                    url = HttpUtility.UrlEncode(s.Text, Encoding.GetEncoding("UTF-8"));
                     // Uid holds the engine's URL template, with {0} taking the encoded query.
-                    Sufsourse = string.Format(EngineClassification_Img.Uid, Sufsourse) + sourse;
+                    url = string.Format(EngineClassification_Img.Uid, url) + source;
 
-                    Register._window.TagAdd(Sufsourse);
+                    Register._window.TagAdd(url);
                     break;
             }
 
@@ -93,11 +93,11 @@ namespace SkinBlueGreen
             // is empty.
             if (SearchContent_Text.Text != "")
             {
-                SearchContentjx_Text.Text = "";
+                SearchContentHint_Text.Text = "";
             }
             else
             {
-                SearchContentjx_Text.Text = "选择搜索引擎搜索";
+                SearchContentHint_Text.Text = "选择搜索引擎搜索";
             }
         }
     }
