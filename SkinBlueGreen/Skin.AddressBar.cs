@@ -14,7 +14,7 @@ namespace SkinBlueGreen
 {
     public partial class Skin : System.Windows.Controls.UserControl
     {
-        private bool URLTextBool = true;
+        private bool urlTextChanged = true;
 
         internal void TagBor_MouseRightButtonUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
@@ -102,18 +102,18 @@ namespace SkinBlueGreen
                     History.HistoryHide();
                     break;
                 case System.Windows.Input.Key.Down:
-                    string HistoryResult = History.HistryKey(e.Key);
+                    string downUrl = History.HistoryKey(e.Key);
                     // An empty result leaves the address text unchanged.
-                    if (HistoryResult != "")
-                        URL_Text.Text = HistoryResult;
+                    if (downUrl != "")
+                        URL_Text.Text = downUrl;
                     break;
                 case System.Windows.Input.Key.Up:
-                    string HistoryResult1 = History.HistryKey(e.Key);
-                    if (HistoryResult1 != "")
-                        URL_Text.Text = HistoryResult1;
+                    string upUrl = History.HistoryKey(e.Key);
+                    if (upUrl != "")
+                        URL_Text.Text = upUrl;
                     break;
                 case System.Windows.Input.Key.Back:
-                    if (URLTextBool)
+                    if (urlTextChanged)
                     {
                         // When maximized, the list is placed just under the address border at the
                         // left edge. Otherwise the window's Top and Left, plus the resize border
@@ -123,15 +123,15 @@ namespace SkinBlueGreen
                         else
                             History.HistoryShow(Window.GetWindow(WebUrl_Bor).Top + WebUrl_Bor.ActualHeight + SystemInformation.HorizontalResizeBorderThickness - 1, Window.GetWindow(WebUrl_Bor).Left + SystemInformation.HorizontalResizeBorderThickness - 1, WebUrl_Bor.ActualWidth, WebUrl_Bor.TransformToAncestor(Window.GetWindow(WebUrl_Bor)).Transform(new Point(0, 0)), URL_Text.Text);
                         URL_Text.Focus();
-                        URLTextBool = false;
+                        urlTextChanged = false;
                     }
                     break;
                 case System.Windows.Input.Key.Right:
                 default:
-                    // TextChanged sets URLTextBool back to true, so the suggestion list is shown
+                    // TextChanged sets urlTextChanged back to true, so the suggestion list is shown
                     // at most once per text change, and keys that leave the text unchanged do not
                     // show it again.
-                    if (URLTextBool)
+                    if (urlTextChanged)
                     {
                         string HistoryResult2 = "";
                         if (Window.GetWindow(WebUrl_Bor).WindowState == System.Windows.WindowState.Maximized)
@@ -139,7 +139,7 @@ namespace SkinBlueGreen
                         else
                             HistoryResult2 = History.HistoryShow(Window.GetWindow(WebUrl_Bor).Top + WebUrl_Bor.ActualHeight + SystemInformation.HorizontalResizeBorderThickness - 1, Window.GetWindow(WebUrl_Bor).Left + SystemInformation.HorizontalResizeBorderThickness - 1, WebUrl_Bor.ActualWidth, WebUrl_Bor.TransformToAncestor(Window.GetWindow(WebUrl_Bor)).Transform(new Point(0, 0)), URL_Text.Text);
                         URL_Text.Focus();
-                        URLTextBool = false;
+                        urlTextChanged = false;
                         if (HistoryResult2 != "" && HistoryResult2.Length > HistoryResult2.IndexOf(URL_Text.Text) + URL_Text.Text.Length)
                         {
                             HistoryResult2 = HistoryResult2.Substring(HistoryResult2.IndexOf(URL_Text.Text) + URL_Text.Text.Length);
@@ -153,7 +153,7 @@ namespace SkinBlueGreen
         }
         private void URL_Text_TextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e)
         {
-            URLTextBool = true;
+            urlTextChanged = true;
         }
 
 

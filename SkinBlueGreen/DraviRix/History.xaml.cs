@@ -71,9 +71,9 @@ namespace SkinBlueGreen.DraviRix
                 return (histry.HistoryListBox.SelectedItems[0] as Grid).Uid;
             }
             // Nothing matches: the fixed search sites are listed; they open the typed text.
-            string[] his = { "http://www.baidu.com,百度知道", "http://www.google.com.hk/,google", "http://www.sogou.com/,搜狗搜索" };
-            histry.Height = 25 * his.Length + 45;
-            foreach (string site in his)
+            string[] searchSites = { "http://www.baidu.com,百度知道", "http://www.google.com.hk/,google", "http://www.sogou.com/,搜狗搜索" };
+            histry.Height = 25 * searchSites.Length + 45;
+            foreach (string site in searchSites)
             {
                 string[] items = site.Split(',');
                 AddRow(items[0], items[1], null, null);
@@ -95,10 +95,10 @@ namespace SkinBlueGreen.DraviRix
             clientGrid.MouseLeftButtonUp += (a, c) =>
             {
                 Grid tags = Register.skin.TagSet_Grid;
-                int Wi = tags.Children.IndexOf(tags.FindName("TagOuter_Bor" + Register.WebId) as Border);
+                int tagIndex = tags.Children.IndexOf(tags.FindName("TagOuter_Bor" + Register.WebId) as Border);
                 tags.Children.Remove(tags.FindName("TagOuter_Bor" + Register.WebId) as Border);
                 tags.UnregisterName("TagOuter_Bor" + Register.WebId);
-                Register._window.TagAdd(target ?? Register.skin.URL_Text.Text, Wi);
+                Register._window.TagAdd(target ?? Register.skin.URL_Text.Text, tagIndex);
                 HistoryHide();
             };
             // Transparent but hit-testable, so the whole row takes clicks.
@@ -150,7 +150,7 @@ namespace SkinBlueGreen.DraviRix
         /// <summary>
         /// Moves the selection with wrap-around and returns the selected row's address.
         /// </summary>
-        public static string HistryKey(Key k)
+        public static string HistoryKey(Key k)
         {
             ListBox list = histry.HistoryListBox;
             switch (k)
@@ -163,8 +163,8 @@ namespace SkinBlueGreen.DraviRix
                     break;
             }
             list.ScrollIntoView(list.SelectedItems[0]);
-            var d = list.SelectedItems[0] as Grid;
-            return d != null ? d.Uid : "";
+            var row = list.SelectedItems[0] as Grid;
+            return row != null ? row.Uid : "";
         }
 
         public static void HistoryHide()
