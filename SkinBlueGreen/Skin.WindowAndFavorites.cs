@@ -106,7 +106,7 @@ namespace SkinBlueGreen
             EngineClassification_Img.Source = new BitmapImage(new Uri(string.Format("Images/{0}.ico", Register.conf.EngineSource), UriKind.Relative));
             EngineClassification_Img.Uid = Register.conf.EngineDddress;
 
-            FavoriteWidth = SkinPublic.GetFolders(Favorites_Wp, null, wplist);
+            FavoriteWidth = SkinPublic.GetFolders(Favorites_Wp, null, overflowFavorites);
 
             Register._window.SkinLoaded();
         }
@@ -127,12 +127,12 @@ namespace SkinBlueGreen
             // size change moves at most one item.
             if (remain >= 100)
             {
-                if (wplist.Count == 0)
+                if (overflowFavorites.Count == 0)
                     return;
                 
                 // Items come back newest-first, because the narrowing branch inserts at index 0.
-                WrapPanel wp = wplist[0];
-                wplist.Remove(wp);
+                WrapPanel wp = overflowFavorites[0];
+                overflowFavorites.Remove(wp);
                 // The arrow image stays the last child, so favorites go in just before it.
                 Favorites_Wp.Children.Insert(Favorites_Wp.Children.Count - 1, wp);
                 Favorites_Wp.UpdateLayout();
@@ -155,7 +155,7 @@ namespace SkinBlueGreen
                 FavoriteWidth = FavoriteWidth + wp.ActualWidth + 10;
 
                 // The arrow is only needed while something is in the overflow list.
-                if (wplist.Count == 0)
+                if (overflowFavorites.Count == 0)
                 {
                     Image img = Favorites_Wp.Children[Favorites_Wp.Children.Count - 1] as Image;
                     if (img != null)
@@ -178,13 +178,13 @@ namespace SkinBlueGreen
                 FavoritesName_Text.Width = 250;
 
 
-                wplist.Insert(0, wp);
+                overflowFavorites.Insert(0, wp);
 
                 FavoriteWidth = FavoriteWidth - wp.ActualWidth - 10;
             }
 
             // This adds the arrow only once, while the overflow list is not empty.
-            if (wplist.Count > 0 && !(Favorites_Wp.Children[Favorites_Wp.Children.Count - 1] is Image))
+            if (overflowFavorites.Count > 0 && !(Favorites_Wp.Children[Favorites_Wp.Children.Count - 1] is Image))
             {
                 Image FavoritesDown_Img = new Image();
                 FavoritesDown_Img.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -195,7 +195,7 @@ namespace SkinBlueGreen
                 FavoritesDown_Img.Margin = new Thickness(5, 0, 0, 0);
                 FavoritesDown_Img.MouseLeftButtonUp += (s, args) =>
                 {                                       
-                    SkinPublic.ShowOverflow(Favorites_Wp, wplist);
+                    SkinPublic.ShowOverflow(Favorites_Wp, overflowFavorites);
                 };
                 FavoritesDown_Img.MouseEnter += (s, args) =>
                 {

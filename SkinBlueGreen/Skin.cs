@@ -32,7 +32,7 @@ namespace SkinBlueGreen
         /// 收藏栏上项目占用的宽度，及放不下的项目
         /// </summary>
         private double FavoriteWidth;
-        private List<WrapPanel> wplist = new List<WrapPanel>();
+        private List<WrapPanel> overflowFavorites = new List<WrapPanel>();
 
         /// <summary>
         /// The main window creates the skin by reflection; every tab the Register builds is bound

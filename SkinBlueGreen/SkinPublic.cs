@@ -58,13 +58,13 @@ namespace SkinBlueGreen
         }
 
         /// <summary>
-        /// 收藏栏加载：放得下的项目进收藏栏，放不下的进listwp，并在收藏栏末尾放一个展开箭头
+        /// 收藏栏加载：放得下的项目进收藏栏，放不下的进overflowFavorites，并在收藏栏末尾放一个展开箭头
         /// </summary>
         /// <param name="wp">收藏栏</param>
         /// <param name="HTD">未使用</param>
-        /// <param name="listwp">放不下的项目</param>
+        /// <param name="overflowFavorites">放不下的项目</param>
         /// <returns>收藏栏上项目占用的宽度</returns>
-        public static double GetFolders(WrapPanel wp, DataTable HTD, List<WrapPanel> listwp)
+        public static double GetFolders(WrapPanel wp, DataTable HTD, List<WrapPanel> overflowFavorites)
         {
             try
             {
@@ -105,11 +105,11 @@ namespace SkinBlueGreen
                     if (wpWidth + 100 >= wp.ActualWidth)
                     {
                         if (!arrow)
-                            wp.Children.Add(OverflowArrow(wp, listwp));
+                            wp.Children.Add(OverflowArrow(wp, overflowFavorites));
                         arrow = true;
                         text.Width = 250;
                         text.TextTrimming = TextTrimming.CharacterEllipsis;
-                        listwp.Add(wrap);
+                        overflowFavorites.Add(wrap);
                     }
                     else
                     {
@@ -169,7 +169,7 @@ namespace SkinBlueGreen
             return wrap;
         }
 
-        private static System.Windows.Controls.Image OverflowArrow(WrapPanel wp, List<WrapPanel> listwp)
+        private static System.Windows.Controls.Image OverflowArrow(WrapPanel wp, List<WrapPanel> overflowFavorites)
         {
             System.Windows.Controls.Image FavoritesDown_Img = new System.Windows.Controls.Image();
             FavoritesDown_Img.HorizontalAlignment = HorizontalAlignment.Left;
@@ -178,7 +178,7 @@ namespace SkinBlueGreen
             FavoritesDown_Img.Width = 7;
             FavoritesDown_Img.Height = 11;
             FavoritesDown_Img.Margin = new Thickness(5, 0, 0, 0);
-            FavoritesDown_Img.MouseLeftButtonUp += (sender, e) => ShowOverflow(wp, listwp);
+            FavoritesDown_Img.MouseLeftButtonUp += (sender, e) => ShowOverflow(wp, overflowFavorites);
             FavoritesDown_Img.MouseEnter += (sender, e) => FavoritesDown_Img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/收藏夹箭头2.png", UriKind.Relative));
             FavoritesDown_Img.MouseLeave += (sender, e) => FavoritesDown_Img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/收藏夹箭头1.png", UriKind.Relative));
             return FavoritesDown_Img;
@@ -187,15 +187,15 @@ namespace SkinBlueGreen
         /// <summary>
         /// 展开收藏栏放不下的项目：列表在皮肤上部之下、窗口右边缘处打开
         /// </summary>
-        public static void ShowOverflow(WrapPanel wp, List<WrapPanel> listwp)
+        public static void ShowOverflow(WrapPanel wp, List<WrapPanel> overflowFavorites)
         {
             Window window = Window.GetWindow(wp);
             Grid gridCollection = (window.FindName("uc") as UserControl).FindName("grid") as Grid;
             string FavoritePath = Environment.GetFolderPath(Environment.SpecialFolder.Favorites);
             if (window.WindowState != WindowState.Maximized)
-                FavoritesImg.FavoritesImgShow((int)(window.Top + gridCollection.Height), (int)(window.Left + window.ActualWidth), listwp.Count, FavoritePath, listwp);
+                FavoritesImg.FavoritesImgShow((int)(window.Top + gridCollection.Height), (int)(window.Left + window.ActualWidth), overflowFavorites.Count, FavoritePath, overflowFavorites);
             else
-                FavoritesImg.FavoritesImgShow((int)gridCollection.Height, (int)(window.ActualWidth - 10), listwp.Count, FavoritePath, listwp);
+                FavoritesImg.FavoritesImgShow((int)gridCollection.Height, (int)(window.ActualWidth - 10), overflowFavorites.Count, FavoritePath, overflowFavorites);
         }
 
         /// <summary>

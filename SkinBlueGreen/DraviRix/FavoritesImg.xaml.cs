@@ -61,16 +61,16 @@ namespace SkinBlueGreen.DraviRix
         }
 
         /// <summary>
-        /// 收藏栏放不下的项目：listwp中的每一项（文件夹或.url链接），在left的左侧展开
+        /// 收藏栏放不下的项目：overflowFavorites中的每一项（文件夹或.url链接），在left的左侧展开
         /// </summary>
-        public static void FavoritesImgShow(int top, int left, int FavoritesIndex, string FavoritePath, List<WrapPanel> listwp)
+        public static void FavoritesImgShow(int top, int left, int FavoritesIndex, string FavoritePath, List<WrapPanel> overflowFavorites)
         {
             FavoritesImg list = MainList(top);
             int border = Register._window.WindowState == WindowState.Maximized ? 8 : 7;
             list.Left = left - list.Width - 10 - border;
             list.Top = top - border;
             list.Show();
-            foreach (WrapPanel wpa in listwp)
+            foreach (WrapPanel wpa in overflowFavorites)
             {
                 // A folder of that name wins over a shortcut "<name>.url".
                 string name = (wpa.Children[1] as TextBlock).Text;
