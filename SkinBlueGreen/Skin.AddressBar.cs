@@ -28,24 +28,24 @@ namespace SkinBlueGreen
                 else
                 {
                     Border TagBor = sender as Border;
-                    Border TagOrbBor = TagSet_Grid.FindName("TagOuter_Bor" + TagBor.Uid) as Border;
+                    Border TargetBor = TagSet_Grid.FindName("TagOuter_Bor" + TagBor.Uid) as Border;
                     // When the closed tab is the active one, TagShift runs first, while its index
                     // in TagSet_Grid is still valid.
-                    if (TagOrbBor.Uid == Register.WebId)
-                        this.TagShift(TagSet_Grid.Children.IndexOf(TagOrbBor));
-                    TagSet_Grid.Children.Remove(TagOrbBor);
+                    if (TargetBor.Uid == Register.WebId)
+                        this.TagShift(TagSet_Grid.Children.IndexOf(TargetBor));
+                    TagSet_Grid.Children.Remove(TargetBor);
                     TagZoom();
-                    Register._window.TagClose(TagOrbBor.Uid);
+                    Register._window.TagClose(TargetBor.Uid);
                     // Every name registered for this tab's Uid is unregistered so FindName stops
                     // resolving to the removed elements.
-                    TagSet_Grid.UnregisterName("TagOuter_Bor" + TagOrbBor.Uid);
-                    TagSet_Grid.UnregisterName("Tag_Bor" + TagOrbBor.Uid);
-                    TagSet_Grid.UnregisterName("TagCentre_Img" + TagOrbBor.Uid);
-                    TagSet_Grid.UnregisterName("TagLeft_Img" + TagOrbBor.Uid);
-                    TagSet_Grid.UnregisterName("TagRight_Img" + TagOrbBor.Uid);
-                    TagSet_Grid.UnregisterName("WebLogo" + TagOrbBor.Uid);
-                    TagSet_Grid.UnregisterName("Tag_Text" + TagOrbBor.Uid);
-                    TagSet_Grid.UnregisterName("Tag_Esc" + TagOrbBor.Uid);
+                    TagSet_Grid.UnregisterName("TagOuter_Bor" + TargetBor.Uid);
+                    TagSet_Grid.UnregisterName("Tag_Bor" + TargetBor.Uid);
+                    TagSet_Grid.UnregisterName("TagCentre_Img" + TargetBor.Uid);
+                    TagSet_Grid.UnregisterName("TagLeft_Img" + TargetBor.Uid);
+                    TagSet_Grid.UnregisterName("TagRight_Img" + TargetBor.Uid);
+                    TagSet_Grid.UnregisterName("WebLogo" + TargetBor.Uid);
+                    TagSet_Grid.UnregisterName("Tag_Text" + TargetBor.Uid);
+                    TagSet_Grid.UnregisterName("Tag_Esc" + TargetBor.Uid);
                 }
             }
             #endregion

@@ -24,7 +24,7 @@ namespace SkinBlueGreen
             WindowsMobile_Bor.MouseLeftButtonDown += new MouseButtonEventHandler(WindowsMobile_Bor_MouseLeftButtonDown);
 
             //菜单项
-            ThatBar_Men.Click += new RoutedEventHandler(Men_Click);
+            FavoritesBar_Men.Click += new RoutedEventHandler(Men_Click);
             // Both menus share Men_Click, so that handler has to tell them apart by sender.
             SearchBar_Men.Click += new RoutedEventHandler(Men_Click);
 

@@ -137,7 +137,7 @@ namespace SkinBlueGreen
             MenuItem men = sender as MenuItem;
             switch (men.Name)
             {
-                case "ThatBar_Men":
+                case "FavoritesBar_Men":
                     if (Favorites_Bor.Visibility == Visibility.Visible)
                     {
                         #region 隐藏常用书签

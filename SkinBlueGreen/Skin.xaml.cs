@@ -19,33 +19,33 @@ namespace SkinBlueGreen
         {
             // The handler assumes the sender is an Image. Any other sender gives null and fails on
             // Name.
-            Image MouseLeave = sender as Image;
-            switch (MouseLeave.Name)
+            Image img = sender as Image;
+            switch (img.Name)
             {
-                case "Esc_Img": MouseLeave.Source = new BitmapImage(new Uri("Images/关闭1.png", UriKind.Relative)); break;
-                case "Max_Img": MouseLeave.Source = new BitmapImage(new Uri("Images/最大1.png", UriKind.Relative)); break;
-                case "Mix_Img": MouseLeave.Source = new BitmapImage(new Uri("Images/最小1.png", UriKind.Relative)); break;
-                case "Skin_Img": MouseLeave.Source = new BitmapImage(new Uri("Images/皮肤1.png", UriKind.Relative)); break;
-                case "SetUp_Img": MouseLeave.Source = new BitmapImage(new Uri("Images/设置1.png", UriKind.Relative)); break;
-                case "WebBack_Img": MouseLeave.Source = new BitmapImage(new Uri("Images/后退1.png", UriKind.Relative)); break;
-                case "WebGoForward_Img": MouseLeave.Source = new BitmapImage(new Uri("Images/前进1.png", UriKind.Relative)); break;
-                case "Webundo_Img": MouseLeave.Source = new BitmapImage(new Uri("Images/撤消1.png", UriKind.Relative)); break;
-                case "History_Img": MouseLeave.Source = new BitmapImage(new Uri("Images/下拉1.png", UriKind.Relative)); break;
-                case "WebRenovate_Img": MouseLeave.Source = new BitmapImage(new Uri("Images/刷新1.png", UriKind.Relative)); break;
-                case "WebAccess_Img": MouseLeave.Source = new BitmapImage(new Uri("Images/访问1.png", UriKind.Relative)); break;
-                case "WebSearch_Img": MouseLeave.Source = new BitmapImage(new Uri("Images/搜索1.png", UriKind.Relative)); break;
-                case "Download_Img": MouseLeave.Source = new BitmapImage(new Uri("Images/下载1.png", UriKind.Relative)); break;
-                case "Favorite_Img": MouseLeave.Source = new BitmapImage(new Uri("Images/收藏1.png", UriKind.Relative)); break;
-                case "WebHome_Img": MouseLeave.Source = new BitmapImage(new Uri("Images/主页1.png", UriKind.Relative)); break;
-                case "TagAdd_Img": MouseLeave.Source = new BitmapImage(new Uri("Images/标签加号1.png", UriKind.Relative)); break;
+                case "Esc_Img": img.Source = new BitmapImage(new Uri("Images/关闭1.png", UriKind.Relative)); break;
+                case "Max_Img": img.Source = new BitmapImage(new Uri("Images/最大1.png", UriKind.Relative)); break;
+                case "Mix_Img": img.Source = new BitmapImage(new Uri("Images/最小1.png", UriKind.Relative)); break;
+                case "Skin_Img": img.Source = new BitmapImage(new Uri("Images/皮肤1.png", UriKind.Relative)); break;
+                case "SetUp_Img": img.Source = new BitmapImage(new Uri("Images/设置1.png", UriKind.Relative)); break;
+                case "WebBack_Img": img.Source = new BitmapImage(new Uri("Images/后退1.png", UriKind.Relative)); break;
+                case "WebGoForward_Img": img.Source = new BitmapImage(new Uri("Images/前进1.png", UriKind.Relative)); break;
+                case "Webundo_Img": img.Source = new BitmapImage(new Uri("Images/撤消1.png", UriKind.Relative)); break;
+                case "History_Img": img.Source = new BitmapImage(new Uri("Images/下拉1.png", UriKind.Relative)); break;
+                case "WebRenovate_Img": img.Source = new BitmapImage(new Uri("Images/刷新1.png", UriKind.Relative)); break;
+                case "WebAccess_Img": img.Source = new BitmapImage(new Uri("Images/访问1.png", UriKind.Relative)); break;
+                case "WebSearch_Img": img.Source = new BitmapImage(new Uri("Images/搜索1.png", UriKind.Relative)); break;
+                case "Download_Img": img.Source = new BitmapImage(new Uri("Images/下载1.png", UriKind.Relative)); break;
+                case "Favorite_Img": img.Source = new BitmapImage(new Uri("Images/收藏1.png", UriKind.Relative)); break;
+                case "WebHome_Img": img.Source = new BitmapImage(new Uri("Images/主页1.png", UriKind.Relative)); break;
+                case "TagAdd_Img": img.Source = new BitmapImage(new Uri("Images/标签加号1.png", UriKind.Relative)); break;
                 // This uses the same picture as WebSearch_Img.
-                case "Search_Img": MouseLeave.Source = new BitmapImage(new Uri("Images/搜索1.png", UriKind.Relative)); break;
-                case "Head_Img": MouseLeave.Source = new BitmapImage(new Uri("Images/LOGO1.png", UriKind.Relative)); break;
-                case "JunctionCenter_Img": MouseLeave.Source = new BitmapImage(new Uri("Images/中心站1.png", UriKind.Relative)); break;
-                case "Expand_Img": MouseLeave.Source = new BitmapImage(new Uri("Images/扩展1.png", UriKind.Relative)); break;
+                case "Search_Img": img.Source = new BitmapImage(new Uri("Images/搜索1.png", UriKind.Relative)); break;
+                case "Head_Img": img.Source = new BitmapImage(new Uri("Images/LOGO1.png", UriKind.Relative)); break;
+                case "JunctionCenter_Img": img.Source = new BitmapImage(new Uri("Images/中心站1.png", UriKind.Relative)); break;
+                case "Expand_Img": img.Source = new BitmapImage(new Uri("Images/扩展1.png", UriKind.Relative)); break;
                 // Every image not named above, such as per-tab close buttons, falls back to the
                 // tab-close icon.
-                default: MouseLeave.Source = new BitmapImage(new Uri("Images/标签关闭1.png", UriKind.Relative)); break;
+                default: img.Source = new BitmapImage(new Uri("Images/标签关闭1.png", UriKind.Relative)); break;
 
             }
         }
@@ -172,15 +172,15 @@ namespace SkinBlueGreen
                 // width 617 and 6 children that is 600 / 4 = 150. With exactly 2 children the
                 // divisor is 0, so the double result is Infinity or NaN and the width stays at the
                 // 160 cap.
-                double TagZoom = (TagSet_Grid.ActualWidth - 17) / (TagSet_Grid.Children.Count - 2); //标签栏Grid宽度除以标签数量 即每个标签的宽大小
+                double tabShare = (TagSet_Grid.ActualWidth - 17) / (TagSet_Grid.Children.Count - 2); //标签栏Grid宽度除以标签数量 即每个标签的宽大小
                 double TagWidth = 160;//设置标签的最大宽度为160  
                 //标签栏最小尺寸宽214除以7(还有两个标签图片本身尺寸2个30=60)就可以显示7个16=112 +轻搜词栏的Width=37 +左右侧本身图片的尺寸 30  (最下值=179)
-                if (TagZoom < 160)
+                if (tabShare < 160)
                 {
                     // Rounds the share to whole pixels. Math.Round rounds halves to even, so 150.5
                     // gives 150; a width below 17 with 2 children gives -Infinity, which the check
                     // below skips.
-                    TagWidth = Math.Round(TagZoom);//调整标签栏Grid除以标签数量 即每个标签的宽从大大小为160变为实际大小                    
+                    TagWidth = Math.Round(tabShare);//调整标签栏Grid除以标签数量 即每个标签的宽从大大小为160变为实际大小                    
                    
                 }
 
