@@ -144,15 +144,15 @@ namespace SkinBlueGreen
                     break;
                 case "EngineClassification_Bor":
                     //菜单引擎分类
-                    Point eCFPoint = EngineClassification_Bor.TransformToAncestor(Window.GetWindow(EngineClassification_Bor)).Transform(new Point(0, 0));
-                    Window eCFWindow= Window.GetWindow(EngineClassification_Bor);
-                    if (eCFWindow.WindowState != WindowState.Maximized)
+                    Point enginePoint = EngineClassification_Bor.TransformToAncestor(Window.GetWindow(EngineClassification_Bor)).Transform(new Point(0, 0));
+                    Window engineWindow= Window.GetWindow(EngineClassification_Bor);
+                    if (engineWindow.WindowState != WindowState.Maximized)
                     {
-                        EngineClassification.eCFShow((int)(eCFPoint.Y + eCFWindow.Top + SearchBar_Bor.Height), (int)(eCFPoint.X + eCFWindow.Left), EngineClassification_Img);
+                        EngineClassification.EngineClassificationShow((int)(enginePoint.Y + engineWindow.Top + SearchBar_Bor.Height), (int)(enginePoint.X + engineWindow.Left), EngineClassification_Img);
                     }
                     else
                     {
-                        EngineClassification.eCFShow((int)(eCFPoint.Y + SearchBar_Bor.Height), (int)eCFPoint.X, EngineClassification_Img);
+                        EngineClassification.EngineClassificationShow((int)(enginePoint.Y + SearchBar_Bor.Height), (int)enginePoint.X, EngineClassification_Img);
                     }
                     break;
                 case "WebAttribute_Bor":

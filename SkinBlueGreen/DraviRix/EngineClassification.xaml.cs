@@ -11,23 +11,23 @@ namespace SkinBlueGreen.DraviRix
     /// </summary>
     public partial class EngineClassification : Window
     {
-        private static EngineClassification eCF;
+        private static EngineClassification engineClassification;
         private static Image engineImg;
         public EngineClassification()
         {
             InitializeComponent();
         }
 
-        public static void eCFShow(int top, int left, Image image)
+        public static void EngineClassificationShow(int top, int left, Image image)
         {
-            if (eCF == null)
+            if (engineClassification == null)
             {
-                eCF = new EngineClassification();
+                engineClassification = new EngineClassification();
             }
             engineImg = image;
-            eCF.Top = top;
-            eCF.Left = left;
-            eCF.Show();
+            engineClassification.Top = top;
+            engineClassification.Left = left;
+            engineClassification.Show();
         }
 
         private void Engine_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)

@@ -93,8 +93,8 @@ namespace SkinBlueGreen.DraviRix
             list.Left = Math.Min(left, System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width - list.Width);
             list.Top = top - 8;
             list.Show();
-            string fildpath = Environment.GetFolderPath(Environment.SpecialFolder.Favorites);
-            foreach (DirectoryInfo folder in new DirectoryInfo(fildpath).GetDirectories())
+            string favoritesPath = Environment.GetFolderPath(Environment.SpecialFolder.Favorites);
+            foreach (DirectoryInfo folder in new DirectoryInfo(favoritesPath).GetDirectories())
             {
                 AddFolder(list, folder.Name, folder.FullName);
             }
@@ -103,7 +103,7 @@ namespace SkinBlueGreen.DraviRix
             {
                 AddLink(list, History.ByteArrayToBitmapImage(row["Logo"] as byte[]), row["Title"].ToString(), row["Url"].ToString());
             }
-            AddLinkFiles(list, fildpath);
+            AddLinkFiles(list, favoritesPath);
             list.Favorites_ListBox.Focus();
         }
 

@@ -10,7 +10,7 @@ namespace SkinBlueGreen.DraviRix
     /// </summary>
     public partial class PluralityOfTheTags : Window
     {
-        private static PluralityOfTheTags pftt;
+        private static PluralityOfTheTags pluralityOfTheTags;
         public PluralityOfTheTags()
         {
             InitializeComponent();
@@ -21,12 +21,12 @@ namespace SkinBlueGreen.DraviRix
         /// </summary>
         public static void PluralityOfTheTagsShow()
         {
-            if (pftt == null)
+            if (pluralityOfTheTags == null)
             {
-                pftt = new PluralityOfTheTags();
+                pluralityOfTheTags = new PluralityOfTheTags();
             }
-            pftt.Topmost = true;
-            pftt.Show();
+            pluralityOfTheTags.Topmost = true;
+            pluralityOfTheTags.Show();
         }
 
         private void Bor_ButtonUp(object sender, MouseButtonEventArgs e)
@@ -34,13 +34,13 @@ namespace SkinBlueGreen.DraviRix
             switch ((sender as Border).Name)
             {
                 case "PluralityOfTheTags_YES":
-                    pftt.Hide();
+                    pluralityOfTheTags.Hide();
                     Register._window.EscHaoie();
                     break;
                 case "PluralityOfTheTags_NO":
                     // A closed Window cannot be shown again, so the next show builds a new one.
-                    pftt.Close();
-                    pftt = null;
+                    pluralityOfTheTags.Close();
+                    pluralityOfTheTags = null;
                     break;
             }
         }
