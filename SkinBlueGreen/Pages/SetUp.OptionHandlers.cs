@@ -15,107 +15,107 @@ namespace SkinBlueGreen.Pages
         /// </summary>
         private void CheckBox_Click(object sender, RoutedEventArgs e)
         {
-            CheckBox ti = sender as CheckBox;
-            // Assumes this handler is attached only to CheckBoxes; any other sender makes ti null
+            CheckBox checkBox = sender as CheckBox;
+            // Assumes this handler is attached only to CheckBoxes; any other sender makes checkBox null
             // and this line throws.
-            switch (ti.Name)
+            switch (checkBox.Name)
             {
                 case "HaoieStartupIE":
-                    Register.IniWriteValue("Configure", "HaoieStartupIE", ti.IsChecked.ToString(), "Conf\\Configure.ini");
+                    Register.IniWriteValue("Configure", "HaoieStartupIE", checkBox.IsChecked.ToString(), "Conf\\Configure.ini");
                     // Comparing with true turns an indeterminate (null) IsChecked into false in
                     // the live settings.
-                    Register.conf.HaoieStartupIE = ti.IsChecked == true;
+                    Register.conf.HaoieStartupIE = checkBox.IsChecked == true;
                     break;
                 case "DownloadPromptSaveAddres":
-                    Register.IniWriteValue("Configure", "DownloadPromptSaveAddres", ti.IsChecked.ToString(), "Conf\\Configure.ini");
-                    Register.conf.DownloadPromptSaveAddres = ti.IsChecked == true;
+                    Register.IniWriteValue("Configure", "DownloadPromptSaveAddres", checkBox.IsChecked.ToString(), "Conf\\Configure.ini");
+                    Register.conf.DownloadPromptSaveAddres = checkBox.IsChecked == true;
                     break;
                 case "PositionADownloadSaveAddress":
-                    Register.IniWriteValue("Configure", "PositionADownloadSaveAddress", ti.IsChecked.ToString(), "Conf\\Configure.ini");
-                    Register.conf.PositionADownloadSaveAddress = ti.IsChecked == true;
+                    Register.IniWriteValue("Configure", "PositionADownloadSaveAddress", checkBox.IsChecked.ToString(), "Conf\\Configure.ini");
+                    Register.conf.PositionADownloadSaveAddress = checkBox.IsChecked == true;
                     break;
                 case "PositionFavoritesURL":
-                    Register.IniWriteValue("Configure", "PositionFavoritesURL", ti.IsChecked.ToString(), "Conf\\Configure.ini");
-                    Register.conf.PositionFavoritesURL = ti.IsChecked == true;
+                    Register.IniWriteValue("Configure", "PositionFavoritesURL", checkBox.IsChecked.ToString(), "Conf\\Configure.ini");
+                    Register.conf.PositionFavoritesURL = checkBox.IsChecked == true;
                     break;
                 case "TagLeftDoubleClick":
-                    Register.IniWriteValue("Configure", "TagLeftDoubleClick", ti.IsChecked.ToString(), "Conf\\Configure.ini");
-                    Register.conf.TagLeftDoubleClick = ti.IsChecked == true;
+                    Register.IniWriteValue("Configure", "TagLeftDoubleClick", checkBox.IsChecked.ToString(), "Conf\\Configure.ini");
+                    Register.conf.TagLeftDoubleClick = checkBox.IsChecked == true;
                     break;
                 case "TagClickRight":
-                    Register.IniWriteValue("Configure", "TagClickRight", ti.IsChecked.ToString(), "Conf\\Configure.ini");
-                    Register.conf.TagClickRight = ti.IsChecked == true;
+                    Register.IniWriteValue("Configure", "TagClickRight", checkBox.IsChecked.ToString(), "Conf\\Configure.ini");
+                    Register.conf.TagClickRight = checkBox.IsChecked == true;
                     break;
                 case "EscHaoiePluralityTag":
-                    Register.IniWriteValue("Configure", "EscSyvoniaPluralityTag", ti.IsChecked.ToString(), "Conf\\Configure.ini");
-                    Register.conf.EscSyvoniaPluralityTag = ti.IsChecked == true;
+                    Register.IniWriteValue("Configure", "EscSyvoniaPluralityTag", checkBox.IsChecked.ToString(), "Conf\\Configure.ini");
+                    Register.conf.EscSyvoniaPluralityTag = checkBox.IsChecked == true;
                     break;
                 case "WindowEffect":
-                    Register.IniWriteValue("Configure", "WindowEffect", ti.IsChecked.ToString(), "Conf\\Configure.ini");
-                    Register.conf.WindowEffect = ti.IsChecked == true;
+                    Register.IniWriteValue("Configure", "WindowEffect", checkBox.IsChecked.ToString(), "Conf\\Configure.ini");
+                    Register.conf.WindowEffect = checkBox.IsChecked == true;
                     break;
                 case "ButtonEffect":
-                    Register.IniWriteValue("Configure", "ButtonEffect", ti.IsChecked.ToString(), "Conf\\Configure.ini");
-                    Register.conf.ButtonEffect = ti.IsChecked == true;
+                    Register.IniWriteValue("Configure", "ButtonEffect", checkBox.IsChecked.ToString(), "Conf\\Configure.ini");
+                    Register.conf.ButtonEffect = checkBox.IsChecked == true;
                     break;
             }
         }
 
-        private void DownloadManager_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        private void ComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            ComboBox ti = sender as ComboBox;
+            ComboBox comboBox = sender as ComboBox;
             // Same pattern as CheckBox_Click: control Name is the INI key, SelectedIndex is both
             // the stored text and the live value.
-            switch (ti.Name)
+            switch (comboBox.Name)
             {
                 case "DownloadManager":
                     // SelectedIndex is -1 when nothing is selected, and that -1 is stored as is.
-                    Register.IniWriteValue("Configure", "DownloadManager", ti.SelectedIndex.ToString(), "Conf\\Configure.ini");
-                    Register.conf.DownloadManager = ti.SelectedIndex;
+                    Register.IniWriteValue("Configure", "DownloadManager", comboBox.SelectedIndex.ToString(), "Conf\\Configure.ini");
+                    Register.conf.DownloadManager = comboBox.SelectedIndex;
                     break;
                 case "NawTagPosition":
-                    Register.IniWriteValue("Configure", "NawTagPosition", ti.SelectedIndex.ToString(), "Conf\\Configure.ini");
-                    Register.conf.NawTagPosition = ti.SelectedIndex;
+                    Register.IniWriteValue("Configure", "NawTagPosition", comboBox.SelectedIndex.ToString(), "Conf\\Configure.ini");
+                    Register.conf.NawTagPosition = comboBox.SelectedIndex;
                     break;
                 case "EscTagSwitchingTag":
-                    Register.IniWriteValue("Configure", "EscTagSwitchingTag", ti.SelectedIndex.ToString(), "Conf\\Configure.ini");
-                    Register.conf.EscTagSwitchingTag = ti.SelectedIndex;
+                    Register.IniWriteValue("Configure", "EscTagSwitchingTag", comboBox.SelectedIndex.ToString(), "Conf\\Configure.ini");
+                    Register.conf.EscTagSwitchingTag = comboBox.SelectedIndex;
                     break;
                 case "WindowEffectTyep":
-                    Register.IniWriteValue("Configure", "WindowEffectTyep", ti.SelectedIndex.ToString(), "Conf\\Configure.ini");
-                    Register.conf.WindowEffectTyep = ti.SelectedIndex;
+                    Register.IniWriteValue("Configure", "WindowEffectTyep", comboBox.SelectedIndex.ToString(), "Conf\\Configure.ini");
+                    Register.conf.WindowEffectTyep = comboBox.SelectedIndex;
                     break;
                 case "ButtonEffectTyep":
-                    Register.IniWriteValue("Configure", "ButtonEffectTyep", ti.SelectedIndex.ToString(), "Conf\\Configure.ini");
-                    Register.conf.ButtonEffectTyep = ti.SelectedIndex;
+                    Register.IniWriteValue("Configure", "ButtonEffectTyep", comboBox.SelectedIndex.ToString(), "Conf\\Configure.ini");
+                    Register.conf.ButtonEffectTyep = comboBox.SelectedIndex;
                     break;
             }
         }
 
         private void JunctionCenterHyaline_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            Slider ti = sender as Slider;
-            Register.IniWriteValue("Configure", "JunctionCenterHyaline", ti.Value.ToString(), "Conf\\Configure.ini");
-            Register.conf.JunctionCenterHyaline = ti.Value;
+            Slider slider = sender as Slider;
+            Register.IniWriteValue("Configure", "JunctionCenterHyaline", slider.Value.ToString(), "Conf\\Configure.ini");
+            Register.conf.JunctionCenterHyaline = slider.Value;
             // The slider value is used directly as the background opacity, so 0 is fully
             // transparent and 1 is opaque.
-            Background.Opacity = ti.Value;
+            Background.Opacity = slider.Value;
         }
 
         private void DownloadSaveAddress_Bor_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            System.Windows.Forms.FolderBrowserDialog qh = new System.Windows.Forms.FolderBrowserDialog();
-            qh.Description = "请选择文件保存地址！";
+            System.Windows.Forms.FolderBrowserDialog folderDialog = new System.Windows.Forms.FolderBrowserDialog();
+            folderDialog.Description = "请选择文件保存地址！";
             // The dialog result is ignored; a cancelled dialog leaves SelectedPath empty, so the
             // current text is kept.
-            qh.ShowDialog();
-            if (qh.SelectedPath != "")
+            folderDialog.ShowDialog();
+            if (folderDialog.SelectedPath != "")
             {
                 // Setting Text fires DownloadSaveAddress_TextChanged, which already saves this
                 // key.
-                DownloadSaveAddress.Text = qh.SelectedPath;
+                DownloadSaveAddress.Text = folderDialog.SelectedPath;
             }
-            qh.Dispose();
+            folderDialog.Dispose();
             // Runs even when the dialog was cancelled, rewriting the current text unchanged.
             Register.IniWriteValue("Configure", "DownloadSaveAddress", DownloadSaveAddress.Text, "Conf\\Configure.ini");
             Register.conf.DownloadSaveAddress = DownloadSaveAddress.Text;

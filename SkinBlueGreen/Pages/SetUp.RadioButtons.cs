@@ -11,11 +11,11 @@ namespace SkinBlueGreen.Pages {
         /// fall through to default and nothing is saved.
         /// </summary>
         private void RadioButton_Click(object sender, RoutedEventArgs e) {
-            RadioButton thisCliked = sender as RadioButton;
+            RadioButton radioButton = sender as RadioButton;
             // Each case name is the INI key plus "_" plus the value it stores. Each case writes
             // the same value to the INI file and to the live conf, and a new case should keep both
             // in step.
-            switch (thisCliked.Name) {
+            switch (radioButton.Name) {
                 //==配置向导启动方式==//
                 case "HaoieStartup_1":
                     SkinBlueGreen.Controls.Register.conf.SyvoniaStartup = 1;
