@@ -49,7 +49,7 @@ namespace SkinBlueGreen.Pages
 
             Border bor = sender as Border;
             DropShadowEffect d = new DropShadowEffect();
-            SolidColorBrush  bord =new SolidColorBrush();
+            SolidColorBrush  borderBrush =new SolidColorBrush();
             // The settings button keeps its look. Any other clicked border gets a fresh effect and
             // brush now. Their colors are filled in by the switch below, and because the same
             // instances are already attached, that change shows on the border.
@@ -57,7 +57,7 @@ namespace SkinBlueGreen.Pages
             {
                 d.ShadowDepth = 0;
                 bor.Effect = d;
-                bor.BorderBrush = bord;
+                bor.BorderBrush = borderBrush;
             }
 
             ImageBrush img = new ImageBrush();
@@ -78,7 +78,7 @@ namespace SkinBlueGreen.Pages
                     Background = solid;
                     Background.Opacity = RecommendedCard_Slider.Value;
                     d.Color = Register.ToColor("FF0FCA01");
-                    bord.Color= Register.ToColor("FF0FCA01");
+                    borderBrush.Color= Register.ToColor("FF0FCA01");
                     // An empty Background value is what the load handler treats as the plain white
                     // background.
                     Register.IniWriteValue("RConfigure", "Background", "","Conf\\Recommended.ini");
@@ -90,7 +90,7 @@ namespace SkinBlueGreen.Pages
                     // is applied again after every swap.
                     Background.Opacity = RecommendedCard_Slider.Value;
                     d.Color = Register.ToColor("FF0FCA01");
-                    bord.Color = Register.ToColor("FF0FCA01");
+                    borderBrush.Color = Register.ToColor("FF0FCA01");
                     Register.IniWriteValue("RConfigure", "Background", "R_1.jpg", "Conf\\Recommended.ini");
                     break;
                 case "R_2_Bor":
@@ -98,7 +98,7 @@ namespace SkinBlueGreen.Pages
                     Background = img;
                     Background.Opacity = RecommendedCard_Slider.Value;
                     d.Color = Register.ToColor("FF0FCA01");
-                    bord.Color = Register.ToColor("FF0FCA01");
+                    borderBrush.Color = Register.ToColor("FF0FCA01");
                     Register.IniWriteValue("RConfigure", "Background", "R_2.jpg", "Conf\\Recommended.ini");
                     break;
                 case "R_3_Bor":
@@ -106,7 +106,7 @@ namespace SkinBlueGreen.Pages
                     Background = img;
                     Background.Opacity = RecommendedCard_Slider.Value;
                     d.Color = Register.ToColor("FF0FCA01");
-                    bord.Color = Register.ToColor("FF0FCA01");
+                    borderBrush.Color = Register.ToColor("FF0FCA01");
                     Register.IniWriteValue("RConfigure", "Background", "R_3.jpg", "Conf\\Recommended.ini");
                     break;
                 case "R_4_Bor":
@@ -114,7 +114,7 @@ namespace SkinBlueGreen.Pages
                     Background = img;
                     Background.Opacity = RecommendedCard_Slider.Value;
                     d.Color = Register.ToColor("FF0FCA01");
-                    bord.Color = Register.ToColor("FF0FCA01");
+                    borderBrush.Color = Register.ToColor("FF0FCA01");
                     Register.IniWriteValue("RConfigure", "Background", "R_4.jpg", "Conf\\Recommended.ini");
                     break;
                 //获取本地图片背景
@@ -144,7 +144,7 @@ namespace SkinBlueGreen.Pages
                         Background = img;
                         Background.Opacity = RecommendedCard_Slider.Value;
                         d.Color = Register.ToColor("FF0FCA01");
-                        bord.Color = Register.ToColor("FF0FCA01");
+                        borderBrush.Color = Register.ToColor("FF0FCA01");
                         Register.IniWriteValue("RConfigure", "Background", "R.jpg", "Conf\\Recommended.ini");
                     }
                     break;
@@ -225,15 +225,15 @@ namespace SkinBlueGreen.Pages
             
             #region 记忆  搜索分类 、 搜索引擎
             //得到保存的搜索引擎
-            Grid gd = wrapPanel.Children[Register.conf.RSRecordSearchEngine - 1] as Grid;
-            // gd is the child at position RSRecordSearchEngine - 1, so a saved 1 picks Baidu_Grid,
+            Grid engineGrid = wrapPanel.Children[Register.conf.RSRecordSearchEngine - 1] as Grid;
+            // engineGrid is the child at position RSRecordSearchEngine - 1, so a saved 1 picks Baidu_Grid,
             // the first grid in wrapPanel. The Image Uids run 1 to 6 in the same order as the
             // grids, which keeps the saved number and the position in step. A saved value outside
             // 1..6 throws here.
-            Image iint = gd.Children[0] as Image;
-            EngineOptions_Img.Source = iint.Source;
-            EngineOptions_Img.Uid = iint.Uid;
-            RecordSearchText_TextBox.Uid = gd.Uid;
+            Image engineImg = engineGrid.Children[0] as Image;
+            EngineOptions_Img.Source = engineImg.Source;
+            EngineOptions_Img.Uid = engineImg.Uid;
+            RecordSearchText_TextBox.Uid = engineGrid.Uid;
 
             //记忆搜索分类
             SolidColorBrush solidColor = new SolidColorBrush(Color.FromArgb(255, 44, 44, 44));
@@ -354,8 +354,8 @@ namespace SkinBlueGreen.Pages
         private void Grid_LeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             Grid g = sender as Grid;
-            SolidColorBrush solo = new SolidColorBrush();
-            solo.Color = Register.ToColor("FFEAEAEA");
+            SolidColorBrush selectedBrush = new SolidColorBrush();
+            selectedBrush.Color = Register.ToColor("FFEAEAEA");
 
             // All six engine grids are cleared first, so only the one just chosen keeps the gray
             // mark.
@@ -366,13 +366,13 @@ namespace SkinBlueGreen.Pages
             ShouGou_Grid.Background = null;
             TaoBao_Grid.Background = null;
             //赋予皮肤
-            Image imgint = g.Children[0] as Image;
-            EngineOptions_Img.Source = imgint.Source;
-            EngineOptions_Img.Uid = imgint.Uid;
+            Image engineImg = g.Children[0] as Image;
+            EngineOptions_Img.Source = engineImg.Source;
+            EngineOptions_Img.Uid = engineImg.Uid;
 
             RecordSearchText_TextBox.Uid = g.Uid;
             //给选中
-            g.Background = solo;
+            g.Background = selectedBrush;
             // The engine is written only while remembering is on. Its Image Uid is the 1-based
             // position read back at load.
             if (RecordSearchEngine_CheckBox.IsChecked == true)

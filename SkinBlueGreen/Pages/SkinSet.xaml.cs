@@ -75,10 +75,10 @@ namespace SkinBlueGreen.Pages
             {
                 if (!files.Extension.Equals(".dll") || files.Name == Register.conf.SkinUrl + ".dll" || files.Name == Register.conf.SkinUrl + ".DLL")
                     continue;
-                Assembly ass = Assembly.LoadFrom("Skin\\" + files.Name);
-                string skname = ass.GetName().Name;
+                Assembly skinAssembly = Assembly.LoadFrom("Skin\\" + files.Name);
+                string skinName = skinAssembly.GetName().Name;
                 // A skin's namespace is its file name: "<name>.Controls.Register" holds its details.
-                Type skinset = ass.GetType(skname + ".Controls.Register");
+                Type skinRegister = skinAssembly.GetType(skinName + ".Controls.Register");
 
                 Border bor = new Border();
                 bor.VerticalAlignment = VerticalAlignment.Top;
@@ -90,7 +90,7 @@ namespace SkinBlueGreen.Pages
                 bor.Child = gr;
 
                 Image skimg = new Image();
-                skimg.Source = Thumbnail(ass);
+                skimg.Source = Thumbnail(skinAssembly);
                 skimg.Width = 265;
                 skimg.Height = 140;
                 skimg.Effect = new DropShadowEffect { ShadowDepth = 0 };
@@ -112,7 +112,7 @@ namespace SkinBlueGreen.Pages
                 string[] fields = { "SkinName", "SupportedVersion", "WindowEffects", "ButtonEffects", "Explanation" };
                 for (int i = 0; i < labels.Length; i++)
                 {
-                    string value = skinset.GetField(fields[i]).GetValue(null).ToString();
+                    string value = skinRegister.GetField(fields[i]).GetValue(null).ToString();
                     gr.Children.Add(Text(labels[i], 334, 42 + 19 * i));
                     gr.Children.Add(Text(fields[i] == "SupportedVersion" ? value + "以上" : value, 405, 42 + 19 * i));
                 }
@@ -122,14 +122,14 @@ namespace SkinBlueGreen.Pages
                 // choice and puts the new skin in place of this one, with the open tabs.
                 ubor.MouseLeftButtonUp += delegate
                 {
-                    Register._window.Controls = Assembly.LoadFrom("Skin\\" + skname + ".dll");
-                    Type b = Register._window.Controls.GetType(skname + ".Controls.Register");
+                    Register._window.Controls = Assembly.LoadFrom("Skin\\" + skinName + ".dll");
+                    Type b = Register._window.Controls.GetType(skinName + ".Controls.Register");
                     b.GetMethod("RegWindow").Invoke(null, new object[] { Register._window });
                     b.GetMethod("RegConfigure").Invoke(null, new object[] { Register.conf });
-                    Register.conf.SkinUrl = skname;
-                    Register.IniWriteValue("Skin", "SName", skname, "Conf\\Configure.ini");
-                    UserControl _Uc = (UserControl)Register._window.Controls.CreateInstance(skname + ".Skin", true);
-                    _Uc.Name = "uc_" + skname;
+                    Register.conf.SkinUrl = skinName;
+                    Register.IniWriteValue("Skin", "SName", skinName, "Conf\\Configure.ini");
+                    UserControl _Uc = (UserControl)Register._window.Controls.CreateInstance(skinName + ".Skin", true);
+                    _Uc.Name = "uc_" + skinName;
                     _Uc.Width = double.NaN;
                     _Uc.Height = double.NaN;
                     Grid _t = Register._window.FindName("t") as Grid;
