@@ -378,7 +378,7 @@ namespace SkinBlueGreen.Pages
             if (RecordSearchEngine_CheckBox.IsChecked == true)
             {
                 Register.conf.RSRecordSearchEngine = Convert.ToInt32(EngineOptions_Img.Uid);
-                Register.IniWriteValue("RecordSearch", "RSRecordSearchEngine", EngineOptions_Img.Uid.ToString(), "Conf\\Recommended.ini");
+                Register.IniWriteValue("RecordSearch", "RSRecordSearchEngine", EngineOptions_Img.Uid, "Conf\\Recommended.ini");
             }
             EngineOptions_Bor.Visibility = Visibility.Collapsed;
         }
@@ -467,7 +467,7 @@ namespace SkinBlueGreen.Pages
             {
                 //记忆搜索分类
                 Register.conf.RSRecordSearchType = Convert.ToInt32(TextBlockClickBackground.Uid);
-                Register.IniWriteValue("RecordSearch", "RSRecordSearchType", TextBlockClickBackground.Uid.ToString(), "Conf\\Recommended.ini");
+                Register.IniWriteValue("RecordSearch", "RSRecordSearchType", TextBlockClickBackground.Uid, "Conf\\Recommended.ini");
             }
             #endregion
         }
@@ -493,7 +493,7 @@ namespace SkinBlueGreen.Pages
                         // Turning remembering on saves the engine shown now, so the stored value
                         // matches the UI without another pick.
                         Register.conf.RSRecordSearchEngine = Convert.ToInt32(EngineOptions_Img.Uid);
-                        Register.IniWriteValue("RecordSearch", "RSRecordSearchEngine", EngineOptions_Img.Uid.ToString(), "Conf\\Recommended.ini");
+                        Register.IniWriteValue("RecordSearch", "RSRecordSearchEngine", EngineOptions_Img.Uid, "Conf\\Recommended.ini");
                     }
                     Register.IniWriteValue("RConfigure", "RecordSearchEngine", (Convert.ToBoolean(RecordSearchEngine_CheckBox.IsChecked)).ToString(), "Conf\\Recommended.ini");
                     break;
@@ -504,7 +504,7 @@ namespace SkinBlueGreen.Pages
                         // Turning remembering on saves the category now held in
                         // TextBlockClickBackground.Uid.
                         Register.conf.RSRecordSearchType = Convert.ToInt32(TextBlockClickBackground.Uid);
-                        Register.IniWriteValue("RecordSearch", "RSRecordSearchType", TextBlockClickBackground.Uid.ToString(), "Conf\\Recommended.ini");
+                        Register.IniWriteValue("RecordSearch", "RSRecordSearchType", TextBlockClickBackground.Uid, "Conf\\Recommended.ini");
                     }
                     Register.IniWriteValue("RConfigure", "RecordSearchType", (Convert.ToBoolean(RecordSearchType_CheckBox.IsChecked)).ToString(), "Conf\\Recommended.ini");
                     break;
