@@ -194,7 +194,7 @@ namespace SkinBlueGreen
                     {
                         // The last child is never resized or moved. Each earlier Border sits at
                         // index × TagWidth, so its position depends on child order.
-                        UIElement ChangeBorder = TagSet_Grid.Children[TheChange] as UIElement;
+                        UIElement ChangeBorder = TagSet_Grid.Children[TheChange];
                         if (ChangeBorder is Border)//如果为页签
                         {
                             (ChangeBorder as Border).Margin = new Thickness((TagWidth * TheChange), 0, 0, 0);
@@ -202,7 +202,7 @@ namespace SkinBlueGreen
                         }
                         else
                         {
-                            UIElement ChangeImage = TagSet_Grid.Children[TheChange] as UIElement;
+                            UIElement ChangeImage = TagSet_Grid.Children[TheChange];
                             if (ChangeImage is Image)//如果为搜索图标
                             {
                                 (ChangeImage as Image).Margin = new Thickness((TagWidth * TheChange + 5), 0, 0, 0);

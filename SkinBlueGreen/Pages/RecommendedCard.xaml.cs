@@ -310,7 +310,7 @@ namespace SkinBlueGreen.Pages
                 case "RecommendedCard_Slider":
                     // This changes the current background brush. A brush set later by a swatch
                     // picks up the slider value when it is created.
-                    Background.Opacity = (sender as Slider).Value;
+                    Background.Opacity = sli.Value;
                     Register.conf.Opacity = sli.Value;
                     Register.IniWriteValue("RConfigure", "Opacity", sli.Value.ToString(), "Conf\\Recommended.ini");
                     break;
