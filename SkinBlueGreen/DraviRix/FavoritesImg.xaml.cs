@@ -21,7 +21,7 @@ namespace SkinBlueGreen.DraviRix
         /// One-shot 500 ms hide timer for the sub pop-up, so the pointer can cross from a folder
         /// row into it.
         /// </summary>
-        public static Timer favt = new Timer(500);
+        public static Timer favTimer = new Timer(500);
         /// <summary>
         /// The main drop-down and the sub pop-up that lists one folder's links.
         /// </summary>
@@ -30,9 +30,9 @@ namespace SkinBlueGreen.DraviRix
 
         static FavoritesImg()
         {
-            favt.AutoReset = false;
+            favTimer.AutoReset = false;
             // Elapsed runs on a pool thread, so the hide goes through the window's dispatcher.
-            favt.Elapsed += (e, k) => fav.Dispatcher.BeginInvoke(new Action(() => fav.Hide()));
+            favTimer.Elapsed += (e, k) => fav.Dispatcher.BeginInvoke(new Action(() => fav.Hide()));
         }
 
         public FavoritesImg()
@@ -117,8 +117,8 @@ namespace SkinBlueGreen.DraviRix
                 fav = new FavoritesImg();
                 fav.Deactivated += (s, e) => fav.Hide();
                 // Inside the sub pop-up the pending hide is cancelled; leaving it starts it again.
-                fav.MouseEnter += (s, e) => favt.Stop();
-                fav.MouseLeave += (s, e) => favt.Start();
+                fav.MouseEnter += (s, e) => favTimer.Stop();
+                fav.MouseLeave += (s, e) => favTimer.Start();
             }
             fav.MaxHeight = System.Windows.Forms.SystemInformation.WorkingArea.Height - top;
             fav.Left = left;
@@ -156,7 +156,7 @@ namespace SkinBlueGreen.DraviRix
             WrapPanel wp = AddRow(list, new BitmapImage(new Uri("/SkinBlueGreen;component/Images/收藏夹文件夹.png", UriKind.Relative)), text, path);
             wp.MouseEnter += (s, e) =>
             {
-                favt.Stop();
+                favTimer.Stop();
                 int top = (int)(wp.TransformToAncestor(list).Transform(new Point(0, 0)).Y + list.Top);
                 if (list.Left + list.Width * 2 >= System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width)
                     FavorShow(top, (int)(list.Left - list.Width), wp.Uid);
@@ -166,7 +166,7 @@ namespace SkinBlueGreen.DraviRix
             wp.MouseLeave += (s, e) =>
             {
                 if (fav != null)
-                    favt.Start();
+                    favTimer.Start();
             };
         }
 
