@@ -45,8 +45,8 @@ namespace SkinBlueGreen
                     // The tab border is named "TagOuter_Bor" plus the tab id, so a null lookup
                     // means this tab is not open yet and must be created. Otherwise the existing
                     // tab is switched to.
-                    Border tagOuter_Bor_PifuSheZzhi = TagSet_Grid.FindName("TagOuter_Bor_PifuSheZzhi") as Border;
-                    if (tagOuter_Bor_PifuSheZzhi == null)
+                    Border skinSetTab = TagSet_Grid.FindName("TagOuter_Bor_PifuSheZzhi") as Border;
+                    if (skinSetTab == null)
                     {
                         Image webLogo = new Image();
                         webLogo.Source = new BitmapImage(new Uri("Images/皮肤中心2.png", UriKind.Relative));
@@ -123,8 +123,8 @@ namespace SkinBlueGreen
                     Register._window.Close();
                     break;
                 case "HaoieOptions_Bor":
-                    Border tagOuter_Bor_syvoniaSheZhi = TagSet_Grid.FindName("TagOuter_Bor_SyvoniaSheZhi") as Border;
-                    if (tagOuter_Bor_syvoniaSheZhi == null)
+                    Border setUpTab = TagSet_Grid.FindName("TagOuter_Bor_SyvoniaSheZhi") as Border;
+                    if (setUpTab == null)
                     {
                         Image webLogo = new Image();
                         webLogo.Source = new BitmapImage(new Uri("Images/设置中心2.png", UriKind.Relative));
