@@ -23,17 +23,17 @@ namespace SkinBlueGreen.DraviRix
             // The renderer's emulation mode as set in the registry; without a value the installed
             // IE version decides (6 stays IE 6, anything else runs as IE 7). Opened read-only, which
             // a non-administrator may do; null when the key is missing.
-            RegistryKey myKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Internet Explorer\MAIN\FeatureControl\FEATURE_BROWSER_EMULATION");
-            string a = myKey != null && myKey.GetValue("WebHaoie.exe") != null ? myKey.GetValue("WebHaoie.exe").ToString() : "6000";
-            if (myKey != null)
-                myKey.Close();
-            switch (a)
+            RegistryKey emulationKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Internet Explorer\MAIN\FeatureControl\FEATURE_BROWSER_EMULATION");
+            string emulationMode = emulationKey != null && emulationKey.GetValue("WebHaoie.exe") != null ? emulationKey.GetValue("WebHaoie.exe").ToString() : "6000";
+            if (emulationKey != null)
+                emulationKey.Close();
+            switch (emulationMode)
             {
                 case "7000":
                 case "8000":
                 case "9000":
                 case "10000":
-                    HaoIeofficeVersion.Text = "IE " + a.Substring(0, a.Length - 3) + "内核模式";
+                    HaoIeofficeVersion.Text = "IE " + emulationMode.Substring(0, emulationMode.Length - 3) + "内核模式";
                     break;
                 default:
                     HaoIeofficeVersion.Text = IeVersion.Text.Split('.')[0] == "6" ? "IE 6内核模式" : "IE 7内核模式";
