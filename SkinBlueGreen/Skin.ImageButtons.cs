@@ -86,12 +86,12 @@ namespace SkinBlueGreen
 
                     // The text is URL-encoded as UTF-8 so spaces and non-ASCII characters survive,
                     // e.g. "a b" becomes "a+b".
-                    string MESSAGE = HttpUtility.UrlEncode(SearchContent_Text.Text, Encoding.GetEncoding("UTF-8"));
+                    string query = HttpUtility.UrlEncode(SearchContent_Text.Text, Encoding.GetEncoding("UTF-8"));
 
                     // The Uid holds the engine's URL template with a {0} slot for the query. The
                     // engine parameter is appended after formatting, so it lands at the end of the
                     // URL.
-                    Register._window.TagAdd(string.Format(EngineClassification_Img.Uid, MESSAGE) + EngineParam);
+                    Register._window.TagAdd(string.Format(EngineClassification_Img.Uid, query) + EngineParam);
                     break;  //  Break
 
                 case "WebHome_Img": //  浏览器 - 主页键：按钮的单击事件

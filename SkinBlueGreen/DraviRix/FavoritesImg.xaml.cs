@@ -70,10 +70,10 @@ namespace SkinBlueGreen.DraviRix
             list.Left = left - list.Width - 10 - border;
             list.Top = top - border;
             list.Show();
-            foreach (WrapPanel wpa in overflowFavorites)
+            foreach (WrapPanel item in overflowFavorites)
             {
                 // A folder of that name wins over a shortcut "<name>.url".
-                string name = (wpa.Children[1] as TextBlock).Text;
+                string name = (item.Children[1] as TextBlock).Text;
                 string path = FavoritePath + "\\" + name;
                 if (Directory.Exists(path))
                     AddFolder(list, name, path);
