@@ -1,184 +1,147 @@
-using SkinBlueGreen.DraviRix;
-using SkinBlueGreen.Controls;
 using System;
-using System.Data.SqlServerCe;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
-using System.Windows.Forms;
 using System.Windows.Input;
-using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using System.Web;
+using System.Windows.Navigation;
+using SkinBlueGreen.Controls;
 
 namespace SkinBlueGreen
 {
     /// <summary>
-    /// Skin.xaml 的交互逻辑
+    /// Skin.xaml 的交互逻辑：构造函数、状态字段、Win32声明与标签的选中、关闭
     /// </summary>
-    public partial class Skin : System.Windows.Controls.UserControl
+    public partial class Skin : UserControl
     {
         /// <summary>
-        /// Shared MouseUp handler for the toolbar borders, dispatched on Border.Name. The sender
-        /// must be a Border, because any other sender makes the as-cast null and reading Name
-        /// throws. Names not listed fall through and do nothing.
+        /// 双击地址栏、搜索栏时是否全选；第一次双击搜索栏只清空
         /// </summary>
-        public void Bor_ButtonUp(object sender, MouseButtonEventArgs e)
+        private bool URL_TextBool = true;
+        private bool SearchContent_TextBool = true;
+        private bool SearchContent_TextFirst = true;
+
+        /// <summary>
+        /// 框架导航淡出时暂存的导航，及重放时放行的标记
+        /// </summary>
+        private bool _allowDirectNavigation;
+        private NavigatingCancelEventArgs _navArgs;
+
+        /// <summary>
+        /// 收藏栏上项目占用的宽度，及放不下的项目
+        /// </summary>
+        private double FavoriteWidth;
+        private List<WrapPanel> overflowFavorites = new List<WrapPanel>();
+
+        /// <summary>
+        /// The main window creates the skin by reflection; every tab the Register builds is bound
+        /// to this instance.
+        /// </summary>
+        public Skin()
         {
-            Border thisBorder = sender as Border;
-            switch (thisBorder.Name)
+            InitializeComponent();
+            ConnectLayoutEvents();
+            Register.skin = this;
+        }
+
+        #region Win32
+        private const int WM_SYSCOMMAND = 0x0112;
+
+        [DllImport("user32.dll")]
+        private static extern bool ReleaseCapture();
+
+        [DllImport("user32.dll")]
+        private static extern IntPtr SendMessage(IntPtr hWnd, int Msg, int wParam, int lParam);
+
+        /// <summary>
+        /// Called with 0 for the window name, passed as a null pointer.
+        /// </summary>
+        [DllImport("user32.dll")]
+        private static extern IntPtr FindWindow(string lpClassName, [MarshalAs(UnmanagedType.SysInt)] int lpWindowName);
+
+        [DllImport("user32.dll")]
+        private static extern bool GetWindowRect(IntPtr hWnd, ref RECT lpRect);
+
+        [StructLayout(LayoutKind.Sequential)]
+        private struct RECT
+        {
+            public int Left;
+            public int Top;
+            public int Right;
+            public int Bottom;
+        }
+        #endregion
+
+        /// <summary>
+        /// Hover pictures: "Images/<name>2.png", the twin of the "1" picture Image_MouseLeave
+        /// restores; any other image is a tab's close button.
+        /// </summary>
+        private static readonly Dictionary<string, string> HoverImages = new Dictionary<string, string>
+        {
+            { "Esc_Img", "关闭" }, { "Max_Img", "最大" }, { "Mix_Img", "最小" }, { "Skin_Img", "皮肤" }, { "SetUp_Img", "设置" },
+            { "WebBack_Img", "后退" }, { "WebGoForward_Img", "前进" }, { "Webundo_Img", "撤消" }, { "History_Img", "下拉" },
+            { "WebRenovate_Img", "刷新" }, { "WebAccess_Img", "访问" }, { "WebSearch_Img", "搜索" }, { "Download_Img", "下载" },
+            { "Favorite_Img", "收藏" }, { "WebHome_Img", "主页" }, { "TagAdd_Img", "标签加号" }, { "Search_Img", "搜索" },
+            { "Head_Img", "LOGO" }, { "JunctionCenter_Img", "中心站" }, { "Expand_Img", "扩展" }
+        };
+
+        internal void Image_MouseEnter(object sender, MouseEventArgs e)
+        {
+            Image img = sender as Image;
+            string picture;
+            if (!HoverImages.TryGetValue(img.Name, out picture))
             {
-                case "SetUp_Bor":
-                    if (Window.GetWindow(SetUp_Bor).WindowState == WindowState.Maximized)
-                    {
-                        IeSetUp.IeSetUpShow(0, 0, Window.GetWindow(SetUp_Bor).ActualWidth, SetUp_Bor.TransformToAncestor(Window.GetWindow(SetUp_Bor)).Transform(new Point(0, 0)), this);
-                    }
-                    else
-                    {
-                        // In a normal window the popup top is the window Top plus the system
-                        // resize border thickness minus one, and its left is the window Left. The
-                        // maximized branch passes 0 for both.
-                        IeSetUp.IeSetUpShow(Window.GetWindow(SetUp_Bor).Top + SystemInformation.HorizontalResizeBorderThickness - 1, Window.GetWindow(SetUp_Bor).Left, Window.GetWindow(SetUp_Bor).ActualWidth, SetUp_Bor.TransformToAncestor(Window.GetWindow(SetUp_Bor)).Transform(new Point(0, 0)), this);
-                    }
-                    break;
-                case "Skin_Bor":
-                    // The tab border is named "TagOuter_Bor" plus the tab id, so a null lookup
-                    // means this tab is not open yet and must be created. Otherwise the existing
-                    // tab is switched to.
-                    Border tagOuter_Bor_PifuSheZzhi = TagSet_Grid.FindName("TagOuter_Bor_PifuSheZzhi") as Border;
-                    if (tagOuter_Bor_PifuSheZzhi == null)
-                    {
-                        Image fangshu = new Image();
-                        fangshu.Source = new BitmapImage(new Uri("Images/皮肤中心2.png", UriKind.Relative));
-                        Register.RegAddTag("_PifuSheZzhi", "皮肤设置", fangshu);
-                        Multifunctional_Frame.Visibility = Visibility.Visible;
-                        Multifunctional_Frame.Source = new Uri("/SkinBlueGreen;component/Pages/SkinSet.xaml", UriKind.Relative);
-                        Register._window.SetTag("皮肤设置", "_PifuSheZzhi", fangshu);
-                    }
-                    else
-                    {
-                        // SetUpTag must receive the previous WebId before it is overwritten.
-                        // Swapping these two lines would pass the new id as both arguments.
-                        SetUpTag(Register.WebId, "_PifuSheZzhi");
-                        Register.WebId = "_PifuSheZzhi";
-                        Multifunctional_Frame.Visibility = Visibility.Visible;
-                        Multifunctional_Frame.Source = new Uri("/SkinBlueGreen;component/Pages/SkinSet.xaml", UriKind.Relative);
-                    }
-                    break;
-                case "Mix_Bor":
-                    //设置主窗口为最小化
-                    Register._window.WindowState = WindowState.Minimized;
-                    break;
-                case "Max_Bor":
-                    //控制请求"最大化",若状态是"最大化",则将窗口更改为"还原",否则更改为"最大化"
-                    if (Register._window.WindowState == WindowState.Maximized) 
-                    {
-                        Register._window.WindowState = WindowState.Normal;
-                    } 
-                    else
-                    {
-                        Register._window.WindowState = WindowState.Maximized;
-                    }
-                    break;
-                case "Esc_Bor":
-                    //设置程序退出,
-                    //若多标签数量大于等于"4"则调用"多标签关闭",否则直接调用程序退出
-                    if (TagSet_Grid.Children.Count >= 4)
-                    {
-                        if (Register.conf.EscSyvoniaPluralityTag)
-                        {
-                            PluralityOfTheTags.PluralityOfTheTagsShow();
-                        }
-                        else
-                        {
-                            Register._window.EscHaoie();
-                        }
-                    }
-                    else
-                    {
-                        Register._window.EscHaoie();
-                    }
-                    break;
-                case "QuickWeb_Bor":
-                    //菜单Haoie快速访问
-                    FenestellaPosition(QuickWebUrl_Bor);
-                    if (QuickWebUrl_Bor.Visibility == Visibility.Collapsed)
-                    {
-                        QuickWebUrl_Bor.Visibility = Visibility.Visible;
-                    }
-                    else
-                    {
-                        QuickWebUrl_Bor.Visibility = Visibility.Collapsed;
-                    }
-                    break;
-                case "PluralityOfTheTags_NO":
-                    //取消关闭多个标签
-                    break;
-                case "Anenst_Bor":
-                    //菜单活蛤蟆
-                    AnenstHaoIe.AnenstHaoIeShow();
-                    break;
-                case "PluralityOfTheTags_YES":
-                    //关闭多个标签
-                    Register._window.Close();
-                    break;
-                case "HaoieOptions_Bor":
-                    Border tagOuter_Bor_syvoniaSheZhi = TagSet_Grid.FindName("TagOuter_Bor_SyvoniaSheZhi") as Border;
-                    if (tagOuter_Bor_syvoniaSheZhi == null)
-                    {
-                        Image fangshu = new Image();
-                        fangshu.Source = new BitmapImage(new Uri("Images/设置中心2.png", UriKind.Relative));
-                        Register.RegAddTag("_SyvoniaSheZhi", "Haoie设置", fangshu);
-                        Multifunctional_Frame.Visibility = Visibility.Visible;
-                        Multifunctional_Frame.Source = new Uri("/SkinBlueGreen;component/Pages/SetUp.xaml", UriKind.Relative);
-                        Register._window.SetTag("Haoie设置", "_SyvoniaSheZhi", fangshu);
-                    }
-                    else
-                    {
-                        // Same order as the skin tab: the previous WebId goes to SetUpTag first.
-                        SetUpTag(Register.WebId, "_SyvoniaSheZhi");
-                        Register.WebId = "_SyvoniaSheZhi";
-                        Multifunctional_Frame.Visibility = Visibility.Visible;
-                        Multifunctional_Frame.Source = new Uri("/SkinBlueGreen;component/Pages/SetUp.xaml", UriKind.Relative);
-                    }
-                    break;
-                case "EngineClassification_Bor":
-                    //菜单引擎分类
-                    Point eCFPoint = EngineClassification_Bor.TransformToAncestor(Window.GetWindow(EngineClassification_Bor)).Transform(new Point(0, 0));
-                    Window eCFWindow= Window.GetWindow(EngineClassification_Bor);
-                    if (eCFWindow.WindowState != WindowState.Maximized)
-                    {
-                        EngineClassification.eCFShow((int)(eCFPoint.Y + eCFWindow.Top + SearchBar_Bor.Height), (int)(eCFPoint.X + eCFWindow.Left), EngineClassification_Img);
-                    }
-                    else
-                    {
-                        EngineClassification.eCFShow((int)(eCFPoint.Y + SearchBar_Bor.Height), (int)eCFPoint.X, EngineClassification_Img);
-                    }
-                    break;
-                case "WebAttribute_Bor":
-                    //调用浏览器析理模式
-                    Register._window.HaoieOrder("WYSX", Register.WebId);
-                    break;
-                case "PrintWeb_Bor":
-                    //调用打印界面功能
-                    Register._window.HaoieOrder("DYWY", Register.WebId);
-                    break;
-                case "PrintPreview_Bor":
-                    //调用打印预览功能
-                    Register._window.HaoieOrder("DYYL", Register.WebId);
-                    break;
-                case "PrintSettings_Bor":
-                    //调用页面设置功能
-                    Register._window.HaoieOrder("DYSZ", Register.WebId);
-                    break;
-                case "SaveWeb_Bor":
-                    //调用收藏网页功能
-                    Register._window.HaoieOrder("BCWY", Register.WebId);
-                    break;
-                case "Feedback_Bor":
-                    //多建立一个调用建议与反馈的功能
-                    Register._window.TagAdd("http://bbs.forum.example/");
-                    break;
+                picture = "标签关闭";
+            }
+            img.Source = new BitmapImage(new Uri("Images/" + picture + "2.png", UriKind.Relative));
+        }
+
+        /// <summary>
+        /// 单击标签：选中它，显示它的网页，或它在框架里的页面（推荐名片、设置、皮肤设置）
+        /// </summary>
+        internal void TagBor_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            string webId = (sender as Border).Uid;
+            if (webId == Register.WebId)
+            {
+                return;
+            }
+            SetUpTag(Register.WebId, webId);
+            Register.WebId = webId;
+            string[] parts = webId.Split('_');
+            if (parts.Length < 2)
+            {
+                Register._window.TagActive(webId);
+                return;
+            }
+            string page = parts[1] == "jiugongge" ? "RecommendedCard" : parts[1] == "SyvoniaSheZhi" ? "SetUp" : parts[1] == "PifuSheZzhi" ? "SkinSet" : null;
+            if (page != null)
+            {
+                Register._window.CollapsedTag(webId);
+                Multifunctional_Frame.Visibility = Visibility.Visible;
+                Multifunctional_Frame.Source = new Uri("/SkinBlueGreen;component/Pages/" + page + ".xaml", UriKind.Relative);
+            }
+        }
+
+        /// <summary>
+        /// 标签的关闭按钮：与双击、右键关闭相同，最后一个标签不关闭
+        /// </summary>
+        internal void TagEsc_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            if (TagSet_Grid.Children.Count <= 3)
+                return;
+            string webId = (sender as Image).Uid;
+            Border TargetBor = TagSet_Grid.FindName("TagOuter_Bor" + webId) as Border;
+            // Switch away first, while the closing tab still has its index.
+            if (webId == Register.WebId)
+                TagShift(TagSet_Grid.Children.IndexOf(TargetBor));
+            TagSet_Grid.Children.Remove(TargetBor);
+            TagZoom();
+            Register._window.TagClose(webId);
+            foreach (string part in new string[] { "TagOuter_Bor", "Tag_Bor", "TagCentre_Img", "TagLeft_Img", "TagRight_Img", "WebLogo", "Tag_Text", "Tag_Esc" })
+            {
+                TagSet_Grid.UnregisterName(part + webId);
             }
         }
     }

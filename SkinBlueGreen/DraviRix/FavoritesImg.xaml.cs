@@ -21,7 +21,7 @@ namespace SkinBlueGreen.DraviRix
         /// One-shot 500 ms hide timer for the sub pop-up, so the pointer can cross from a folder
         /// row into it.
         /// </summary>
-        public static Timer favt = new Timer(500);
+        public static Timer favTimer = new Timer(500);
         /// <summary>
         /// The main drop-down and the sub pop-up that lists one folder's links.
         /// </summary>
@@ -30,9 +30,9 @@ namespace SkinBlueGreen.DraviRix
 
         static FavoritesImg()
         {
-            favt.AutoReset = false;
+            favTimer.AutoReset = false;
             // Elapsed runs on a pool thread, so the hide goes through the window's dispatcher.
-            favt.Elapsed += (e, k) => fav.Dispatcher.BeginInvoke(new Action(() => fav.Hide()));
+            favTimer.Elapsed += (e, k) => fav.Dispatcher.BeginInvoke(new Action(() => fav.Hide()));
         }
 
         public FavoritesImg()
@@ -61,19 +61,19 @@ namespace SkinBlueGreen.DraviRix
         }
 
         /// <summary>
-        /// 收藏栏放不下的项目：listwp中的每一项（文件夹或.url链接），在left的左侧展开
+        /// 收藏栏放不下的项目：overflowFavorites中的每一项（文件夹或.url链接），在left的左侧展开
         /// </summary>
-        public static void FavoritesImgShow(int top, int left, int FavoritesIndex, string FavoritePath, List<WrapPanel> listwp)
+        public static void FavoritesImgShow(int top, int left, int FavoritesIndex, string FavoritePath, List<WrapPanel> overflowFavorites)
         {
             FavoritesImg list = MainList(top);
             int border = Register._window.WindowState == WindowState.Maximized ? 8 : 7;
             list.Left = left - list.Width - 10 - border;
             list.Top = top - border;
             list.Show();
-            foreach (WrapPanel wpa in listwp)
+            foreach (WrapPanel item in overflowFavorites)
             {
                 // A folder of that name wins over a shortcut "<name>.url".
-                string name = (wpa.Children[1] as TextBlock).Text;
+                string name = (item.Children[1] as TextBlock).Text;
                 string path = FavoritePath + "\\" + name;
                 if (Directory.Exists(path))
                     AddFolder(list, name, path);
@@ -93,8 +93,8 @@ namespace SkinBlueGreen.DraviRix
             list.Left = Math.Min(left, System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width - list.Width);
             list.Top = top - 8;
             list.Show();
-            string fildpath = Environment.GetFolderPath(Environment.SpecialFolder.Favorites);
-            foreach (DirectoryInfo folder in new DirectoryInfo(fildpath).GetDirectories())
+            string favoritesPath = Environment.GetFolderPath(Environment.SpecialFolder.Favorites);
+            foreach (DirectoryInfo folder in new DirectoryInfo(favoritesPath).GetDirectories())
             {
                 AddFolder(list, folder.Name, folder.FullName);
             }
@@ -103,7 +103,7 @@ namespace SkinBlueGreen.DraviRix
             {
                 AddLink(list, History.ByteArrayToBitmapImage(row["Logo"] as byte[]), row["Title"].ToString(), row["Url"].ToString());
             }
-            AddLinkFiles(list, fildpath);
+            AddLinkFiles(list, favoritesPath);
             list.Favorites_ListBox.Focus();
         }
 
@@ -117,8 +117,8 @@ namespace SkinBlueGreen.DraviRix
                 fav = new FavoritesImg();
                 fav.Deactivated += (s, e) => fav.Hide();
                 // Inside the sub pop-up the pending hide is cancelled; leaving it starts it again.
-                fav.MouseEnter += (s, e) => favt.Stop();
-                fav.MouseLeave += (s, e) => favt.Start();
+                fav.MouseEnter += (s, e) => favTimer.Stop();
+                fav.MouseLeave += (s, e) => favTimer.Start();
             }
             fav.MaxHeight = System.Windows.Forms.SystemInformation.WorkingArea.Height - top;
             fav.Left = left;
@@ -144,7 +144,7 @@ namespace SkinBlueGreen.DraviRix
         /// </summary>
         private static void AddLink(FavoritesImg list, ImageSource icon, string text, string url)
         {
-            AddRow(list, icon, text, url).MouseLeftButtonUp += SkinPublic.FavoritesBorFileMouseEnter;
+            AddRow(list, icon, text, url).MouseLeftButtonUp += SkinPublic.FavoritesBorFileMouseLeftButtonUp;
         }
 
         /// <summary>
@@ -156,7 +156,7 @@ namespace SkinBlueGreen.DraviRix
             WrapPanel wp = AddRow(list, new BitmapImage(new Uri("/SkinBlueGreen;component/Images/收藏夹文件夹.png", UriKind.Relative)), text, path);
             wp.MouseEnter += (s, e) =>
             {
-                favt.Stop();
+                favTimer.Stop();
                 int top = (int)(wp.TransformToAncestor(list).Transform(new Point(0, 0)).Y + list.Top);
                 if (list.Left + list.Width * 2 >= System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width)
                     FavorShow(top, (int)(list.Left - list.Width), wp.Uid);
@@ -166,7 +166,7 @@ namespace SkinBlueGreen.DraviRix
             wp.MouseLeave += (s, e) =>
             {
                 if (fav != null)
-                    favt.Start();
+                    favTimer.Start();
             };
         }
 
