@@ -123,22 +123,22 @@ namespace SkinBlueGreen.Pages
                 ubor.MouseLeftButtonUp += delegate
                 {
                     Register._window.Controls = Assembly.LoadFrom("Skin\\" + skinName + ".dll");
-                    Type b = Register._window.Controls.GetType(skinName + ".Controls.Register");
-                    b.GetMethod("RegWindow").Invoke(null, new object[] { Register._window });
-                    b.GetMethod("RegConfigure").Invoke(null, new object[] { Register.conf });
+                    Type newRegister = Register._window.Controls.GetType(skinName + ".Controls.Register");
+                    newRegister.GetMethod("RegWindow").Invoke(null, new object[] { Register._window });
+                    newRegister.GetMethod("RegConfigure").Invoke(null, new object[] { Register.conf });
                     Register.conf.SkinUrl = skinName;
                     Register.IniWriteValue("Skin", "SName", skinName, "Conf\\Configure.ini");
-                    UserControl _Uc = (UserControl)Register._window.Controls.CreateInstance(skinName + ".Skin", true);
-                    _Uc.Name = "uc_" + skinName;
-                    _Uc.Width = double.NaN;
-                    _Uc.Height = double.NaN;
-                    Grid _t = Register._window.FindName("t") as Grid;
-                    _t.Children.Remove(_t.Children[0]);
-                    _t.UnregisterName("uc");
-                    _t.RegisterName("uc", _Uc);
-                    _t.Children.Add(_Uc);
-                    Register._window.uc = _Uc;
-                    _Uc.Loaded += delegate
+                    UserControl newSkin = (UserControl)Register._window.Controls.CreateInstance(skinName + ".Skin", true);
+                    newSkin.Name = "uc_" + skinName;
+                    newSkin.Width = double.NaN;
+                    newSkin.Height = double.NaN;
+                    Grid hostGrid = Register._window.FindName("t") as Grid;
+                    hostGrid.Children.Remove(hostGrid.Children[0]);
+                    hostGrid.UnregisterName("uc");
+                    hostGrid.RegisterName("uc", newSkin);
+                    hostGrid.Children.Add(newSkin);
+                    Register._window.uc = newSkin;
+                    newSkin.Loaded += delegate
                     {
                         Register._window.TagActive(Register.WebId);
                     };
